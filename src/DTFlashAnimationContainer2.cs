@@ -1,0 +1,37 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class DTFlashAnimationContainer2 : DTMonoBehaviour
+{
+    private Hashtable m_Anims;
+
+    public DTFlashAnimationContainer2()
+    {
+        m_Anims = new Hashtable();
+    }
+
+    public override void Awake()
+    {
+    }
+
+    /// <summary>
+    /// Hashtable.Add throws when the name is already stored, so each animation name may be added
+    /// once.
+    /// </summary>
+    public override void AddAnimation(string szAnimName, UnityScript.Lang.Array trackDatas)
+    {
+        m_Anims.Add(szAnimName, trackDatas);
+    }
+
+    /// <summary>
+    /// A missing name logs a warning and returns null, so callers must check the result.
+    /// </summary>
+    public override UnityScript.Lang.Array GetAnimation(string szAnimName)
+    {
+        if( m_Anims.ContainsKey(szAnimName) )
+            return m_Anims[szAnimName] as UnityScript.Lang.Array;
+        Debug.LogWarning(this + ": The default animation " + szAnimName + " was not found.");
+        return null;
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ZGMovieClipDecals : ZGMovieClipZombiePart
+{
+	[System.NonSerialized]
+public	UnityScript.Lang.Array m_Decals;
+
+    public ZGMovieClipDecals()
+    {
+        m_Decals = new UnityScript.Lang.Array();
+    }
+    
+    /// <summary>
+    /// Every child decal is collected and hidden at start.
+    /// </summary>
+    public override void Awake()
+    {   
+		base.Awake();
+		
+		foreach (Transform trans in transform)
+		{		
+			m_Decals.Add(trans);
+			trans.gameObject.SetActive(false);
+		}
+	}	
+}

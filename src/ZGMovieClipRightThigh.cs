@@ -1,0 +1,13 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ZGMovieClipRightThigh : ZGMovieClipZombieType
+{
+    /// <summary>
+    /// Blown when the leg has no health or is ripped off.
+    /// </summary>
+    public override bool IsBlown()
+	{
+		return m_Zombie.m_RightLegDamageInfo.m_iHealth==0 || m_Zombie.m_RightLegDamageInfo.m_bRippedOff;
+	}
+}
