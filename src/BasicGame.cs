@@ -19,7 +19,7 @@ public class BasicGame : DTMonoBehaviour
         return m_Instance;
     }
 
-    public override void Awake()
+    public virtual void Awake()
     {
         // The most recent Awake wins. An earlier instance is not destroyed and stays alive because
         // of DontDestroyOnLoad.
@@ -30,22 +30,22 @@ public class BasicGame : DTMonoBehaviour
         Init();
     }
 
-    public override void Start()
+    public virtual void Start()
     {
     }
 
-    public override void Init()
+    public virtual void Init()
     {
     }
 
-    public override void Update()
+    public virtual void Update()
     {
     }
 
     /// <summary>
     /// Sound is always reported as on.
     /// </summary>
-    public override bool IsSoundOn()
+    public virtual bool IsSoundOn()
     {
         return true;
     }

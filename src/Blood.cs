@@ -25,7 +25,7 @@ public class Blood : DTMonoBehaviour
     private float   m_fAngle;
     private float   m_fRotSpeed;
 
-    public override void Start()
+    public virtual void Start()
     {
         // The sideways speed is symmetric around 0. The upward speed lies between the min and max
         // set in the inspector.
@@ -43,7 +43,7 @@ public class Blood : DTMonoBehaviour
     }
 
     //  Update is called once per frame
-    public override void Update()
+    public virtual void Update()
     {
         // Gravity is in units per second squared and is applied before moving, so each frame uses
         // the updated speed.

@@ -11,7 +11,7 @@ public class DTFlashAnimationContainer2 : DTMonoBehaviour
         m_Anims = new Hashtable();
     }
 
-    public override void Awake()
+    public virtual void Awake()
     {
     }
 
@@ -19,7 +19,7 @@ public class DTFlashAnimationContainer2 : DTMonoBehaviour
     /// Hashtable.Add throws when the name is already stored, so each animation name may be added
     /// once.
     /// </summary>
-    public override void AddAnimation(string szAnimName, UnityScript.Lang.Array trackDatas)
+    public virtual void AddAnimation(string szAnimName, UnityScript.Lang.Array trackDatas)
     {
         m_Anims.Add(szAnimName, trackDatas);
     }
@@ -27,7 +27,7 @@ public class DTFlashAnimationContainer2 : DTMonoBehaviour
     /// <summary>
     /// A missing name logs a warning and returns null, so callers must check the result.
     /// </summary>
-    public override UnityScript.Lang.Array GetAnimation(string szAnimName)
+    public virtual UnityScript.Lang.Array GetAnimation(string szAnimName)
     {
         if( m_Anims.ContainsKey(szAnimName) )
             return m_Anims[szAnimName] as UnityScript.Lang.Array;

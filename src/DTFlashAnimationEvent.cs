@@ -9,7 +9,7 @@ public class DTFlashAnimationEvent : DTEvent
     }
 
     //---------------------------------------------------------------------------
-    public override void Init(string szName, string szEventType)
+    public virtual void Init(string szName, string szEventType)
     {
         base.Init(szName);
         m_szEventType = szEventType;

@@ -40,7 +40,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 	private DTEvent						m_AnimEndedEvent;
 	
 	// standard
-	public override void Awake()
+	public virtual void Awake()
 	{
 		m_Parts=transform.Find("Parts") as UnityEngine.Transform;
 		InitAnimatedParts();
@@ -49,7 +49,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 	}
 	
 	// parts
-	public override void InitAnimatedParts()
+	public virtual void InitAnimatedParts()
 	{
 		m_NamedParts=new System.Collections.Hashtable();
 		m_AllNamedParts=new UnityScript.Lang.Array();
@@ -63,7 +63,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		m_AnimEndedEvent.Init(Event_AnimEnded);
 	}
 	
-	public override void AddParts(UnityEngine.Transform parts)
+	public virtual void AddParts(UnityEngine.Transform parts)
 	{
 		
 		foreach(UnityEngine.Transform node in parts)	// only need to get 1 level down, since other levels are for animation swaps
@@ -92,7 +92,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 	
-	public override void RemoveParts(UnityScript.Lang.Array parts, System.Boolean bDestroy)
+	public virtual void RemoveParts(UnityScript.Lang.Array parts, System.Boolean bDestroy)
 	{
 		//remove passed in objects from the animator
 		for(int ip=0;ip<parts.length;ip++)
@@ -125,19 +125,19 @@ public class DTFlashAnimator : DTMonoBehaviour
 	}
 	
 	// anim
-	public override void OnEnable()
+	public virtual void OnEnable()
 	{
 		if (m_bResetAnimOnActivate)
 			StartDefaultAnim();
 	}
 	
 	// anim
-	public override void Start()
+	public virtual void Start()
 	{
 		StartDefaultAnim();	
 	}
 	
-	public override void StartDefaultAnim()
+	public virtual void StartDefaultAnim()
 	{
 		// Plays only when the default clip was registered through AddAnimation before Start or
 		// OnEnable runs.
@@ -146,18 +146,18 @@ public class DTFlashAnimator : DTMonoBehaviour
 	}
 	
 	// anims
-	public override void AddAnimation(System.String szAnimName, UnityScript.Lang.Array trackDatas)
+	public virtual void AddAnimation(System.String szAnimName, UnityScript.Lang.Array trackDatas)
 	{
 		// Hashtable.Add throws if the same name is added twice.
 		m_Anims.Add(szAnimName, trackDatas);
 	}
 	
-	public override System.String GetCurrentAnim()
+	public virtual System.String GetCurrentAnim()
 	{
 		return m_szCurrentAnim;
 	}
 	
-	public override void PlayAnim(System.String szName)
+	public virtual void PlayAnim(System.String szName)
 	{
 		// Playing is ignored while the object is inactive. OnEnable with m_bResetAnimOnActivate
 		// restarts the default clip on reactivation.
@@ -170,7 +170,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 	
-	public override void PlayAnimFromData(System.String szName, UnityScript.Lang.Array animData)
+	public virtual void PlayAnimFromData(System.String szName, UnityScript.Lang.Array animData)
 	{
 		if(!this.gameObject.activeSelf) return;
 		
@@ -191,18 +191,18 @@ public class DTFlashAnimator : DTMonoBehaviour
 		m_bPlaying=true;
 	}
 	
-	public override void StopAnim()
+	public virtual void StopAnim()
 	{
 		m_bPlaying=false;
 		m_bAnimChanged=true;
 	}
 	
-	public override void StopAnimRecursively()
+	public virtual void StopAnimRecursively()
 	{
 		StopAnimRecursively(transform);
 	}
 	
-	public override void StopAnimRecursively(UnityEngine.Transform transform)
+	public virtual void StopAnimRecursively(UnityEngine.Transform transform)
 	{
 		DTFlashAnimator anim=transform.GetComponent(typeof(DTFlashAnimator)) as DTFlashAnimator;
 		if(anim)
@@ -214,12 +214,12 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 	
-	public override void ResetAnimRecursively()
+	public virtual void ResetAnimRecursively()
 	{
 		ResetAnimRecursively(transform);
 	}
 	
-	public override void ResetAnimRecursively(UnityEngine.Transform transform)
+	public virtual void ResetAnimRecursively(UnityEngine.Transform transform)
 	{
 		DTFlashAnimator anim=transform.GetComponent(typeof(DTFlashAnimator)) as DTFlashAnimator;
 		if(anim)
@@ -231,12 +231,12 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 	
-	public override void ResumeAnim()
+	public virtual void ResumeAnim()
 	{
 		m_bPlaying=true;
 	}
 	
-	public override void ResetAnim()
+	public virtual void ResetAnim()
 	{
 		DTFlashAnimationKeyFrame keyFrame = null;
 		
@@ -268,7 +268,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 	
-	public override void TriggerInitialEvents()
+	public virtual void TriggerInitialEvents()
 	{
 		//Trigger initial events
 		int iNumTracks=m_CurrentAnim.m_Tracks.length;
@@ -286,7 +286,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 	
-	public override void Update()
+	public virtual void Update()
 	{
 		m_bAnimChanged=false;
 		
@@ -332,7 +332,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 			
 	}
 	
-	public override void UpdateAnimationForward()
+	public virtual void UpdateAnimationForward()
 	{
 		int i;
 		System.String szEvent="";
@@ -398,7 +398,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}//for tracks
 	}
 	
-	public override void UpdateParts() // applies current anim data to the current frame
+	public virtual void UpdateParts() // applies current anim data to the current frame
 	{
 		m_ActiveParts.Clear();
 		
@@ -502,7 +502,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 	
-	public override void SetDrawLayerRecursively(UnityEngine.Transform parent, int iDrawLayer, int iDepth)
+	public virtual void SetDrawLayerRecursively(UnityEngine.Transform parent, int iDrawLayer, int iDepth)
 	{
 		// set draw layer of targetted sprite
 		PackedSprite sprite=parent.GetComponent(typeof(PackedSprite)) as PackedSprite;
@@ -526,7 +526,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		}
 	}
 	
-	public override UnityEngine.Vector2 GetPosition(DTFlashAnimationTrack track) // track
+	public virtual UnityEngine.Vector2 GetPosition(DTFlashAnimationTrack track) // track
 	{
 		// A next keyframe with an empty object name means the part does not continue there, so the
 		// current values are held instead of blending toward that frame.
@@ -542,7 +542,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		return vPos;
 	}
 	
-	public override float GetRotation(DTFlashAnimationTrack track) // track
+	public virtual float GetRotation(DTFlashAnimationTrack track) // track
 	{
 		if(!track.m_NextFrame || track.m_NextFrame.m_szObjectName==string.Empty)
 			return track.m_CurrentFrame.m_fRot;
@@ -556,7 +556,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		return fRot;
 	}
 	
-	public override UnityEngine.Vector2 GetScale(DTFlashAnimationTrack track) // track
+	public virtual UnityEngine.Vector2 GetScale(DTFlashAnimationTrack track) // track
 	{
 		if(!track.m_NextFrame || track.m_NextFrame.m_szObjectName==string.Empty)
 			return new UnityEngine.Vector2(track.m_CurrentFrame.m_fScaleX, track.m_CurrentFrame.m_fScaleY);
@@ -568,7 +568,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 		return vScale;
 	}
 	
-	public override float GetAlpha(DTFlashAnimationTrack track)
+	public virtual float GetAlpha(DTFlashAnimationTrack track)
 	{
 		if(!track.m_NextFrame || track.m_NextFrame.m_szObjectName==string.Empty)
 			return track.m_CurrentFrame.m_fAlpha;
@@ -580,13 +580,13 @@ public class DTFlashAnimator : DTMonoBehaviour
 		return fAlpha;
 	}
 	
-	public override void DispatchAnimEvent(System.String szEvent)
+	public virtual void DispatchAnimEvent(System.String szEvent)
 	{
 		m_AnimEvent.Init(Event_AnimEvent,szEvent);
 		DispatchEvent(m_AnimEvent);
 	}
 
-    public override void SetAlphaRecursively(DTFlashAnimationPart partObject, float fAlpha)
+    public virtual void SetAlphaRecursively(DTFlashAnimationPart partObject, float fAlpha)
     {
 
     }

@@ -20,7 +20,7 @@ public class Disclaimer : DTMonoBehaviour
     public GameObject   m_LoadingLabel;
     public GameObject   m_DisclaimerText;
 
-    public override void Start()
+    public virtual void Start()
     {
         m_LoadingLabel.SetActive(false);
 
@@ -29,7 +29,7 @@ public class Disclaimer : DTMonoBehaviour
         SetLocalization();
     }
 
-    public override IEnumerator DoDisclaimer()
+    public virtual IEnumerator DoDisclaimer()
     {
         // Starts fully transparent so the fade-in begins from zero alpha.
         Color textColor = m_Text.renderer.material.color;
@@ -62,7 +62,7 @@ public class Disclaimer : DTMonoBehaviour
         Application.LoadLevel(szIntro);
     }
 
-    public override void Update()
+    public virtual void Update()
     {
         if(Input.GetKeyDown(KeyCode.Escape))
         {
@@ -70,11 +70,11 @@ public class Disclaimer : DTMonoBehaviour
         }
     }
 
-    public override void OnSkipDisclaimer()
+    public virtual void OnSkipDisclaimer()
     {
         StartCoroutine_Auto(DoSkipDisclaimer());
     }
-    public override void OnSkipIntro()
+    public virtual void OnSkipIntro()
     {
         StartCoroutine_Auto(DoSkipIntro());
     }
@@ -83,7 +83,7 @@ public class Disclaimer : DTMonoBehaviour
     /// The text is hidden instantly rather than faded, and the rest of the loading steps match the
     /// normal path.
     /// </summary>
-    public override IEnumerator DoSkipDisclaimer()
+    public virtual IEnumerator DoSkipDisclaimer()
     {
         m_LoadingLabel.SetActive(true);
         
@@ -103,7 +103,7 @@ public class Disclaimer : DTMonoBehaviour
     /// <summary>
     /// Goes straight to "Game" and bypasses the intro.
     /// </summary>
-    public override IEnumerator DoSkipIntro()
+    public virtual IEnumerator DoSkipIntro()
     {
         m_LoadingLabel.SetActive(true);
         
@@ -122,7 +122,7 @@ public class Disclaimer : DTMonoBehaviour
     /// Every label needs the shared font, material and size ratio from ZGGameInfo before its text
     /// is set.
     /// </summary>
-    public override void SetLocalization()
+    public virtual void SetLocalization()
     {
         ZGGameInfo  zgInfo = ZGGameInfo.GetInstance();
 

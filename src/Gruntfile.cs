@@ -69,14 +69,14 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         m_Anims = new Hashtable();
     }
 
-    public override void Awake()
+    public virtual void Awake()
     {
         m_Parts = transform.Find("Parts");
         InitAnimatedParts();
         m_CurrentAnim = (DTFlashAnimation2)ScriptableObject.CreateInstance(typeof(DTFlashAnimation2));
     }
 
-    public override void InitAnimatedParts()
+    public virtual void InitAnimatedParts()
     {
         m_NamedParts = new Hashtable();
         m_AllNamedParts = new Array();
@@ -88,7 +88,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         m_AnimEndedEvent.Init(Event_AnimEnded);
     }
 
-    public override void AddParts(Transform parts)
+    public virtual void AddParts(Transform parts)
     {
         foreach (Transform part in parts)
         {
@@ -117,7 +117,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
     }
 
-    public override void RemoveParts(Array parts, bool bDestroy)
+    public virtual void RemoveParts(Array parts, bool bDestroy)
     {
         int count = parts.length;
 
@@ -149,18 +149,18 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
     }
 
-    public override void OnEnable()
+    public virtual void OnEnable()
     {
         if (m_bResetAnimOnActivate)
             StartDefaultAnim();
     }
 
-    public override void Start()
+    public virtual void Start()
     {
         StartDefaultAnim();
     }
 
-    public override void StartDefaultAnim()
+    public virtual void StartDefaultAnim()
     {
         if (m_szDefaultAnim != string.Empty)
         {
@@ -177,18 +177,18 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
     }
 
-    public override void AddAnimation(string szAnimName, Array trackDatas)
+    public virtual void AddAnimation(string szAnimName, Array trackDatas)
     {
         // Hashtable.Add throws when the same animation name is added twice.
         m_Anims.Add(szAnimName, trackDatas);
     }
 
-    public override string GetCurrentAnim()
+    public virtual string GetCurrentAnim()
     {
         return m_szCurrentAnim;
     }
 
-    public override void PlayAnim(string szName)
+    public virtual void PlayAnim(string szName)
     {
         // An inactive object ignores play requests, so no state changes.
         if (!gameObject.activeSelf)
@@ -206,7 +206,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
     }
 
-    public override void PlayAnimFromData(string szName, Array animData)
+    public virtual void PlayAnimFromData(string szName, Array animData)
     {
         if (!gameObject.activeSelf)
             return;
@@ -222,18 +222,18 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         m_bPlaying = true;
     }
 
-    public override void StopAnim()
+    public virtual void StopAnim()
     {
         m_bPlaying = false;
         m_bAnimChanged = true;
     }
 
-    public override void StopAnimRecursively()
+    public virtual void StopAnimRecursively()
     {
         StopAnimRecursively(transform);
     }
 
-    public override void StopAnimRecursively(Transform transform)
+    public virtual void StopAnimRecursively(Transform transform)
     {
         var animator = transform.GetComponent(typeof(DTFlashAnimator2)) as DTFlashAnimator2;
         if (animator)
@@ -243,12 +243,12 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             StopAnimRecursively(child);
     }
 
-    public override void ResetAnimRecursively()
+    public virtual void ResetAnimRecursively()
     {
         ResetAnimRecursively(transform);    
     }
 
-    public override void ResetAnimRecursively(Transform transform)
+    public virtual void ResetAnimRecursively(Transform transform)
     {
         var animator = transform.GetComponent(typeof(DTFlashAnimator2)) as DTFlashAnimator2;
         if (animator)
@@ -258,7 +258,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             ResetAnimRecursively(child);
     }
 
-    public override void ResetAnim()
+    public virtual void ResetAnim()
     {
         m_fCummulativeTime = 0;
         m_fTime = 0;
@@ -292,7 +292,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
     }
 
-    public override void TriggerInitialEvents()
+    public virtual void TriggerInitialEvents()
     {
         var numTracks = m_CurrentAnim.m_Tracks.length;
         for (int i = 0; i < numTracks; i++)
@@ -309,7 +309,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
     }
 
-    public override void Update()
+    public virtual void Update()
     {
         // This is cleared at the start of every frame so that any PlayAnim or StopAnim called
         // during this frame's event dispatch can be detected below.
@@ -362,7 +362,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
     }
 
-    public override void UpdateAnimationForward()
+    public virtual void UpdateAnimationForward()
     {
         var i = 0;
         string szEvent = null;
@@ -433,7 +433,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
     }
 
-    public override void UpdateParts()
+    public virtual void UpdateParts()
     {
         // Rebuilt every update. Any part not claimed by a track this frame is deactivated by the
         // loop at the end.
@@ -559,7 +559,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
     }
 
-    public override Vector2 GetPosition(DTFlashAnimationTrack2 track)
+    public virtual Vector2 GetPosition(DTFlashAnimationTrack2 track)
     {
         Vector2 position;
 
@@ -582,7 +582,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         return position;
     }
 
-    public override float GetRotation(DTFlashAnimationTrack2 track)
+    public virtual float GetRotation(DTFlashAnimationTrack2 track)
     {
         float rotation;
 
@@ -602,7 +602,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         return rotation;
     }
 
-    public override Vector2 GetScale(DTFlashAnimationTrack2 track)
+    public virtual Vector2 GetScale(DTFlashAnimationTrack2 track)
     {
         Vector2 scale;
 
@@ -620,7 +620,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         return scale;
     }
 
-    public override float GetAlpha(DTFlashAnimationTrack2 track)
+    public virtual float GetAlpha(DTFlashAnimationTrack2 track)
     {
         float alpha;
 
@@ -638,7 +638,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         return alpha;
     }
 
-    public override float GetBrightness(DTFlashAnimationTrack2 track)
+    public virtual float GetBrightness(DTFlashAnimationTrack2 track)
     {
         float brightness;
 
@@ -656,18 +656,18 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         return brightness;
     }
 
-    public override Vector2 GetTransform(DTFlashAnimationTrack2 track)
+    public virtual Vector2 GetTransform(DTFlashAnimationTrack2 track)
     {
         return new Vector2(track.m_CurrentFrame.m_fTransformX, track.m_CurrentFrame.m_fTransformY);
     }
 
-    public override void DispatchAnimEvent(string szEvent)
+    public virtual void DispatchAnimEvent(string szEvent)
     {
         m_AnimEvent.Init(Event_AnimEvent, szEvent);
         DispatchEvent(m_AnimEvent);
     }
 
-    public override void SetColor(DTFlashAnimationPart2 partObject, Color color)
+    public virtual void SetColor(DTFlashAnimationPart2 partObject, Color color)
     {
         // Frame values are on a 0–100 scale. Brightness 100 and alpha 100 become a colour of (1,
         // 1, 1, 1).
@@ -675,7 +675,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         UpdateColorRecursively(partObject);
     }
 
-    public override void UpdateColorRecursively(DTFlashAnimationPart2 partObject)
+    public virtual void UpdateColorRecursively(DTFlashAnimationPart2 partObject)
     {
         if (partObject.m_Renderer)
         {
@@ -705,7 +705,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
         }
     }
 
-    public override Color GetHierarchicColor(DTFlashAnimationPart2 partObject)
+    public virtual Color GetHierarchicColor(DTFlashAnimationPart2 partObject)
     {
         Color color = partObject.m_Color;
 
@@ -805,9 +805,8 @@ public class Maths
 
     public static int RandomInt(int iRange)
     {
-        // Returns 0 to iRange-1, except that Random.value can be exactly 1 and then returns
-        // iRange.
-        return Mathf.FloorToInt(UnityEngine.Random.value * iRange);
+        // Returns 0 to iRange-1.
+        return UnityEngine.Random.Range(0, iRange);
     }
 
     public static float Clamp(float fNumber, float fMin, float fMax)

@@ -85,7 +85,7 @@ public class SDFIntroMain : DTFlashAnimator2
 
 
 
-    public override IEnumerator PlayIntro()
+    public virtual IEnumerator PlayIntro()
     {
         // The argument is a playback delay counted in samples, so the sound starts slightly after
         // this call.
@@ -103,7 +103,7 @@ public class SDFIntroMain : DTFlashAnimator2
     /// Skip handler. It stops sound and animation and hides the button before loading, so nothing
     /// plays or gets pressed again during the load.
     /// </summary>
-    public override void OnSkip()
+    public virtual void OnSkip()
     {
         audio.Stop();
 
@@ -121,7 +121,7 @@ public class SDFIntroMain : DTFlashAnimator2
         // The banner is created here, in the first scene shown after the launch ad.
         AdMob.createBanner(ZGGame.admobIOSBannerAdID, ZGGame.admobAndroidBannerAdID, AdMobBanner.SMART_BANNER, AdMobLocation.BOTTOM_CENTER);
     }
-    public override void SetLocalization()
+    public virtual void SetLocalization()
     {
         ZGGameInfo  zgInfo = ZGGameInfo.GetInstance();
 

@@ -87,7 +87,7 @@ public class ZGBow : ZGWeapon
 	/// Only the Down and Aim states are animated here. Other states are left to iTween tweens or
 	/// the Draw coroutine.
 	/// </summary>
-	public override void Update()
+	public virtual void Update()
 	{
 		if(m_iState==State_Down) {
 			// Relaxes the string at 20 units per second, so a full bend of 1 releases in 0.05 s.
@@ -160,7 +160,7 @@ public class ZGBow : ZGWeapon
 	/// The state becomes Down only after the 0.25 s tween, so Update does not fight iTween during
 	/// the draw.
 	/// </summary>
-	public override IEnumerator Draw()
+	public virtual IEnumerator Draw()
 	{
 		ZGGame.GetInstance().PlaySFXSound(m_BowEquipSound);
 		m_fIdleValue = 0;
@@ -186,7 +186,7 @@ public class ZGBow : ZGWeapon
 	/// The raw bend is stored for the relax in Update, while poses use an ease-out curve: a bend of
 	/// 0.5 maps to 1-0.25 = 0.75.
 	/// </summary>
-	public override void SetBend(float fBend)
+	public virtual void SetBend(float fBend)
 	{
 		m_fBend = fBend;
 		fBend = 1-(1-fBend)*(1-fBend);
@@ -216,7 +216,7 @@ public class ZGBow : ZGWeapon
 	/// Only the hand moves to the released pose. The other parts keep their bent transforms until
 	/// the next SetBend.
 	/// </summary>
-	public override void SetFirePose()
+	public virtual void SetFirePose()
 	{
 		m_ActualPose.m_Arrow.gameObject.SetActive(false);
 		m_ActualPose.m_HoldingHand.transform.localPosition = m_ReleasedPose.m_HoldingHand.transform.localPosition;

@@ -5,102 +5,6 @@ using System;
 
 public partial class ZGGame : DTMonoBehaviour 
 {	
-	public IEnumerator ShowHighscores(bool bHighscoresMenu)
-	{
-		// The menu view shows the mode list, and any other view shows the score list. The list is
-		// always cleared and scrolled to the top first.
-		m_bHighscoresMenu = bHighscoresMenu;
-		m_HighscoresModeList.gameObject.SetActive(bHighscoresMenu);
-		m_HighscoresList.gameObject.SetActive(!bHighscoresMenu);
-		m_HighscoresList.ClearList(true);
-		m_HighscoresList.ScrollListTo(0);
-		
-		(m_SheetHighscores.transform.Find("Message").GetComponent(typeof(SpriteText)) as SpriteText).Text = string.Empty;
-		
-		if(!bHighscoresMenu)
-		{
-			if(m_bHighscoreModeLocal)
-			{
-				UnityScript.Lang.Array allScores = GetLocalScores(m_iHighscoreMode);
-				
-				if(allScores.length > 0)
-				{
-					string playerName;
-					
-					for(int i=0; i<allScores.length; i++)
-					{
-						// Concatenating with an empty string turns the stored score into text.
-						playerName = string.Empty + allScores[i];
-						
-						UIListItemContainer uIListItem= Instantiate(m_HighscoreLocalItemPrefab) as UIListItemContainer;
-						
-						(uIListItem.transform.Find("Score").GetComponent(typeof(SpriteText)) as SpriteText).Text = playerName;
-						
-						(uIListItem.transform.Find("Rank").GetComponent(typeof(SpriteText)) as SpriteText).Text = (i+1) + ")";
-						
-						m_HighscoresList.AddItem(uIListItem);
-					}
-				}
-				else
-				{				
-					m_GameInfo.SetLocalizedText(m_SheetHighscores.transform.Find("Message").GetComponent(typeof(SpriteText)) as SpriteText,"NoScoreYet");
-				}
-			}
-			else
-			{
-				m_GameInfo.SetLocalizedText(m_SheetHighscores.transform.Find("Message").GetComponent(typeof(SpriteText)) as SpriteText,"LoadingScores");
-				
-				m_HSController.getScores(m_iHighscoreMode);
-				// Waits until the request finishes before error or text is read.
-				yield return m_HSController.m_www;
-				
-				if(!string.IsNullOrEmpty(m_HSController.m_www.error))
-				{
-					PlaySFXSound(m_ErrorSound);
-					m_GameInfo.SetLocalizedText(m_SheetHighscores.transform.Find("Message").GetComponent(typeof(SpriteText)) as SpriteText,"LoadingScoresError");
-				}
-				else
-				{
-					(m_SheetHighscores.transform.Find("Message").GetComponent(typeof(SpriteText)) as SpriteText).Text = string.Empty;
-					
-					string response = m_HSController.m_www.text;						
-					// The reply alternates name and score separated by '~', e.g. "a~10~b~7" gives
-					// 4 parts and 2 rows. An odd trailing part is ignored because the loop runs
-					// Length/2 times.
-					string[] responseSplit = response.Split("~"[0]);
-					
-					// An empty reply splits into one empty part, so at least two parts are needed
-					// for a single row.
-					if(responseSplit.Length > 1)
-					{
-						string playerName;
-						string playerScore;
-						
-						for(int i=0; i<responseSplit.Length/2; i++)
-						{
-							playerName = responseSplit[i*2+0];
-							playerScore = responseSplit[i*2+1];
-							
-							UIListItemContainer uIListItem = Instantiate(m_HighscoreItemPrefab) as UIListItemContainer;
-							
-							(uIListItem.transform.Find("Rank").GetComponent(typeof(SpriteText)) as SpriteText).Text = (i+1) + ")";
-							
-							(uIListItem.transform.Find("Name").GetComponent(typeof(SpriteText)) as SpriteText).Text = playerName;
-							
-							(uIListItem.transform.Find("Score").GetComponent(typeof(SpriteText)) as SpriteText).Text = playerScore;
-							
-							m_HighscoresList.AddItem(uIListItem);
-						}
-					}
-					else
-					{
-						m_GameInfo.SetLocalizedText(m_SheetHighscores.transform.Find("Message").GetComponent(typeof(SpriteText)) as SpriteText,"NoScoreYet");
-					}
-				}
-			}
-		}
-	}
-	
 	public IEnumerator ExitSheetUp()
 	{
 		// The state before the sheet goes down is kept so InitStateFromInternalSheetDown can
@@ -312,12 +216,12 @@ public partial class ZGGame : DTMonoBehaviour
 				}
 				else if(m_bForceMissVoice || (UnityEngine.Random.value < 0.25f))
 				{
-					PlayVoiceSound(m_BodyPartsMissVoices);
+					voiceClip = PlayVoiceSound(m_BodyPartsMissVoices);
 					
 					m_bForceMissVoice = false;
 				}
 				
-				yield return new WaitForSeconds(Mathf.Max(voiceClip.length+0.5f,1));
+				yield return new WaitForSeconds(Mathf.Max((voiceClip != null ? voiceClip.length : 0)+0.5f,1));
 			}
 			else
 			{

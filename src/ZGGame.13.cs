@@ -1,10 +1,8 @@
 using UnityEngine;
-using Chartboost;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using ZenGame;
 
 public partial class ZGGame : DTMonoBehaviour {
 
@@ -58,25 +56,6 @@ public partial class ZGGame : DTMonoBehaviour {
 		Application.LoadLevel(levelName);
 	}
 
-	// Value: 0, 1, 2 or -1 ( none )
-	public IEnumerator ShowTutorial(int iTutorial) {
-		
-		if(m_iTutorial != -1) { 
-			// Tutorial already on screen, stop it first
-			iTween.Stop(m_TutorialLabel.gameObject);
-			yield return new WaitForSeconds(0.1f);
-		}
-		
-		// Setup new tutorial
-		m_iTutorial = iTutorial;
-		m_TutorialLabel.gameObject.SetActive((iTutorial != -1));
-
-		if(iTutorial != -1)
-			SetSpriteFrame( m_TutorialLabel.gameObject, ((int)m_GameInfo.m_eLanguage) * 3 + m_iTutorial );
-		
-		DoTutorialScalePulse();
-	}
-	
 	public IEnumerator WeaponSwapRoutine() {
 		
 		PlaySFXSound(m_MessageBoxSound);

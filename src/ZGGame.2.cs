@@ -10,7 +10,7 @@
         /// skybox fly to it over the catch-up time, and OnCatchUpDone then hands over to
         /// State_BulletCam, where the force is applied.
         /// </summary>
-        public override IEnumerator StartBulletFlight()
+        public virtual IEnumerator StartBulletFlight()
         {
             Vector3 vDir = default(Vector3);
             float fCatchUpTime = default(float);
@@ -96,7 +96,7 @@
         /// <summary>
         /// Called by iTween when the camera reaches the projectile.
         /// </summary>
-        public override void OnCatchUpDone()
+        public virtual void OnCatchUpDone()
         {
             // The tutorial shows if either flag is unset. Both flags are then set, so it shows
             // once across both versions.
@@ -119,7 +119,7 @@
             UpdateState();
         }
 
-        public override void SetState(int iState)
+        public virtual void SetState(int iState)
         {
             // The wrapper always asks for a transition.
             StartCoroutine_Auto(SetState(iState, true));
@@ -129,7 +129,7 @@
         /// Records the previous state first, because the sheet slide-out and OnSheetDown both
         /// depend on m_iPreviousState. Then it applies the effects of entering the new state.
         /// </summary>
-        public override IEnumerator SetState(int iState, bool bTransition)
+        public virtual IEnumerator SetState(int iState, bool bTransition)
         {
             int i = default(int);
             Vector3 vDir = default(Vector3);
@@ -348,7 +348,7 @@
         /// bMenu true shows only the mode picker. False shows the list for m_iHighscoreMode, read
         /// locally or online.
         /// </summary>
-        public override IEnumerator ShowHighscores(bool bMenu)
+        public virtual IEnumerator ShowHighscores(bool bMenu)
         {
             int i = default(int);
             @String szName = null;
@@ -418,7 +418,7 @@
             }
         }
 
-        public override void OnHighscoresModeSelected()
+        public virtual void OnHighscoresModeSelected()
         {
             // Each mode entry carries its own HighscoresMode component with the mode and the local
             // or online choice.
@@ -429,7 +429,7 @@
             StartCoroutine_Auto(ShowHighscores(false));
         }
 
-        public override void OnMoreGames()
+        public virtual void OnMoreGames()
         {
             Application.OpenURL("https://play.google.com/store/apps/developer?id=Example%20Studio");
         }
@@ -438,7 +438,7 @@
         /// The title goes up and the buttons are disabled with the old state before the state
         /// becomes State_SheetDown. OnSheetDown then branches on m_iPreviousState.
         /// </summary>
-        public override IEnumerator HideSheet()
+        public virtual IEnumerator HideSheet()
         {
             m_iPreviousState = m_iState;
             iTween.MoveTo(m_Title, iTween.Hash("position", new Vector3(m_Title.transform.position.x, 17, m_Title.transform.position.z), "time", 0.2f, "easetype", iTween.EaseType.easeInQuad));
@@ -450,7 +450,7 @@
             iTween.MoveTo(m_Sheet.gameObject, iTween.Hash("position", new Vector3(m_Sheet.transform.position.x, -29, m_Sheet.transform.position.z), "time", 0.2f, "easetype", iTween.EaseType.easeInQuad, "oncompletetarget", gameObject, "oncomplete", "OnSheetDown"));
         }
 
-        public override IEnumerator OnSheetDown()
+        public virtual IEnumerator OnSheetDown()
         {
             // Closing the in-game menu resumes the current game by redrawing the weapon and
             // aiming. It does not restart the mode.
@@ -481,12 +481,12 @@
         /// <summary>
         /// These are the states that show a paper sheet. The title list in SetState is narrower.
         /// </summary>
-        public override bool IsSheetState(int iState)
+        public virtual bool IsSheetState(int iState)
         {
             return iState == State_MainMenu || iState == State_ChallengesMenu || iState == State_InGameMenu || iState == State_Achievements || iState == State_Results || iState == State_Highscores || iState == State_Hint || iState == State_Rate || iState == State_NewWeaponHint || iState == State_Confirmation;
         }
 
-        public override bool IsModeDone()
+        public virtual bool IsModeDone()
         {
             if (m_iMode == Mode_Progression)
             {

@@ -12,7 +12,7 @@ public partial class ZGGame : DTMonoBehaviour
 	/// is treated as the best. A missing or empty score list counts as a new record on the first
 	/// kill.
 	/// </summary>
-	public override void CheckNewLocalHighscore()
+	public virtual void CheckNewLocalHighscore()
 	{
 		if (m_bCheckNewLocalHighscore)
 		{
@@ -39,7 +39,7 @@ public partial class ZGGame : DTMonoBehaviour
 	/// A hit on the current target adds to the count, the streak and the stored bests. Any other
 	/// part resets the streak. m_bZombieHit is only ever set here, never cleared.
 	/// </summary>
-	public override void TryIncrementBodyPartHit(int iTarget)
+	public virtual void TryIncrementBodyPartHit(int iTarget)
 	{
 		if (m_iTarget == iTarget)
 		{
@@ -63,7 +63,7 @@ public partial class ZGGame : DTMonoBehaviour
 	/// <summary>
 	/// Each bounce halves the grenade's velocity. For example, 10 becomes 5, then 2.5.
 	/// </summary>
-	public override void OnGrenadeCollided(Collision collisionInfo)
+	public virtual void OnGrenadeCollided(Collision collisionInfo)
 	{
 		m_iGrenadeBounce++;
 		// From the third bounce on, touching the ground freezes the grenade. Bounces off anything
@@ -116,7 +116,7 @@ public partial class ZGGame : DTMonoBehaviour
 	/// <summary>
 	/// Contacts are only collected here. HandleCollisions later picks one of them.
 	/// </summary>
-	public override void OnBulletCollided(Collision collisionInfo)
+	public virtual void OnBulletCollided(Collision collisionInfo)
 	{
 		m_Collisions.Add(collisionInfo);
 		m_bInfluenceIndicatorVisible = false;
@@ -128,7 +128,7 @@ public partial class ZGGame : DTMonoBehaviour
 		m_bBulletCollided = true;
 	}
 
-	public override IEnumerator HandleCollisions()
+	public virtual IEnumerator HandleCollisions()
 	{
 		int i = default(int);
 		// An empty batch does nothing, so it is not counted as a miss.
@@ -556,14 +556,14 @@ public partial class ZGGame : DTMonoBehaviour
 		CheckAchievements();
 	}
 
-	public override IEnumerator StartMissBackToAiming()
+	public virtual IEnumerator StartMissBackToAiming()
 	{
 		// A shot that missed entirely returns after 0.5 s. Any hit, touch or kill waits 1 s.
 		yield return new WaitForSeconds((!m_bZombieKilled && !m_bZombieHit && !m_bZombieTouched) ? 0.5f : 1f);
 		SetState(State_BackToAiming);
 	}
 
-	public override void KillShotDone()
+	public virtual void KillShotDone()
 	{
 		SetState(State_BackToAiming);
 		// A killed zombie keeps its death animation instead of going back to idle.
@@ -577,7 +577,7 @@ public partial class ZGGame : DTMonoBehaviour
 	/// Blood spawns 0.5 units from the target toward the camera's start position and faces the
 	/// spawn angle. iCount random drops plus one splash are created, for example 5 gives 6 objects.
 	/// </summary>
-	public override IEnumerator SpawnBlood(Transform target, ZGFlashAnimatorZombie zombie, int iCount)
+	public virtual IEnumerator SpawnBlood(Transform target, ZGFlashAnimatorZombie zombie, int iCount)
 	{
 		Transform blood = null;
 		Transform container = (Transform)UnityEngine.Object.Instantiate(m_EffectContainer);

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 public partial class ZGGame : DTMonoBehaviour {
-    public override IEnumerator SpawnHitEffect(int iCount) {
+    public virtual IEnumerator SpawnHitEffect(int iCount) {
         Transform container = (Transform) Instantiate(m_EffectContainer);
         container.position = m_Bullet.transform.position;
 
@@ -40,7 +40,7 @@ public partial class ZGGame : DTMonoBehaviour {
         Destroy(container.gameObject);
     }
 
-    public override void UpdateCountLabels() {
+    public virtual void UpdateCountLabels() {
         if (m_iMode == Mode_Progression) {
             // The level display is capped at NbProgressionLevels, so a player who has finished
             // every level still sees "N/N".
@@ -62,7 +62,7 @@ public partial class ZGGame : DTMonoBehaviour {
         }
     }
 
-    public override IEnumerator StartSearchZombie() {
+    public virtual IEnumerator StartSearchZombie() {
         int i;
         float fLevelRatio;
         float fWindLevelRatio;
@@ -398,20 +398,20 @@ public partial class ZGGame : DTMonoBehaviour {
         m_iMissedAShot = false;
     }
 
-    public override void OnFOVUpdate(float fFOV) {
+    public virtual void OnFOVUpdate(float fFOV) {
         m_Camera.fieldOfView = fFOV;
         m_CameraBG.fieldOfView = fFOV;
     }
 
-    public override void OnDistanceUpdate(float fDistance) {
+    public virtual void OnDistanceUpdate(float fDistance) {
         m_DistanceText.Text = Mathf.RoundToInt(fDistance) + "m";
     }
     
-    public override void OnWindStrengthUpdate(float fWind) {
+    public virtual void OnWindStrengthUpdate(float fWind) {
         m_WindText.Text = Mathf.RoundToInt(fWind) + "km";
     }
 
-    public override void OnWindAngleUpdate(float fAngle) {
+    public virtual void OnWindAngleUpdate(float fAngle) {
         foreach (Transform indicator in m_WindIndicator) {
             Quaternion rotation = indicator.localRotation;
             // The -75 X tilt lays each arrow nearly flat toward the viewer, and Z carries the wind
@@ -421,7 +421,7 @@ public partial class ZGGame : DTMonoBehaviour {
         }
     }
 
-    public override void DoCameraNoise(bool bDo) {
+    public virtual void DoCameraNoise(bool bDo) {
         m_bDoCameraNoise = bDo;
 
         if (bDo) {
@@ -433,7 +433,7 @@ public partial class ZGGame : DTMonoBehaviour {
         }
     }
 
-    public override void PunchCameraPosition(bool bFireShot) {
+    public virtual void PunchCameraPosition(bool bFireShot) {
         // Firing punches backward along the view (-1 on X, +1 on Z after rotation). Other punches
         // jitter randomly on X and Y.
         Vector3 vPunch = RotateFromViewAngle(new Vector3(
@@ -445,18 +445,18 @@ public partial class ZGGame : DTMonoBehaviour {
         iTween.PunchPosition(m_Camera.gameObject, iTween.Hash("amount", vPunch, "time", 0.5f));
     }
 
-    public override void PunchCameraPositionExplosion() {
+    public virtual void PunchCameraPositionExplosion() {
         Vector3 vPunch = RotateFromViewAngle(new Vector3(Random.value <= 0.5f ? 5 : -5, Random.value <= 0.5f ? 5 : -5, 0));
         iTween.PunchPosition(m_Camera.gameObject, iTween.Hash("amount", vPunch, "time", 1.0f));
     }
 
-    public override Vector3 RotateFromViewAngle(Vector3 vDir) {
+    public virtual Vector3 RotateFromViewAngle(Vector3 vDir) {
         // Rotates a view-space direction into the direction the camera faces toward the zombie.
         Matrix4x4 matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.AngleAxis(-m_fSpawnAngle, Vector3.up), new Vector3(1, 1, 1));
         return matrix.MultiplyVector(vDir);
     }
 
-    public override void ShowSheet() {
+    public virtual void ShowSheet() {
         m_Sheet.SetActive(true);
         
         Vector3 sheetPosition = m_Sheet.transform.position;
@@ -468,19 +468,19 @@ public partial class ZGGame : DTMonoBehaviour {
         PlayPaperSound();
     }
 
-    public override void PlayPaperSound() {
+    public virtual void PlayPaperSound() {
         m_SFXSoundSource.PlayOneShot(m_PaperSounds[Maths.RandomInt(m_PaperSounds.Length)]);
     }
 
-    public override void PlayWritingSound() {
+    public virtual void PlayWritingSound() {
         m_SFXSoundSource.PlayOneShot(m_WritingSounds[Maths.RandomInt(m_WritingSounds.Length)]);
     }
 
-    public override void OnMenu() {
+    public virtual void OnMenu() {
         DoOnMenu();
     }
 
-    public override void DoOnMenu() {
+    public virtual void DoOnMenu() {
         // show ad
         if (m_fIntersticialTimer > m_fIntersticialDelay) {
             m_UIManager.LockInput();
@@ -504,7 +504,7 @@ public partial class ZGGame : DTMonoBehaviour {
         StartCoroutine_Auto(GoToInGameMenu());
     }
 
-    public override IEnumerator GoToInGameMenu() {
+    public virtual IEnumerator GoToInGameMenu() {
         StartCoroutine_Auto(ShowTutorial(-1));
         iTween.MoveTo(m_ButtonMenu.gameObject, iTween.Hash("y", -12, "time", 0.25f, "easetype", iTween.EaseType.easeInQuad));
         iTween.MoveTo(m_ButtonSwitchWeapon.gameObject, iTween.Hash("y", -12, "time", 0.25f, "easetype", iTween.EaseType.easeInQuad));
@@ -517,14 +517,14 @@ public partial class ZGGame : DTMonoBehaviour {
         StartCoroutine_Auto(SetState(ZGGame.State_InGameMenu, true));
     }
 
-    public override void OnResultsMenuRetry() {
+    public virtual void OnResultsMenuRetry() {
         PlayVoiceSound(m_RetryVoices);
 
         StartCoroutine_Auto(HideSheet());
         PunchButton(m_SheetResults.transform.Find("ButtonRetry").gameObject);
     }
 
-    public override void OnResultsMenuAbort() {
+    public virtual void OnResultsMenuAbort() {
         PlayVoiceSound(m_DoneVoices);
         StartCoroutine_Auto(SetState(ZGGame.State_MainMenu, true));
         PunchButton(m_SheetResults.transform.Find("ButtonAbort").gameObject);
@@ -532,7 +532,7 @@ public partial class ZGGame : DTMonoBehaviour {
         if (m_iMode == Mode_Influence) StartCoroutine_Auto(StopWind());
     }
 
-    public override IEnumerator StopWind() {
+    public virtual IEnumerator StopWind() {
         // Fades the wind sound out over 0.2 s before stopping it, to avoid an audible cut.
         iTween.AudioTo(m_WindSound.gameObject, iTween.Hash(
             "volume", 0, "time", 0.2f, "easetype", iTween.EaseType.linear

@@ -8,7 +8,7 @@ public partial class ZGGame : DTMonoBehaviour
     /// Maps a hit-target id to its localized body-part name. Any id outside the six known targets
     /// yields an empty string rather than throwing.
     /// </summary>
-    public override string GetTargetName(int iTarget)
+    public virtual string GetTargetName(int iTarget)
     {
         return (iTarget == Target_Head) ? m_GameInfo.GetLocalizedText("Head") :
             (iTarget == Target_Torso) ? m_GameInfo.GetLocalizedText("Torso") :
@@ -22,7 +22,7 @@ public partial class ZGGame : DTMonoBehaviour
     /// Mode ids below Mode_Grenade index straight into m_GameplayParams, so the rifle modes must
     /// stay numbered before Mode_Grenade and within that array's length.
     /// </summary>
-    public override void SetGameMode(int iMode)
+    public virtual void SetGameMode(int iMode)
     {
         m_iMode = iMode;
         // The weapon is set before the ballistics, so the weapon and its gameplay parameters are
@@ -45,7 +45,7 @@ public partial class ZGGame : DTMonoBehaviour
     /// Copies every ballistic and spawn value from the preset into the live fields. Later changes
     /// to the preset object do not affect an already started round.
     /// </summary>
-    public override void SetGameplayParams(GameplayParams @params)
+    public virtual void SetGameplayParams(GameplayParams @params)
     {
         m_fMinSpawnDistance = @params.m_fMinSpawnDistance;
         m_fMaxSpawnDistance = @params.m_fMaxSpawnDistance;
@@ -63,7 +63,7 @@ public partial class ZGGame : DTMonoBehaviour
     /// Turns on the one prefabricated decal under the hit object that lies closest to the bullet.
     /// Nothing is instantiated; decals only toggle between hidden and shown.
     /// </summary>
-    public override void SpawnDecal(GameObject collider, GameObject bullet)
+    public virtual void SpawnDecal(GameObject collider, GameObject bullet)
     {
         Transform decals = collider.transform.Find("decals");
         // Colliders may sit on a child bone, so the "decals" group is looked for on the parent as
@@ -105,7 +105,7 @@ public partial class ZGGame : DTMonoBehaviour
     /// Shows every non-arrow decal at once. Arrow decals are skipped because they belong to bow
     /// hits only.
     /// </summary>
-    public override void SpawnAllDecals(GameObject collider)
+    public virtual void SpawnAllDecals(GameObject collider)
     {
         Transform decals = collider.transform.Find("decals");
         if (!(bool)decals) decals = collider.transform.parent.Find("decals");
@@ -125,7 +125,7 @@ public partial class ZGGame : DTMonoBehaviour
     /// therefore completes all of those tiers in a single call. Tiers already marked complete are
     /// skipped, so CompleteAchievement is not repeated for them.
     /// </summary>
-    public override void CheckAchievements()
+    public virtual void CheckAchievements()
     {
         if (!System.Convert.ToBoolean(m_PlayerInfo.m_completedAchievements[ZGAchievement.TotalHeadShots1]) && m_PlayerInfo.m_iTotalHeadshots >= ZGAchievement.TotalHeadShots1Count) CompleteAchievement(ZGAchievement.TotalHeadShots1);
         if (!System.Convert.ToBoolean(m_PlayerInfo.m_completedAchievements[ZGAchievement.TotalHeadShots2]) && m_PlayerInfo.m_iTotalHeadshots >= ZGAchievement.TotalHeadShots2Count) CompleteAchievement(ZGAchievement.TotalHeadShots2);
@@ -175,7 +175,7 @@ public partial class ZGGame : DTMonoBehaviour
     /// <summary>
     /// Only the listed modes keep a local score table. Any other mode id yields null.
     /// </summary>
-    public override UnityScript.Lang.Array GetLocalScores(int iMode)
+    public virtual UnityScript.Lang.Array GetLocalScores(int iMode)
     {
         UnityScript.Lang.Array array = null;
 
@@ -189,7 +189,7 @@ public partial class ZGGame : DTMonoBehaviour
         return array;
     }
 
-    public override void PostLocalScore()
+    public virtual void PostLocalScore()
     {
         // Rounds with no kills are never recorded.
         if (m_iZombies <= 0) return;
@@ -206,7 +206,7 @@ public partial class ZGGame : DTMonoBehaviour
     /// Builds the how-to-play text for one mode and opens the hint sheet. The id is stored so
     /// OnHintOK can start the matching mode afterwards.
     /// </summary>
-    public override void ShowHint(int iHint)
+    public virtual void ShowHint(int iHint)
     {
         // An unknown id matches no branch and leaves both title and text null.
         m_iHint = iHint;
@@ -298,7 +298,7 @@ public partial class ZGGame : DTMonoBehaviour
 
             hint
 
-                = m_GameInfo.GetLocalizedText("HintNoInfluence.")
+                = m_GameInfo.GetLocalizedText("HintNoInfluence")
                 + "\n"
                 + m_GameInfo.GetLocalizedText("HintMissesAllowed", HardcoreModeBullets)
                 + "\n"
@@ -344,7 +344,7 @@ public partial class ZGGame : DTMonoBehaviour
     /// Starts the mode whose hint was last shown. An unrecognised m_iHint only plays the button
     /// punch.
     /// </summary>
-    public override void OnHintOK()
+    public virtual void OnHintOK()
     {
         PunchButton(m_SheetHint.transform.Find("ButtonOk").gameObject);
 
@@ -357,20 +357,20 @@ public partial class ZGGame : DTMonoBehaviour
         else if (m_iHint == Hint_Grenade) OnGrenade();
     }
 
-    public override void OnRateIgnore()
+    public virtual void OnRateIgnore()
     {
         PunchButton(m_SheetRate.transform.Find("ButtonIgnore").gameObject);
         StartCoroutine_Auto(HideSheet());
     }
 
-    public override void OnRateRate()
+    public virtual void OnRateRate()
     {
         // The sheet starts hiding before the rate link opens.
         StartCoroutine_Auto(HideSheet());
         OpenRateLink();
     }
 
-    public override void ShowConfirmation(int iConfirmation)
+    public virtual void ShowConfirmation(int iConfirmation)
     {
         m_iConfirmation = iConfirmation;
         string confirmation = null;
@@ -383,14 +383,14 @@ public partial class ZGGame : DTMonoBehaviour
         SetState(State_Confirmation);
     }
 
-    public override void OnConfirmationYes()
+    public virtual void OnConfirmationYes()
     {
         PunchButton(m_SheetConfirmation.transform.Find("ButtonYes").gameObject);
         // "Yes" keeps the saved progress and continues from it.
         if (m_iConfirmation == Confirmation_NewProgression) StartProgressionMode();
     }
 
-    public override void OnConfirmationNo()
+    public virtual void OnConfirmationNo()
     {
         PunchButton(m_SheetConfirmation.transform.Find("ButtonNo").gameObject);
         // "No" wipes progression, the ending flag and the stored spawn parameters before starting,
@@ -404,7 +404,7 @@ public partial class ZGGame : DTMonoBehaviour
         }
     }
 
-    public override void OnConfirmationBack()
+    public virtual void OnConfirmationBack()
     {
         PunchButton(m_SheetConfirmation.transform.Find("ButtonBack").gameObject);
         HideConfirmation();
@@ -414,12 +414,12 @@ public partial class ZGGame : DTMonoBehaviour
     /// Returns to whatever state was active before the confirmation sheet, rather than to a fixed
     /// menu.
     /// </summary>
-    public override void HideConfirmation()
+    public virtual void HideConfirmation()
     {
         SetState(m_iPreviousState);
     }
 
-    public override void SetAimZoom(bool bAim)
+    public virtual void SetAimZoom(bool bAim)
     {
         // The tween starts from the current field of view, not the end value, so reversing
         // mid-zoom continues smoothly. Each step goes through OnFOVUpdate.
@@ -430,7 +430,7 @@ public partial class ZGGame : DTMonoBehaviour
     /// Turns the pointer offset from the press point into an aim value in [-1, 1] per axis. bForce
     /// snaps to the new position; otherwise the aim eases toward it each frame.
     /// </summary>
-    public override void UpdateAimingValues(bool bForce)
+    public virtual void UpdateAimingValues(bool bForce)
     {
         if (bForce)
         {
@@ -470,7 +470,7 @@ public partial class ZGGame : DTMonoBehaviour
     /// Positions the crosshair each frame. Only x and y are written, so the crosshair keeps its own
     /// depth.
     /// </summary>
-    public override void UpdateCrosshair()
+    public virtual void UpdateCrosshair()
     {
         Vector3 vPos;
         vPos = new Vector3();
@@ -520,7 +520,7 @@ public partial class ZGGame : DTMonoBehaviour
     /// 10 and unlocks Limited Ammo. Unlock order by level is Limited Ammo, Body Parts, Grenade,
     /// Influence, Hardcore, Head Shots. Unknown modes stay locked.
     /// </summary>
-    public override bool IsGameModeUnlocked(int iMode)
+    public virtual bool IsGameModeUnlocked(int iMode)
     {
         int level = m_PlayerInfo.m_iProgressionLevel + 1;
 
@@ -537,7 +537,7 @@ public partial class ZGGame : DTMonoBehaviour
     /// Changes the alignment on the shared m_ScreenPlacement on every call, so it stays changed for
     /// later users. The z from the conversion is replaced by the z passed in.
     /// </summary>
-    public override Vector3 GetScreenPos(int x, int y, float z, EZScreenPlacement.HORIZONTAL_ALIGN h, EZScreenPlacement.VERTICAL_ALIGN v)
+    public virtual Vector3 GetScreenPos(int x, int y, float z, EZScreenPlacement.HORIZONTAL_ALIGN h, EZScreenPlacement.VERTICAL_ALIGN v)
     {
         m_ScreenPlacement.relativeTo.horizontal = h;
         m_ScreenPlacement.relativeTo.vertical = v;
@@ -546,7 +546,7 @@ public partial class ZGGame : DTMonoBehaviour
         return position;
     }
 
-    public override System.Collections.IEnumerator ShowTutorial(int iTutorial)
+    public virtual System.Collections.IEnumerator ShowTutorial(int iTutorial)
     {
         // A label that is already showing has its running tween stopped, and the wait of one tenth
         // of a second lets that stop take effect before the next pulse starts.

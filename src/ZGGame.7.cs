@@ -8,7 +8,7 @@ public partial class ZGGame : DTMonoBehaviour {
     /// completion callback calls this method again, so the pulse repeats for as long as the label
     /// lives.
     /// </summary>
-    public override void DoTutorialScalePulse() {
+    public virtual void DoTutorialScalePulse() {
 		float fScale = 0.4f;
 		Vector3 v = m_TutorialLabel.transform.localScale;
 		v.x = fScale;
@@ -26,7 +26,7 @@ public partial class ZGGame : DTMonoBehaviour {
 	/// Restarts itself through the iTween callback like the tutorial pulse; every pass resets z to
 	/// 1 and x to 2, so the scale never drifts.
 	/// </summary>
-	public override void DoInfluenceIndicatorPulse() {
+	public virtual void DoInfluenceIndicatorPulse() {
 		int fScale = 1;
 		Vector3 v = m_InfluenceIndicator.localScale;
 		v.z = fScale;
@@ -47,14 +47,14 @@ public partial class ZGGame : DTMonoBehaviour {
 		iTween.FadeFrom(m_InfluenceIndicator.gameObject, iTween.Hash("alpha", (!m_bInfluenceIndicatorVisible) ? 0 : 0.5f, "time", 0.1f, "easetype", iTween.EaseType.easeOutQuad, "oncompletetarget", gameObject, "oncomplete", "DoInfluenceIndicatorPulse"));
 	}
 
-    public override void AddDebug(string szDebug) {
+    public virtual void AddDebug(string szDebug) {
 		m_Debug.Text = m_Debug.Text + szDebug + "\n";
     }
 
-    public override void OnResultNamePressed() {
+    public virtual void OnResultNamePressed() {
     }
 
-	public override void OnSwitchWeapon() {
+	public virtual void OnSwitchWeapon() {
 		// The grenade weapon cannot be switched away from; only rifle and bow swap.
 		if (m_Weapon != m_Grenade) StartCoroutine(DoSwitchWeapon());
     }
@@ -63,7 +63,7 @@ public partial class ZGGame : DTMonoBehaviour {
 	/// The weapon is holstered for one second before the swap; the game stays in State_SwitchWeapon
 	/// until the new weapon is drawn.
 	/// </summary>
-	public override IEnumerator DoSwitchWeapon() {
+	public virtual IEnumerator DoSwitchWeapon() {
 		PlaySFXSound(m_MessageBoxSound);
 
 		SetState(State_SwitchWeapon);
@@ -81,7 +81,7 @@ public partial class ZGGame : DTMonoBehaviour {
 		SetState(State_Aiming);
 	}
 
-    public override void DealGrenadeDamage() {
+    public virtual void DealGrenadeDamage() {
 		GameObject headPart = m_Zombie.transform.Find("Parts/zombie_head_angle1").gameObject;
 		GameObject upperTorsoPart = m_Zombie.transform.Find("Parts/zombie_uppertorso").gameObject;
 		GameObject lowerTorsoPart = m_Zombie.transform.Find("Parts/zombie_lowertorso").gameObject;
@@ -215,7 +215,7 @@ public partial class ZGGame : DTMonoBehaviour {
 		}
 	}
 
-	public override IEnumerator SpawnExplosionDirt() {
+	public virtual IEnumerator SpawnExplosionDirt() {
 		Transform container = (Transform)Instantiate(m_EffectContainer);
 		container.position = m_GrenadeProjectile.transform.position;
 
@@ -238,11 +238,11 @@ public partial class ZGGame : DTMonoBehaviour {
 		Destroy(container.gameObject);
 	}
 
-    public override void SetWeapon(ZGWeapon weapon) {
+    public virtual void SetWeapon(ZGWeapon weapon) {
 		m_Weapon = weapon;
 	}
 
-	public override void UpdateWeaponIndicator() {
+	public virtual void UpdateWeaponIndicator() {
 		GameObject RifleIcon = m_WeaponIndicator.transform.Find("RifleIcon").gameObject;
 		GameObject BowIcon = m_WeaponIndicator.transform.Find("BowIcon").gameObject;
 		GameObject GrenadeIcon = m_WeaponIndicator.transform.Find("GrenadeIcon").gameObject;
@@ -254,7 +254,7 @@ public partial class ZGGame : DTMonoBehaviour {
 		GrenadeIcon.SetActive((m_Weapon == m_Grenade));
 	}
 
-    public override void UpdateTouches() {
+    public virtual void UpdateTouches() {
 		m_LeftTouches.Clear();
 		m_RightTouches.Clear();
 
@@ -268,15 +268,15 @@ public partial class ZGGame : DTMonoBehaviour {
     /// <summary>
     /// No bounds check; i must be below the count filled by the last UpdateTouches.
     /// </summary>
-    public override Touch GetLeftTouch(int i) {
+    public virtual Touch GetLeftTouch(int i) {
 		return (Touch)m_LeftTouches[i];
 	}
 
-    public override Touch GetRightTouch(int i) {
+    public virtual Touch GetRightTouch(int i) {
 		return (Touch)m_RightTouches[i];
 	}
 
-    public override void OnNewWeaponOK() {
+    public virtual void OnNewWeaponOK() {
 		SetGameMode(Mode_Progression);
 
 		m_bFirstGameModeZombie = true;
@@ -288,7 +288,7 @@ public partial class ZGGame : DTMonoBehaviour {
 	/// Screen diagonal in inches; above 5 counts as a tablet. Example: 1280x800 at 160 dpi gives 8
 	/// by 5 inches, about 9.4.
 	/// </summary>
-	public override bool isTablet() {
+	public virtual bool isTablet() {
 		float w = Screen.width / Screen.dpi;
 		float h = Screen.height / Screen.dpi;
 
@@ -297,33 +297,33 @@ public partial class ZGGame : DTMonoBehaviour {
 		return (totalsize > 5.0f);
 	}
 
-    public override void OnActionShare() {
+    public virtual void OnActionShare() {
         Application.OpenURL("http://www.facebook.com/example.game.page/");
     }
 
-    public override void OnActionLab() {
+    public virtual void OnActionLab() {
         if (IsAmazonVersion) Application.OpenURL("http://www.amazon.com/example-lab-app/dp/B000000000");
         else Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.labapp");
     }
 
-    public override void OnActionQallamath() {
+    public virtual void OnActionQallamath() {
         if (IsAmazonVersion) Application.OpenURL("http://www.amazon.com/example-lab-app/dp/B000000000");
         else Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.mathapp");
     }
 
-    public override void OnActionChinese() {
+    public virtual void OnActionChinese() {
         if (IsAmazonVersion) Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.chineseapp");
         else Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.chineseapp");
     }
 
-    public override void StartChartboostOutro() {
+    public virtual void StartChartboostOutro() {
 		// The banner is removed before the level load so it does not stay over the outro scene.
 		AdMob.destroyBanner();
 
         Application.LoadLevel("ChartboostOutro");
     }
 
-    public override IEnumerator StartTimeout() {
+    public virtual IEnumerator StartTimeout() {
 		GetComponent<AudioSource>().PlayOneShot(m_MessageBoxSound);
 
 		m_RenderRoot.SetActive(true);
@@ -341,7 +341,7 @@ public partial class ZGGame : DTMonoBehaviour {
 	/// Both ad callbacks unsubscribe both events at the end, so whichever fires first ends the
 	/// listening for this interstitial.
 	/// </summary>
-	public override void didFailToCacheInterstitialEvent(string location) {
+	public virtual void didFailToCacheInterstitialEvent(string location) {
 		print("game didFailToCacheInterstitialEvent");
 
 		// During the outro an ad that fails to load quits the app instead of leaving the player
@@ -361,7 +361,7 @@ public partial class ZGGame : DTMonoBehaviour {
 		Chartboost.didFinishInterstitialEvent -= didFinishInterstitialEvent;
 	   }
 
-	public override void didFinishInterstitialEvent(string location, string reason) {
+	public virtual void didFinishInterstitialEvent(string location, string reason) {
 		print("game didFinishInterstitialEvent ");
 
 		if (m_bChartboostOutro) {

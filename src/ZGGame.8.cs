@@ -6,7 +6,7 @@ using Boo.Lang;
 [System.Serializable]
 public partial class ZGGame : DTMonoBehaviour
 {
-	public override void SetLocalization()
+	public virtual void SetLocalization()
 	{
 		// Achievements are initialized before any text is set.
 		ZGAchievement.Init();
@@ -180,7 +180,7 @@ public partial class ZGGame : DTMonoBehaviour
 	/// Only the distance and wind label images are swapped. Their frames are indexed by the
 	/// language enum, like the title and flags.
 	/// </summary>
-	public override void UpdateLocalization()
+	public virtual void UpdateLocalization()
 	{
 		SetSpriteFrame (GetPackedSprite(m_DistanceLabel.gameObject).gameObject, (int)m_GameInfo.m_eLanguage);
 		SetSpriteFrame (GetPackedSprite(m_WindLabel.gameObject).gameObject, (int)m_GameInfo.m_eLanguage);

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityScript;
 using UnityScript.Lang;
 public partial class ZGGame : DTMonoBehaviour{
-	public override void  UpdateState (){
+	public virtual void  UpdateState (){
 		bool b = false;
 		// Searching waits until no message box is open.
 		if (m_bWaitForSearchZombie && m_MessageBoxes.length == 0) {
@@ -23,7 +23,7 @@ public partial class ZGGame : DTMonoBehaviour{
 					var bUseArea = false;
 					m_vNewPos = m_LeftTouches.length <= 0 ? Input.mousePosition : new Vector3(GetLeftTouch(0).position.x, GetLeftTouch(0).position.y, 0);
 					if (m_bIsTouch) {
-						m_vPressPos = new Vector3(m_fAimAreaPosX, m_fAimAreaPosX, m_Camera2D.nearClipPlane);
+						m_vPressPos = new Vector3(m_fAimAreaPosX, m_fAimAreaPosY, m_Camera2D.nearClipPlane);
 						bUseArea = ((Mathf.Abs(m_vNewPos.x - m_vPressPos.x) <= m_fMaxTouchAimingX * 1.25f) && (Mathf.Abs(m_vNewPos.y - m_vPressPos.y) <= m_fMaxTouchAimingY * 1.25f));
 					}
 					else {
@@ -263,7 +263,7 @@ public partial class ZGGame : DTMonoBehaviour{
 		}
 		m_SkyBox.transform.Rotate(new Vector3(0, 1 * Time.deltaTime, 0));
 	}
-	public override void  DoFire (){
+	public virtual void  DoFire (){
 		SetAimZoom(false);
 		m_FireArea.SetActive(false);
 		m_Crosshair.SetActive(false);
@@ -307,7 +307,7 @@ public partial class ZGGame : DTMonoBehaviour{
 		m_bChargingWeapon = false;
 		StartCoroutine_Auto(StartBulletFlight());
 	}
-	public override void  UpdatePhysicState (){
+	public virtual void  UpdatePhysicState (){
 		if (m_iMode == Mode_Influence) {
 			// Wind direction and strength drift smoothly via Perlin noise sampled along a steadily
 			// advancing coordinate, so they never jump between steps.
@@ -445,7 +445,7 @@ public partial class ZGGame : DTMonoBehaviour{
 			}
 		}
 	}
-	public override string GetFormatedAimValue (float fAim){
+	public virtual string GetFormatedAimValue (float fAim){
 		// Shows the absolute aim as a percentage with one decimal, e.g. -0.123 becomes "12.3";
 		// exactly "100.0" is shortened to "100".
 		var a = (Mathf.Abs(fAim) * 100).ToString("0.0");

@@ -68,7 +68,7 @@ public class ZGGrenade : ZGWeapon
 		m_Anim.PlayAnim("idle");
     }
 
-    public override void Update()
+    public virtual void Update()
     {
  		// Sway and aim blending only run when down or aiming; other states leave the transform to
  		// the tweens.
@@ -173,7 +173,7 @@ public class ZGGrenade : ZGWeapon
     /// Tweens to the idle pose over 0.25 seconds and only then enters the down state, so Update
     /// does not fight the tween.
     /// </summary>
-    public override IEnumerator Draw()
+    public virtual IEnumerator Draw()
     {
 		ZGGame.GetInstance().PlaySFXSound(m_EquipSound);
 		

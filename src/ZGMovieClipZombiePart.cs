@@ -11,7 +11,7 @@ public class ZGMovieClipZombiePart : DTMonoBehaviour
     protected ZGGame m_Game;
     protected ZGFlashAnimatorZombie m_Zombie;
 	
-	public override void Awake()
+	public virtual void Awake()
 	{
 		m_Sprite = GetComponent(typeof(PackedSprite)) as PackedSprite;
 		m_Zombie = GetZombie(transform);
@@ -21,7 +21,7 @@ public class ZGMovieClipZombiePart : DTMonoBehaviour
 	/// Walks up the parents until a ZGFlashAnimatorZombie is found; the part must sit under one,
 	/// since a missing parent is dereferenced.
 	/// </summary>
-	public override ZGFlashAnimatorZombie GetZombie(Transform trans)
+	public virtual ZGFlashAnimatorZombie GetZombie(Transform trans)
 	{	
 		if(trans.GetComponent("ZGFlashAnimatorZombie") as ZGFlashAnimatorZombie)
 		{
@@ -35,7 +35,7 @@ public class ZGMovieClipZombiePart : DTMonoBehaviour
 	}
     
 	
-	public override void Start()
+	public virtual void Start()
 	{
 		ApplyZombiePart();
 	}
@@ -43,12 +43,12 @@ public class ZGMovieClipZombiePart : DTMonoBehaviour
 	/// <summary>
 	/// Re-applying on enable keeps a re-shown part from showing a stale frame.
 	/// </summary>
-	public override void OnEnable()
+	public virtual void OnEnable()
 	{
 		ApplyZombiePart();
 	}
     
-    public override void Update()
+    public virtual void Update()
     {
         ApplyZombiePart();
     }    

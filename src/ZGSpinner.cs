@@ -10,9 +10,7 @@ public class ZGSpinner : MonoBehaviour
 	public virtual void Update()
 	{
 		Quaternion qRot = transform.localRotation;
-		// Adds to the raw quaternion z component, not to an angle, so m_fSpeed is not in degrees
-		// per second.
-		qRot.z += m_fSpeed * Time.deltaTime;
+		qRot.eulerAngles += new Vector3(0, 0, m_fSpeed * Time.deltaTime);
 		transform.localRotation = qRot;
 	}
 }
