@@ -20,6 +20,7 @@ public class ChartboostIntro : MonoBehaviour
         // "default" location.
         Chartboost.init(ZGGame.appIDAndroid, ZGGame.appSignatureAndroid,       ZGGame.appIDIOS, ZGGame.appSignatureIOS, true);
         Chartboost.cacheInterstitial("default");
+        StartCoroutine(StartTimeout());
     }
 
     public virtual IEnumerator StartTimeout()

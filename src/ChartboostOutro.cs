@@ -20,6 +20,7 @@ public class ChartboostOutro : MonoBehaviour
         // Init is not called here. This relies on ChartboostIntro having initialised the SDK
         // earlier in the same run.
         Chartboost.cacheInterstitial("default");
+        StartCoroutine(StartTimeout());
     }
 
     public virtual IEnumerator StartTimeout()

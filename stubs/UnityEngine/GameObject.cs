@@ -52,8 +52,8 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (value == activeSelf_ || rtDestroyed) return;
-            Runtime.Activate(this, delegate { activeSelf_ = value; });
             Runtime.Print((value ? "show " : "hide ") + name);
+            Runtime.Activate(this, delegate { activeSelf_ = value; });
         }
 
         public Component AddComponent(Type componentType)

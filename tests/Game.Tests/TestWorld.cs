@@ -18,6 +18,16 @@ public static class TestWorld
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Guid.NewGuid().ToString("N") + ".txt");
         PlayerPrefs.DeleteAll();
         Random.seed = 1;
+        Chartboost.adAvailable = false;
+    }
+
+    // Runs typed commands as the player does.
+    public static void Play(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            Program.Run(command);
+        }
     }
 
     public static void Run(float dt, int frames)

@@ -1,0 +1,279 @@
+// The engine's scene loading: builds a scene's root object(s) and scripts, and fills missing scene references with blanks.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static class Scenes
+{
+    /// <summary>The scripts on the root object(s) of the scene loaded last ("press" calls them, "show" reads them).</summary>
+    public static readonly List<MonoBehaviour> Scripts = new List<MonoBehaviour>();
+
+    // What no typed field can reach, per scene: the root object(s) with their script(s), plus the few
+    // components and children that the code looks up by name or by type.
+    static readonly Dictionary<string, Action> Table = new Dictionary<string, Action>
+    {
+        { "ChartboostIntro", () => Root("ChartboostIntro", typeof(ChartboostIntro)) },
+        { "SDFIntro", SDFIntro },
+        { "Disclaimer", () => Root("Disclaimer", typeof(Disclaimer)) },
+        { "ChartboostOutro", () => Root("ChartboostOutro", typeof(ChartboostOutro)) },
+        { "Game", Game },
+    };
+
+    // Objects of the scene being built, activated together once the references are set.
+    static readonly List<GameObject> building = new List<GameObject>();
+
+    /// <summary>
+    /// Clears the scene and loads the named one as the player does; prints "scene NAME", or "scene NAME has no
+    /// script here" (then nothing changes) and returns false.
+    /// </summary>
+    public static bool Load(string name)
+    {
+        Action build;
+        if (!Table.TryGetValue(name, out build))
+        {
+            Runtime.Print("scene " + name + " has no script here");
+            return false;
+        }
+        Runtime.ClearScene();
+        Scripts.Clear();
+        building.Clear();
+        Runtime.Print("scene " + name);
+
+        // Building prints nothing: the objects wait inactive, so no script runs before its references are set.
+        Action<string> output = Runtime.Output;
+        Runtime.Output = null;
+        try
+        {
+            build();
+            var path = new List<Component>();
+            foreach (MonoBehaviour script in Scripts.ToArray())
+                Fill(script, path);
+        }
+        finally
+        {
+            Runtime.Output = output;
+        }
+
+        // Placeholders first, so that the scene scripts find them awake; then the roots (Awake, OnEnable).
+        GameObject[] objects = building.ToArray();
+        building.Clear();
+        for (int i = objects.Length - 1; i >= 0; i--)
+            Activate(objects[i], output);
+        return true;
+    }
+
+    // Activates a built object; the scripts' lines are printed, not the object's own "show NAME".
+    static void Activate(GameObject go, Action<string> output)
+    {
+        string own = "show " + go.name;
+        Runtime.Output = delegate (string line) { if (line != own && output != null) output(line); };
+        try
+        {
+            go.SetActive(true);
+        }
+        finally
+        {
+            Runtime.Output = output;
+        }
+    }
+
+    // ---- the per-scene table ----
+
+    static GameObject Root(string name, params Type[] scripts)
+    {
+        GameObject root = New(name, null, true);
+        foreach (Type type in scripts)
+            Scripts.Add((MonoBehaviour)Add(root, type));
+        return root;
+    }
+
+    // A new object, inactive until the scene is built; blank ones make what the code looks for.
+    static GameObject New(string name, Transform parent, bool blank)
+    {
+        var go = new GameObject(name);
+        go.blank = blank;
+        if (parent != null)
+            go.transform.parent = parent;
+        else
+        {
+            go.SetActive(false);
+            building.Add(go);
+        }
+        return go;
+    }
+
+    // A part of a Flash clip, a child of "Parts" found by name by the animator.
+    static GameObject Part(Transform parts, string name, params Type[] components)
+    {
+        GameObject part = New(name, parts, false);
+        foreach (Type type in components)
+            Add(part, type);
+        return part;
+    }
+
+    static Component Add(GameObject go, Type type)
+    {
+        return go.AddComponent(type);
+    }
+
+    static bool Serialized(FieldInfo field)
+    {
+        return !field.IsInitOnly && !field.IsDefined(typeof(NonSerializedAttribute), false);
+    }
+
+    // The parts named in a Flash clip: children of "Parts", found by name by the clip's animator.
+    static Transform Parts(GameObject clip, params string[] names)
+    {
+        Transform parts = New("Parts", clip.transform, false).transform;
+        foreach (string name in names)
+            Part(parts, name, typeof(DTFlashAnimationPart2), typeof(PackedSprite));
+        return parts;
+    }
+
+    // Studio logo: SDFIntroMain plays "anim" on its parts; one of them, sdf_intro_12, is the eye, a clip of
+    // its own (SDFIntroEye).
+    static void SDFIntro()
+    {
+        Transform parts = Parts(Root("SDFIntroMain", typeof(SDFIntroMain)), "sdf_intro_8", "sdf_intro_1", "sdf_intro_2",
+                                "sdf_intro_3", "sdf_intro_4", "sdf_intro_5", "sdf_intro_6", "sdf_intro_7", "sdf_intro_13");
+        GameObject eye = Part(parts, "sdf_intro_12", typeof(DTFlashAnimationPart2), typeof(SDFIntroEye));
+        // No code plays the eye's clip: the scene has it as the eye's default animation.
+        ((SDFIntroEye)eye.GetComponent(typeof(SDFIntroEye))).m_szDefaultAnim = "anim";
+        Parts(eye, "sdf_intro_11", "sdf_intro_10", "sdf_intro_9");
+    }
+
+    // The game: ZGGame, its two projectiles (the physics reports their hits to the collider scripts) and
+    // the zombie prefabs (male, female), whose parts are found by name under "Parts".
+    static void Game()
+    {
+        Root("ZGGame", typeof(ZGGame));
+        var game = (ZGGame)Scripts[0];
+        game.m_Bullet = Projectile("m_Bullet", typeof(ZGBulletCollider));
+        game.m_GrenadeProjectile = Projectile("m_GrenadeProjectile", typeof(ZGGrenadeCollider));
+        game.m_ZombiePrefabs = new[] { Zombie(), Zombie() };
+
+        // The grenade's hands and the explosion are clips whose animators the fields do not name.
+        var grenade = (ZGGrenade)Add(New("m_Grenade", null, true), typeof(ZGGrenade));
+        GameObject hands = New("m_Anim", grenade.transform, true);
+        grenade.m_Anim = (DTFlashAnimator2)Add(hands, typeof(ZGFlashAnimatorGrenadeHands));
+        Parts(hands, "grenadehand2", "grenadehand1");
+        game.m_Grenade = grenade;
+        Fill(grenade, new List<Component>());
+        GameObject explosion = New("m_Explosion", null, true);
+        game.m_Explosion = (ZGFlashAnimatorExplosion)Add(explosion, typeof(ZGFlashAnimatorExplosion));
+        Parts(explosion, "grenade7", "grenade6", "grenade5", "grenade4", "grenade3", "grenade2", "grenade9", "grenade10");
+    }
+
+    static GameObject Projectile(string name, Type collider)
+    {
+        GameObject projectile = New(name, null, true);
+        Add(projectile, collider);
+        Add(projectile, typeof(Rigidbody));
+        Add(projectile, typeof(DontGoThroughThings));
+        return projectile;
+    }
+
+    // A prefab: never in the scene itself (inactive); ZGGame makes active copies.
+    static Transform Zombie()
+    {
+        var zombie = new GameObject("Zombie");
+        zombie.SetActive(false);
+        Add(zombie, typeof(ZGFlashAnimatorZombie));
+        Transform parts = New("Parts", zombie.transform, false).transform;
+        Type part = typeof(DTFlashAnimationPart), sprite = typeof(PackedSprite);
+        GameObject head = Part(parts, "zombie_head_angle1", part, sprite, typeof(ZGMovieClipHead));
+        GameObject decals = Part(head.transform, "decals", typeof(ZGMovieClipDecalsHead));
+        Part(decals.transform, "rifle1");
+        Part(decals.transform, "zarrow1");
+        Part(parts, "zombie_jaw_angle1", part, sprite, typeof(ZGMovieClipJaw));
+        Part(parts, "zombie_uppertorso", part, sprite, typeof(ZGMovieClipTorso));
+        Part(parts, "zombie_lowertorso", part, sprite);
+        Part(parts, "zombie_hip", part, sprite);
+        Part(parts, "zombie_leftupper_arm1", part, sprite, typeof(ZGMovieClipLeftArm));
+        Part(parts, "zombie_leftlower_arm1", part, sprite, typeof(ZGMovieClipLeftForearm));
+        Part(parts, "zombie_left_hand1", part, sprite, typeof(ZGMovieClipLeftHand));
+        Part(parts, "zombie_rightupper_arm1", part, sprite, typeof(ZGMovieClipRightArm));
+        Part(parts, "zombie_rightlower_arm1", part, sprite, typeof(ZGMovieClipRightForearm));
+        Part(parts, "zombie_right_hand1", part, sprite, typeof(ZGMovieClipRightHand));
+        Part(parts, "zombie_leftupper_leg", part, sprite, typeof(ZGMovieClipLeftThigh));
+        Part(parts, "zombie_leftlower_leg", part, sprite, typeof(ZGMovieClipLeftLeg));
+        Part(parts, "zombie_left_foot", part, sprite, typeof(ZGMovieClipLeftFoot));
+        Part(parts, "zombie_rightupper_leg", part, sprite, typeof(ZGMovieClipRightThigh));
+        Part(parts, "zombie_rightlower_leg", part, sprite, typeof(ZGMovieClipRightLeg));
+        Part(parts, "zombie_right_foot", part, sprite, typeof(ZGMovieClipRightFoot));
+        return zombie.transform;
+    }
+
+    // ---- blank placeholders for the scene references ----
+
+    // Sets every public scene reference of the component that is still unset; project components made for
+    // that are filled in turn. A reference to a type already on the path reuses that component (no cycles).
+    static void Fill(Component component, List<Component> path)
+    {
+        path.Add(component);
+        foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (!Serialized(field))
+                continue;
+            Type type = field.FieldType;
+            if (type.IsArray && IsReference(type.GetElementType()))
+            {
+                var array = (System.Array)field.GetValue(component);
+                if (array != null && array.Length > 0)
+                    continue;
+                object element = Make(type.GetElementType(), field.Name, path);
+                if (element == null)
+                    continue;
+                array = System.Array.CreateInstance(type.GetElementType(), 1);
+                array.SetValue(element, 0);
+                field.SetValue(component, array);
+            }
+            else if (IsReference(type) && (Object)field.GetValue(component) == null)
+            {
+                object value = Make(type, field.Name, path);
+                if (value != null)
+                    field.SetValue(component, value);
+            }
+        }
+        path.RemoveAt(path.Count - 1);
+    }
+
+    static bool IsReference(Type type)
+    {
+        return typeof(Object).IsAssignableFrom(type);
+    }
+
+    static object Make(Type type, string name, List<Component> path)
+    {
+        if (type == typeof(GameObject))
+        {
+            var go = new GameObject(name);
+            go.blank = true;
+            return go;
+        }
+        if (typeof(Component).IsAssignableFrom(type))
+        {
+            foreach (Component onPath in path)
+                if (type.IsInstanceOfType(onPath))
+                    return onPath;
+            if (type.IsAbstract)
+                return null;
+            GameObject host = New(name, null, true);
+            if (type == typeof(Transform))
+                return host.transform;
+            Component made = Add(host, type);
+            if (type.Assembly == typeof(ZGGame).Assembly)
+                Fill(made, path);
+            return made;
+        }
+        if (type.IsAbstract)
+            return null;
+        Object asset = typeof(ScriptableObject).IsAssignableFrom(type)
+            ? ScriptableObject.CreateInstance(type)
+            : (Object)Activator.CreateInstance(type, true);
+        asset.name = name;
+        return asset;
+    }
+}
