@@ -153,6 +153,9 @@ public static class Scenes
         game.m_Bullet = Projectile("m_Bullet", typeof(ZGBulletCollider));
         game.m_GrenadeProjectile = Projectile("m_GrenadeProjectile", typeof(ZGGrenadeCollider));
         game.m_ZombiePrefabs = new[] { Zombie(), Zombie() };
+        game.m_MusicSoundSource = (AudioSource)Add(New("m_MusicSoundSource", null, true), typeof(AudioSource));
+        game.m_MusicSoundSource.clip = (AudioClip)Make(typeof(AudioClip), "m_Music", new List<Component>());
+        game.m_MusicSoundSource.loop = true;
 
         // The grenade's hands and the explosion are clips whose animators the fields do not name.
         var grenade = (ZGGrenade)Add(New("m_Grenade", null, true), typeof(ZGGrenade));
@@ -264,6 +267,9 @@ public static class Scenes
             if (type == typeof(Transform))
                 return host.transform;
             Component made = Add(host, type);
+            // A sound source of the scene holds its clip.
+            if (made is AudioSource)
+                ((AudioSource)made).clip = (AudioClip)Make(typeof(AudioClip), name, path);
             if (type.Assembly == typeof(ZGGame).Assembly)
                 Fill(made, path);
             return made;

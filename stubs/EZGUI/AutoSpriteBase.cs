@@ -88,7 +88,10 @@ public class AutoSpriteBase : SpriteBase
     {
         UVAnimation anim = animations[index];
         if (gameObject.blank && frame >= anim.frameCount) anim.frameCount = frame + 1;
-        anim.curFrame = Mathf.Max(0, Mathf.Min(frame, anim.frameCount - 1));
+        int shown = Mathf.Max(0, Mathf.Min(frame, anim.frameCount - 1));
+        // A sprite that changes to another picture is seen: "frame NAME: N".
+        if (index != current || shown != anim.curFrame) Runtime.Print("frame " + name + ": " + shown);
+        anim.curFrame = shown;
         current = index;
         playing = true;
         frameTime = 0;

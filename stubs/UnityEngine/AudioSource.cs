@@ -15,6 +15,9 @@ namespace UnityEngine
             set { m_Clip = value; }
         }
 
+        // Scene setting: the clip starts over at its end.
+        public bool loop;
+
         public float volume
         {
             get { return m_Volume; }
@@ -44,6 +47,7 @@ namespace UnityEngine
 
         public void Stop()
         {
+            if (m_Playing && m_Volume > 0) Runtime.Print("sound stopped: " + m_Clip.name);
             m_Playing = false;
             m_Time = 0;
         }
@@ -59,7 +63,9 @@ namespace UnityEngine
                 m_Delay = 0;
             }
             m_Time += dt;
-            if (m_Clip == null || m_Time >= m_Clip.length)
+            if (loop && m_Clip != null && m_Clip.length > 0)
+                m_Time %= m_Clip.length;
+            else if (m_Clip == null || m_Time >= m_Clip.length)
             {
                 m_Playing = false;
                 m_Time = 0;

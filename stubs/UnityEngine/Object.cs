@@ -10,6 +10,8 @@ namespace UnityEngine
     {
         string m_Name = "";
         internal bool rtDestroyed;
+        // Objects made before the last Runtime.Reset (a fresh start) are gone.
+        internal int rtGeneration = Runtime.generation;
 
         public virtual string name
         {
@@ -20,7 +22,7 @@ namespace UnityEngine
         // A destroyed object compares equal to null and converts to false, as in the engine.
         static bool IsNull(Object o)
         {
-            return ReferenceEquals(o, null) || o.rtDestroyed;
+            return ReferenceEquals(o, null) || o.rtDestroyed || o.rtGeneration != Runtime.generation;
         }
 
         public static bool operator ==(Object x, Object y)
@@ -45,7 +47,7 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in obj.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (f.FieldType == typeof(string) && !f.IsNotSerialized && f.GetValue(obj) == null) f.SetValue(obj, "");
+                if (f.FieldType == typeof(string) && !f.IsDefined(typeof(NonSerializedAttribute), false) && f.GetValue(obj) == null) f.SetValue(obj, "");
             }
         }
 

@@ -83,8 +83,11 @@ namespace UnityEngine
         }
 
         // Forgets every object, the time and the input (for tests). Saved PlayerPrefs stay on disk.
+        internal static int generation;
+
         public static void Reset()
         {
+            generation++;
             foreach (Component c in all)
             {
                 c.rtDestroyed = true;
