@@ -87,6 +87,11 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // The run ends as when quitting: shown scripts get OnDisable and drop the listeners they added.
+            foreach (GameObject go in Roots.ToArray())
+            {
+                if (go != null) DestroyGameObject(go);
+            }
             generation++;
             foreach (Component c in all)
             {
