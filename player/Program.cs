@@ -90,6 +90,12 @@ public static class Program
                 case "hit":
                     Hit(arg);
                     return Frame();
+                case "select":
+                    Select(words[1], int.Parse(words[2], CultureInfo.InvariantCulture));
+                    return Frame();
+                case "type":
+                    TypeText(arg ?? "");
+                    return Frame();
                 case "show":
                     Show();
                     return true;
@@ -144,6 +150,39 @@ public static class Program
             return;
         }
         Runtime.Print("no " + method + " on the scene's script");
+    }
+
+    // A tap on item INDEX (0 = first) of the scene script's UIScrollList field LIST: it becomes the list's SelectedItem.
+    static void Select(string list, int index)
+    {
+        foreach (MonoBehaviour script in Scenes.Scripts)
+        {
+            FieldInfo field = script.GetType().GetField(list);
+            var scrollList = field == null ? null : field.GetValue(script) as UIScrollList;
+            if (scrollList == null)
+                continue;
+            if (index < 0 || index >= scrollList.items.Count)
+                Runtime.Print("no item " + index + " in " + list);
+            else
+                scrollList.SelectedItem = scrollList.items[index];
+            return;
+        }
+        Runtime.Print("no list " + list + " on the scene's script");
+    }
+
+    // Typing on the keyboard: the text goes into the first text field shown.
+    static void TypeText(string text)
+    {
+        foreach (GameObject go in All())
+        {
+            var field = go.transform.GetComponent("UITextField") as UITextField;
+            if (field != null && Active(go))
+            {
+                field.Text = text;
+                return;
+            }
+        }
+        Runtime.Print("no text field shown");
     }
 
     // The physics reports that the flying projectile touched the object at PATH.

@@ -153,6 +153,10 @@ public static class Scenes
         game.m_Bullet = Projectile("m_Bullet", typeof(ZGBulletCollider));
         game.m_GrenadeProjectile = Projectile("m_GrenadeProjectile", typeof(ZGGrenadeCollider));
         game.m_ZombiePrefabs = new[] { Zombie(), Zombie() };
+        game.m_SheetHighscores = New("m_SheetHighscores", null, true);
+        game.m_HighscoresModeList = ModeList(game.m_SheetHighscores.transform);
+        game.m_SheetResults = New("m_SheetResults", null, true);
+        Add(New("Name", game.m_SheetResults.transform, true), typeof(UITextField));
         game.m_MusicSoundSource = (AudioSource)Add(New("m_MusicSoundSource", null, true), typeof(AudioSource));
         game.m_MusicSoundSource.clip = (AudioClip)Make(typeof(AudioClip), "m_Music", new List<Component>());
         game.m_MusicSoundSource.loop = true;
@@ -167,6 +171,26 @@ public static class Scenes
         GameObject explosion = New("m_Explosion", null, true);
         game.m_Explosion = (ZGFlashAnimatorExplosion)Add(explosion, typeof(ZGFlashAnimatorExplosion));
         Parts(explosion, "grenade7", "grenade6", "grenade5", "grenade4", "grenade3", "grenade2", "grenade9", "grenade10");
+    }
+
+    // The highscore mode list: one item per challenge mode (ZGGame.Mode_HeadShots..Mode_Grenade), local
+    // scores first, then online; each item carries the HighscoresMode that OnHighscoresModeSelected reads.
+    static UIScrollList ModeList(Transform sheet)
+    {
+        var list = (UIScrollList)Add(New("ModeList", sheet, true), typeof(UIScrollList));
+        string[] modes = { "Headshots", "LimitedAmmo", "Influence", "BodyParts", "Hardcore", "Grenade" };
+        foreach (bool local in new[] { true, false })
+        {
+            for (int i = 0; i < modes.Length; i++)
+            {
+                GameObject item = New(modes[i] + (local ? "Local" : "Online"), list.transform, true);
+                var mode = (HighscoresMode)Add(item, typeof(HighscoresMode));
+                mode.m_iMode = ZGGame.Mode_HeadShots + i;
+                mode.m_bLocal = local;
+                list.AddItem((UIListItemContainer)Add(item, typeof(UIListItemContainer)));
+            }
+        }
+        return list;
     }
 
     static GameObject Projectile(string name, Type collider)

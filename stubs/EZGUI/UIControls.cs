@@ -17,8 +17,20 @@ public class UIStateToggleBtn : AutoSpriteBase
 
 public class UITextField : AutoSpriteBase
 {
-    // What the player typed into the field.
-    public string Text = "";
+    string text = "";
+
+    // What the player typed into the field; it shows on the field's label (its control_text child).
+    public string Text
+    {
+        get { return text; }
+        set
+        {
+            text = value;
+            Transform label = transform.Find("control_text");
+            SpriteText sprite = label == null ? null : label.GetComponent(typeof(SpriteText)) as SpriteText;
+            if (sprite != null) sprite.Text = value;
+        }
+    }
 }
 
 public class UIManager : MonoBehaviour
