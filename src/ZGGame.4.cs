@@ -493,6 +493,8 @@ public partial class ZGGame : DTMonoBehaviour {
             Chartboost.didFailToCacheInterstitialEvent += didFailToCacheInterstitialEvent;
             Chartboost.didFinishInterstitialEvent += didFinishInterstitialEvent;
             Chartboost.cacheInterstitial("default");
+            // With no answer from the ad service within 3 s, the timeout gives the menu back.
+            StartCoroutine_Auto(TimeoutInterstitial());
             
             // The timer and kill count are reset when the ad is requested, not when it is shown,
             // so a failed load still waits a full delay before the next try.
