@@ -156,6 +156,9 @@ public static class Scenes
         game.m_MusicSoundSource = (AudioSource)Add(New("m_MusicSoundSource", null, true), typeof(AudioSource));
         game.m_MusicSoundSource.clip = (AudioClip)Make(typeof(AudioClip), "m_Music", new List<Component>());
         game.m_MusicSoundSource.loop = true;
+        // The crosshair is hidden in the scene until aiming shows it.
+        game.m_Crosshair = new GameObject("m_Crosshair") { blank = true };
+        game.m_Crosshair.SetActive(false);
 
         // The grenade's hands and the explosion are clips whose animators the fields do not name.
         var grenade = (ZGGrenade)Add(New("m_Grenade", null, true), typeof(ZGGrenade));
@@ -164,6 +167,12 @@ public static class Scenes
         Parts(hands, "grenadehand2", "grenadehand1");
         game.m_Grenade = grenade;
         Fill(grenade, new List<Component>());
+        // The bow and the grenade charge (their fire time is set in the scene); the bow's own source pulls.
+        var bow = (ZGBow)Add(New("m_Bow", null, true), typeof(ZGBow));
+        bow.m_fFireTime = grenade.m_fFireTime = 1;
+        game.m_Bow = bow;
+        Fill(bow, new List<Component>());
+        ((AudioSource)bow.GetComponent(typeof(AudioSource))).clip = bow.m_BowPullSound;
         GameObject explosion = New("m_Explosion", null, true);
         game.m_Explosion = (ZGFlashAnimatorExplosion)Add(explosion, typeof(ZGFlashAnimatorExplosion));
         Parts(explosion, "grenade7", "grenade6", "grenade5", "grenade4", "grenade3", "grenade2", "grenade9", "grenade10");
@@ -178,35 +187,51 @@ public static class Scenes
         return projectile;
     }
 
-    // A prefab: never in the scene itself (inactive); ZGGame makes active copies.
+    // A prefab: never in the scene itself (inactive); ZGGame makes active copies. Each part's sprite has the
+    // "States" frames (0 whole, 1 blown); the head, jaw, torso, hip and hands carry their own colliders, the
+    // limbs' colliders sit one level below ("collider"), and "decals" groups hold the decals a hit shows.
     static Transform Zombie()
     {
         var zombie = new GameObject("Zombie");
         zombie.SetActive(false);
         Add(zombie, typeof(ZGFlashAnimatorZombie));
         Transform parts = New("Parts", zombie.transform, false).transform;
-        Type part = typeof(DTFlashAnimationPart), sprite = typeof(PackedSprite);
-        GameObject head = Part(parts, "zombie_head_angle1", part, sprite, typeof(ZGMovieClipHead));
-        GameObject decals = Part(head.transform, "decals", typeof(ZGMovieClipDecalsHead));
-        Part(decals.transform, "rifle1");
-        Part(decals.transform, "zarrow1");
-        Part(parts, "zombie_jaw_angle1", part, sprite, typeof(ZGMovieClipJaw));
-        Part(parts, "zombie_uppertorso", part, sprite, typeof(ZGMovieClipTorso));
-        Part(parts, "zombie_lowertorso", part, sprite);
-        Part(parts, "zombie_hip", part, sprite);
-        Part(parts, "zombie_leftupper_arm1", part, sprite, typeof(ZGMovieClipLeftArm));
-        Part(parts, "zombie_leftlower_arm1", part, sprite, typeof(ZGMovieClipLeftForearm));
-        Part(parts, "zombie_left_hand1", part, sprite, typeof(ZGMovieClipLeftHand));
-        Part(parts, "zombie_rightupper_arm1", part, sprite, typeof(ZGMovieClipRightArm));
-        Part(parts, "zombie_rightlower_arm1", part, sprite, typeof(ZGMovieClipRightForearm));
-        Part(parts, "zombie_right_hand1", part, sprite, typeof(ZGMovieClipRightHand));
-        Part(parts, "zombie_leftupper_leg", part, sprite, typeof(ZGMovieClipLeftThigh));
-        Part(parts, "zombie_leftlower_leg", part, sprite, typeof(ZGMovieClipLeftLeg));
-        Part(parts, "zombie_left_foot", part, sprite, typeof(ZGMovieClipLeftFoot));
-        Part(parts, "zombie_rightupper_leg", part, sprite, typeof(ZGMovieClipRightThigh));
-        Part(parts, "zombie_rightlower_leg", part, sprite, typeof(ZGMovieClipRightLeg));
-        Part(parts, "zombie_right_foot", part, sprite, typeof(ZGMovieClipRightFoot));
+        Type part = typeof(DTFlashAnimationPart), sprite = typeof(PackedSprite), collider = typeof(Collider);
+        GameObject head = Part(parts, "zombie_head_angle1", part, sprite, collider, typeof(ZGMovieClipHead));
+        Decals(head, typeof(ZGMovieClipDecalsHead));
+        Part(parts, "zombie_jaw_angle1", part, sprite, collider, typeof(ZGMovieClipJaw));
+        Decals(Part(parts, "zombie_uppertorso", part, sprite, collider, typeof(ZGMovieClipTorso)), typeof(ZGMovieClipDecalsTorso));
+        Decals(Part(parts, "zombie_lowertorso", part, sprite, collider), typeof(ZGMovieClipDecalsLowerTorso));
+        Part(parts, "zombie_hip", part, sprite, collider);
+        Decals(Limb(Part(parts, "zombie_leftupper_arm1", part, sprite, typeof(ZGMovieClipLeftArm))), typeof(ZGMovieClipDecalsLeftArm));
+        Decals(Limb(Part(parts, "zombie_leftlower_arm1", part, sprite, typeof(ZGMovieClipLeftForearm))), typeof(ZGMovieClipDecalsLeftForearm));
+        Part(parts, "zombie_left_hand1", part, sprite, collider, typeof(ZGMovieClipLeftHand));
+        Decals(Limb(Part(parts, "zombie_rightupper_arm1", part, sprite, typeof(ZGMovieClipRightArm))), typeof(ZGMovieClipDecalsRightArm));
+        Decals(Limb(Part(parts, "zombie_rightlower_arm1", part, sprite, typeof(ZGMovieClipRightForearm))), typeof(ZGMovieClipDecalsRightForearm));
+        Part(parts, "zombie_right_hand1", part, sprite, collider, typeof(ZGMovieClipRightHand));
+        Limb(Part(parts, "zombie_leftupper_leg", part, sprite, typeof(ZGMovieClipLeftThigh)));
+        Decals(Limb(Part(parts, "zombie_leftlower_leg", part, sprite, typeof(ZGMovieClipLeftLeg))), typeof(ZGMovieClipDecalsLeftLeg));
+        Limb(Part(parts, "zombie_left_foot", part, sprite, typeof(ZGMovieClipLeftFoot)));
+        Limb(Part(parts, "zombie_rightupper_leg", part, sprite, typeof(ZGMovieClipRightThigh)));
+        Decals(Limb(Part(parts, "zombie_rightlower_leg", part, sprite, typeof(ZGMovieClipRightLeg))), typeof(ZGMovieClipDecalsRightLeg));
+        Limb(Part(parts, "zombie_right_foot", part, sprite, typeof(ZGMovieClipRightFoot)));
+        foreach (Transform each in parts)
+            ((PackedSprite)each.GetComponent(sprite)).animations = new[] { new UVAnimation("States", 2) };
         return zombie.transform;
+    }
+
+    static GameObject Limb(GameObject limb)
+    {
+        Part(limb.transform, "collider", typeof(Collider));
+        return limb;
+    }
+
+    // A part's decals: a rifle (or grenade) one and a bow one, hidden until a hit shows them.
+    static void Decals(GameObject part, Type script)
+    {
+        GameObject decals = Part(part.transform, "decals", script);
+        Part(decals.transform, "rifle1").SetActive(false);
+        Part(decals.transform, "zarrow1").SetActive(false);
     }
 
     // ---- blank placeholders for the scene references ----

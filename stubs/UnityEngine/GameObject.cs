@@ -48,12 +48,24 @@ namespace UnityEngine
         public Collider collider { get { return (Collider)GetComponent(typeof(Collider)); } }
         public Rigidbody rigidbody { get { return (Rigidbody)GetComponent(typeof(Rigidbody)); } }
 
-        // Prints "show NAME" / "hide NAME" when the flag changes.
+        // Prints "show NAME" / "hide NAME" when the flag changes. A change that the object's own
+        // activation messages undo at once (OnEnable hiding it again) is never seen, so not printed.
+        bool rtChanging;
+
         public void SetActive(bool value)
         {
             if (value == activeSelf_ || rtDestroyed) return;
-            Runtime.Print((value ? "show " : "hide ") + name);
-            Runtime.Activate(this, delegate { activeSelf_ = value; });
+            bool outer = !rtChanging;
+            rtChanging = true;
+            try
+            {
+                Runtime.Activate(this, delegate { activeSelf_ = value; });
+            }
+            finally
+            {
+                if (outer) rtChanging = false;
+            }
+            if (outer && activeSelf_ == value) Runtime.Print((value ? "show " : "hide ") + name);
         }
 
         public Component AddComponent(Type componentType)

@@ -67,6 +67,8 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             GameObject go = obj as GameObject;
             Component c = obj as Component;
+            // A shown object that goes away is seen: "hide NAME".
+            if (go != null && go.activeInHierarchy) Runtime.Print("hide " + go.name);
             if (go != null) Runtime.DestroyGameObject(go);
             else if (c is Transform) Runtime.Print("error: Destroying the Transform component is not allowed; destroy the GameObject instead");
             else if (c != null) Runtime.DestroyComponent(c);
@@ -112,6 +114,8 @@ namespace UnityEngine
                 if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
             }
             Runtime.Activate(clone, delegate { clone.activeSelf_ = go.activeSelf; });
+            // A copy of a shown object appears in the scene: "show NAME(Clone)".
+            if (clone.activeSelf_) Runtime.Print("show " + clone.name);
             return map[original];
         }
 
