@@ -187,49 +187,57 @@ public static class Scenes
         return projectile;
     }
 
-    // A prefab: never in the scene itself (inactive); ZGGame makes active copies. Each part's sprite has the
-    // "States" frames (0 whole, 1 blown); the head, jaw, torso, hip and hands carry their own colliders, the
-    // limbs' colliders sit one level below ("collider"), and "decals" groups hold the decals a hit shows.
+    // A prefab: never in the scene itself (inactive); ZGGame makes active copies.
     static Transform Zombie()
     {
         var zombie = new GameObject("Zombie");
         zombie.SetActive(false);
         Add(zombie, typeof(ZGFlashAnimatorZombie));
         Transform parts = New("Parts", zombie.transform, false).transform;
-        Type part = typeof(DTFlashAnimationPart), sprite = typeof(PackedSprite), collider = typeof(Collider);
-        GameObject head = Part(parts, "zombie_head_angle1", part, sprite, collider, typeof(ZGMovieClipHead));
-        Decals(head, typeof(ZGMovieClipDecalsHead));
-        Part(parts, "zombie_jaw_angle1", part, sprite, collider, typeof(ZGMovieClipJaw));
-        Decals(Part(parts, "zombie_uppertorso", part, sprite, collider, typeof(ZGMovieClipTorso)), typeof(ZGMovieClipDecalsTorso));
-        Decals(Part(parts, "zombie_lowertorso", part, sprite, collider), typeof(ZGMovieClipDecalsLowerTorso));
-        Part(parts, "zombie_hip", part, sprite, collider);
-        Decals(Limb(Part(parts, "zombie_leftupper_arm1", part, sprite, typeof(ZGMovieClipLeftArm))), typeof(ZGMovieClipDecalsLeftArm));
-        Decals(Limb(Part(parts, "zombie_leftlower_arm1", part, sprite, typeof(ZGMovieClipLeftForearm))), typeof(ZGMovieClipDecalsLeftForearm));
-        Part(parts, "zombie_left_hand1", part, sprite, collider, typeof(ZGMovieClipLeftHand));
-        Decals(Limb(Part(parts, "zombie_rightupper_arm1", part, sprite, typeof(ZGMovieClipRightArm))), typeof(ZGMovieClipDecalsRightArm));
-        Decals(Limb(Part(parts, "zombie_rightlower_arm1", part, sprite, typeof(ZGMovieClipRightForearm))), typeof(ZGMovieClipDecalsRightForearm));
-        Part(parts, "zombie_right_hand1", part, sprite, collider, typeof(ZGMovieClipRightHand));
-        Limb(Part(parts, "zombie_leftupper_leg", part, sprite, typeof(ZGMovieClipLeftThigh)));
-        Decals(Limb(Part(parts, "zombie_leftlower_leg", part, sprite, typeof(ZGMovieClipLeftLeg))), typeof(ZGMovieClipDecalsLeftLeg));
-        Limb(Part(parts, "zombie_left_foot", part, sprite, typeof(ZGMovieClipLeftFoot)));
-        Limb(Part(parts, "zombie_rightupper_leg", part, sprite, typeof(ZGMovieClipRightThigh)));
-        Decals(Limb(Part(parts, "zombie_rightlower_leg", part, sprite, typeof(ZGMovieClipRightLeg))), typeof(ZGMovieClipDecalsRightLeg));
-        Limb(Part(parts, "zombie_right_foot", part, sprite, typeof(ZGMovieClipRightFoot)));
+        Type part = typeof(DTFlashAnimationPart), sprite = typeof(PackedSprite);
+        GameObject head = Part(parts, "zombie_head_angle1", part, sprite, typeof(ZGMovieClipHead));
+        GameObject decals = Part(head.transform, "decals", typeof(ZGMovieClipDecalsHead));
+        Part(decals.transform, "rifle1").SetActive(false);
+        Part(decals.transform, "zarrow1").SetActive(false);
+        Part(parts, "zombie_jaw_angle1", part, sprite, typeof(ZGMovieClipJaw));
+        Part(parts, "zombie_uppertorso", part, sprite, typeof(ZGMovieClipTorso));
+        Part(parts, "zombie_lowertorso", part, sprite);
+        Part(parts, "zombie_hip", part, sprite);
+        Part(parts, "zombie_leftupper_arm1", part, sprite, typeof(ZGMovieClipLeftArm));
+        Part(parts, "zombie_leftlower_arm1", part, sprite, typeof(ZGMovieClipLeftForearm));
+        Part(parts, "zombie_left_hand1", part, sprite, typeof(ZGMovieClipLeftHand));
+        Part(parts, "zombie_rightupper_arm1", part, sprite, typeof(ZGMovieClipRightArm));
+        Part(parts, "zombie_rightlower_arm1", part, sprite, typeof(ZGMovieClipRightForearm));
+        Part(parts, "zombie_right_hand1", part, sprite, typeof(ZGMovieClipRightHand));
+        Part(parts, "zombie_leftupper_leg", part, sprite, typeof(ZGMovieClipLeftThigh));
+        Part(parts, "zombie_leftlower_leg", part, sprite, typeof(ZGMovieClipLeftLeg));
+        Part(parts, "zombie_left_foot", part, sprite, typeof(ZGMovieClipLeftFoot));
+        Part(parts, "zombie_rightupper_leg", part, sprite, typeof(ZGMovieClipRightThigh));
+        Part(parts, "zombie_rightlower_leg", part, sprite, typeof(ZGMovieClipRightLeg));
+        Part(parts, "zombie_right_foot", part, sprite, typeof(ZGMovieClipRightFoot));
+        // Each part's sprite has the "States" frames (0 whole, 1 blown). The head, jaw, torso, hip and hands
+        // carry their own colliders; the limbs' colliders sit one level below ("collider").
         foreach (Transform each in parts)
+        {
             ((PackedSprite)each.GetComponent(sprite)).animations = new[] { new UVAnimation("States", 2) };
+            bool own = System.Array.Exists(new[] { "head", "jaw", "torso", "hip", "hand" }, each.name.Contains);
+            Add(own ? each.gameObject : Part(each, "collider"), typeof(Collider));
+        }
+        // The decals that a hit on a part shows: a rifle (or grenade) one and a bow one, hidden until then.
+        Decals(parts, "zombie_uppertorso", typeof(ZGMovieClipDecalsTorso));
+        Decals(parts, "zombie_lowertorso", typeof(ZGMovieClipDecalsLowerTorso));
+        Decals(parts, "zombie_leftupper_arm1", typeof(ZGMovieClipDecalsLeftArm));
+        Decals(parts, "zombie_leftlower_arm1", typeof(ZGMovieClipDecalsLeftForearm));
+        Decals(parts, "zombie_rightupper_arm1", typeof(ZGMovieClipDecalsRightArm));
+        Decals(parts, "zombie_rightlower_arm1", typeof(ZGMovieClipDecalsRightForearm));
+        Decals(parts, "zombie_leftlower_leg", typeof(ZGMovieClipDecalsLeftLeg));
+        Decals(parts, "zombie_rightlower_leg", typeof(ZGMovieClipDecalsRightLeg));
         return zombie.transform;
     }
 
-    static GameObject Limb(GameObject limb)
+    static void Decals(Transform parts, string name, Type script)
     {
-        Part(limb.transform, "collider", typeof(Collider));
-        return limb;
-    }
-
-    // A part's decals: a rifle (or grenade) one and a bow one, hidden until a hit shows them.
-    static void Decals(GameObject part, Type script)
-    {
-        GameObject decals = Part(part.transform, "decals", script);
+        GameObject decals = Part(parts.Find(name), "decals", script);
         Part(decals.transform, "rifle1").SetActive(false);
         Part(decals.transform, "zarrow1").SetActive(false);
     }
