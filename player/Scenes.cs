@@ -160,6 +160,9 @@ public static class Scenes
         game.m_MusicSoundSource = (AudioSource)Add(New("m_MusicSoundSource", null, true), typeof(AudioSource));
         game.m_MusicSoundSource.clip = (AudioClip)Make(typeof(AudioClip), "m_Music", new List<Component>());
         game.m_MusicSoundSource.loop = true;
+        // The crosshair is hidden in the scene until aiming shows it.
+        game.m_Crosshair = new GameObject("m_Crosshair") { blank = true };
+        game.m_Crosshair.SetActive(false);
 
         // The grenade's hands and the explosion are clips whose animators the fields do not name.
         var grenade = (ZGGrenade)Add(New("m_Grenade", null, true), typeof(ZGGrenade));
@@ -168,6 +171,12 @@ public static class Scenes
         Parts(hands, "grenadehand2", "grenadehand1");
         game.m_Grenade = grenade;
         Fill(grenade, new List<Component>());
+        // The bow and the grenade charge (their fire time is set in the scene); the bow's own source pulls.
+        var bow = (ZGBow)Add(New("m_Bow", null, true), typeof(ZGBow));
+        bow.m_fFireTime = grenade.m_fFireTime = 1;
+        game.m_Bow = bow;
+        Fill(bow, new List<Component>());
+        ((AudioSource)bow.GetComponent(typeof(AudioSource))).clip = bow.m_BowPullSound;
         GameObject explosion = New("m_Explosion", null, true);
         game.m_Explosion = (ZGFlashAnimatorExplosion)Add(explosion, typeof(ZGFlashAnimatorExplosion));
         Parts(explosion, "grenade7", "grenade6", "grenade5", "grenade4", "grenade3", "grenade2", "grenade9", "grenade10");
@@ -212,8 +221,8 @@ public static class Scenes
         Type part = typeof(DTFlashAnimationPart), sprite = typeof(PackedSprite);
         GameObject head = Part(parts, "zombie_head_angle1", part, sprite, typeof(ZGMovieClipHead));
         GameObject decals = Part(head.transform, "decals", typeof(ZGMovieClipDecalsHead));
-        Part(decals.transform, "rifle1");
-        Part(decals.transform, "zarrow1");
+        Part(decals.transform, "rifle1").SetActive(false);
+        Part(decals.transform, "zarrow1").SetActive(false);
         Part(parts, "zombie_jaw_angle1", part, sprite, typeof(ZGMovieClipJaw));
         Part(parts, "zombie_uppertorso", part, sprite, typeof(ZGMovieClipTorso));
         Part(parts, "zombie_lowertorso", part, sprite);
@@ -230,7 +239,31 @@ public static class Scenes
         Part(parts, "zombie_rightupper_leg", part, sprite, typeof(ZGMovieClipRightThigh));
         Part(parts, "zombie_rightlower_leg", part, sprite, typeof(ZGMovieClipRightLeg));
         Part(parts, "zombie_right_foot", part, sprite, typeof(ZGMovieClipRightFoot));
+        // Each part's sprite has the "States" frames (0 whole, 1 blown). The head, jaw, torso, hip and hands
+        // carry their own colliders; the limbs' colliders sit one level below ("collider").
+        foreach (Transform each in parts)
+        {
+            ((PackedSprite)each.GetComponent(sprite)).animations = new[] { new UVAnimation("States", 2) };
+            bool own = System.Array.Exists(new[] { "head", "jaw", "torso", "hip", "hand" }, each.name.Contains);
+            Add(own ? each.gameObject : Part(each, "collider"), typeof(Collider));
+        }
+        // The decals that a hit on a part shows: a rifle (or grenade) one and a bow one, hidden until then.
+        Decals(parts, "zombie_uppertorso", typeof(ZGMovieClipDecalsTorso));
+        Decals(parts, "zombie_lowertorso", typeof(ZGMovieClipDecalsLowerTorso));
+        Decals(parts, "zombie_leftupper_arm1", typeof(ZGMovieClipDecalsLeftArm));
+        Decals(parts, "zombie_leftlower_arm1", typeof(ZGMovieClipDecalsLeftForearm));
+        Decals(parts, "zombie_rightupper_arm1", typeof(ZGMovieClipDecalsRightArm));
+        Decals(parts, "zombie_rightlower_arm1", typeof(ZGMovieClipDecalsRightForearm));
+        Decals(parts, "zombie_leftlower_leg", typeof(ZGMovieClipDecalsLeftLeg));
+        Decals(parts, "zombie_rightlower_leg", typeof(ZGMovieClipDecalsRightLeg));
         return zombie.transform;
+    }
+
+    static void Decals(Transform parts, string name, Type script)
+    {
+        GameObject decals = Part(parts.Find(name), "decals", script);
+        Part(decals.transform, "rifle1").SetActive(false);
+        Part(decals.transform, "zarrow1").SetActive(false);
     }
 
     // ---- blank placeholders for the scene references ----
