@@ -156,6 +156,8 @@ public static class Scenes
         game.m_MusicSoundSource = (AudioSource)Add(New("m_MusicSoundSource", null, true), typeof(AudioSource));
         game.m_MusicSoundSource.clip = (AudioClip)Make(typeof(AudioClip), "m_Music", new List<Component>());
         game.m_MusicSoundSource.loop = true;
+        // The steering indicator turns with its parent.
+        game.m_InfluenceIndicator = New("m_InfluenceIndicator", New("InfluenceIndicatorPivot", null, true).transform, true).transform;
 
         // The grenade's hands and the explosion are clips whose animators the fields do not name.
         var grenade = (ZGGrenade)Add(New("m_Grenade", null, true), typeof(ZGGrenade));
@@ -163,6 +165,7 @@ public static class Scenes
         grenade.m_Anim = (DTFlashAnimator2)Add(hands, typeof(ZGFlashAnimatorGrenadeHands));
         Parts(hands, "grenadehand2", "grenadehand1");
         game.m_Grenade = grenade;
+        grenade.m_fFireTime = 1; // a throw charges for up to a second
         Fill(grenade, new List<Component>());
         GameObject explosion = New("m_Explosion", null, true);
         game.m_Explosion = (ZGFlashAnimatorExplosion)Add(explosion, typeof(ZGFlashAnimatorExplosion));
@@ -206,6 +209,10 @@ public static class Scenes
         Part(parts, "zombie_rightupper_leg", part, sprite, typeof(ZGMovieClipRightThigh));
         Part(parts, "zombie_rightlower_leg", part, sprite, typeof(ZGMovieClipRightLeg));
         Part(parts, "zombie_right_foot", part, sprite, typeof(ZGMovieClipRightFoot));
+        // What the bullet touches: a part's collider, on a child for the arms and legs (the code compares the
+        // collider's parent with those parts; the hit path then ends in ".../zombie_leftupper_arm1/collider").
+        foreach (Transform p in parts)
+            Add(p.name.Contains("arm") || p.name.Contains("leg") || p.name.Contains("foot") ? New("collider", p, false) : p.gameObject, typeof(Collider));
         return zombie.transform;
     }
 
