@@ -163,6 +163,7 @@ public partial class ZGGame : DTMonoBehaviour {
 			}
 
             if (m_iMode == Mode_Grenade) {
+                CheckNewLocalHighscore(); // as a rifle kill does in the other challenges
                 // Depends on whether a shot has missed: with m_iMissedAShot set the kill pays
                 // GrenadesPerKill, otherwise GrenadesPerKillPlus.
                 int iAdd = m_iMissedAShot ? GrenadesPerKill : GrenadesPerKillPlus;

@@ -2,13 +2,18 @@ using UnityEngine;
 using Xunit;
 
 // The challenges, achievements and saved progress of the Game scene, played as the player does.
-public class ModesTests
+public class ModesTests : System.IDisposable
 {
     ZGGame game;
 
     public ModesTests()
     {
         TestWorld.Reset();
+    }
+
+    public void Dispose()
+    {
+        Assert.DoesNotContain(TestWorld.Output, line => line.StartsWith("error"));
     }
 
     static bool Printed(string line)
@@ -79,7 +84,6 @@ public class ModesTests
         Assert.True(Printed("text Result: Headshots: 0"));
         TestWorld.Play("press OnResultsMenuAbort", "wait 2");
         Assert.Equal(ZGGame.State_MainMenu, game.m_iState);
-        Assert.DoesNotContain(TestWorld.Output, line => line.StartsWith("error"));
     }
 
     [Fact]
@@ -121,5 +125,134 @@ public class ModesTests
         Shot("zombie_head_angle1");
         Assert.Equal(4, game.m_iBullets);
         Assert.Equal(1, game.m_iInfluenceLevel);
+    }
+
+    [Fact]
+    public void BodyPartsNamesTheTargetPartThatMustBeHitSeenFromThePlayer()
+    {
+        Load(99);
+        Start("OnBodyParts");
+        // Target_Head .. Target_RightLeg; the zombie's left side is the player's right.
+        string[] parts = { "zombie_head_angle1", "zombie_uppertorso", "zombie_rightupper_arm1/collider",
+                           "zombie_leftupper_arm1/collider", "zombie_rightupper_leg/collider", "zombie_leftupper_leg/collider" };
+        Assert.Contains(TestWorld.Output, line => line.StartsWith("text m_BodyPartLabel: Target: "));
+        Shot(parts[game.m_iTarget]);
+        Assert.Equal(1, game.m_iZombies);
+        Assert.Equal(5, game.m_iBullets);
+        Assert.True(Printed("text m_MessageBox: Hits: 1"));
+        Shot(parts[(game.m_iTarget + 1) % 6]);
+        Assert.Equal(1, game.m_iZombies);
+        Assert.Equal(4, game.m_iBullets);
+    }
+
+    [Fact]
+    public void HardcoreCannotBeSteeredAndABodyHitCostsABullet()
+    {
+        Load(99);
+        Start("OnHardcore");
+        Assert.True(Printed("text m_ValueA: 3"));
+        Fire();
+        TestWorld.Play("hold D", "wait 0.3", "hit Zombie/Parts/zombie_uppertorso", "release D", "wait 20");
+        Assert.False(game.m_bUsedInfluence);
+        Assert.Equal(2, game.m_iBullets);
+        Shot("zombie_head_angle1");
+        Assert.Equal(2, game.m_iBullets);
+        Assert.Equal(1, game.m_iZombies);
+    }
+
+    // Throws with the charge held for that long; the grenade bounces where it falls to the ground and explodes.
+    void Throw(string charge)
+    {
+        TestWorld.Play("mouse 512 434", "wait 0.5", "mousedown", "wait " + charge, "mouseup");
+        while (game.m_iState != ZGGame.State_BulletCam || game.m_GrenadeProjectile.transform.position.y > 0.3f)
+            TestWorld.Play("wait 0.03");
+        TestWorld.Play("hit m_Ground", "hit m_Ground", "hit m_Ground", "wait 25");
+    }
+
+    [Fact]
+    public void GrenadesAreChargedThrownBounceAndExplodeWithDamageByDistance()
+    {
+        Load(99);
+        Start("OnGrenade");
+        Throw("0.6");
+        Assert.True(Printed("sound: m_PullSound"));
+        Assert.True(Printed("sound: m_GrenadeBounceLoudSound"));
+        Assert.True(Printed("sound: m_GrenadeBounceQuietSound"));
+        Assert.True(Printed("show m_Explosion"));
+        Assert.Equal(1, game.m_iZombies);
+        Assert.Equal(6, game.m_iBullets);
+        Assert.True(Printed("text m_MessageBox: Kills: 1\\nGrenades +2"));
+        Assert.True(Printed("text m_MessageBox: New high score!"));
+        Throw("0.1");
+        Assert.Equal(1, game.m_iZombies);
+        Assert.Equal(5, game.m_iBullets);
+        Assert.True(game.m_iMissedAShot);
+    }
+
+    // The achievements sheet lists each achievement with its box: frame 0 ticked, 1 empty.
+    static void Listed(string name, int checkbox)
+    {
+        int at = TestWorld.Output.LastIndexOf("text Name: " + name);
+        Assert.Equal("frame Checkbox: " + checkbox, TestWorld.Output[at + 1]);
+    }
+
+    [Fact]
+    public void AchievementsAreCompletedInPlayAndListedWithTheirTicks()
+    {
+        Load(99);
+        Start("OnHardcore");
+        TestWorld.Play("press OnMenu", "wait 2", "press OnInGameMenuAchievements", "wait 2");
+        Assert.Equal(ZGGame.State_Achievements, game.m_iState);
+        Listed("Miss the zombie completely", 1);
+        TestWorld.Play("press OnBack", "wait 2");
+        Assert.Equal(ZGGame.State_InGameMenu, game.m_iState);
+        TestWorld.Play("press OnResume", "wait 2");
+
+        Shot("m_Ground");
+        Assert.True(Printed("text m_MessageBox: Achievement unlocked!\\nMiss the zombie completely"));
+        Shot("m_Ground");
+        Shot("m_Ground");
+        TestWorld.Play("press OnResultsMenuAchievements", "wait 2");
+        Listed("Miss the zombie completely", 0);
+        Listed("Blow off a zombie's jaw", 1);
+        TestWorld.Play("press OnBack", "wait 2");
+        Assert.Equal(ZGGame.State_Results, game.m_iState);
+        TestWorld.Play("press OnResultsMenuAbort", "wait 2", "press OnMainMenuAchievements", "wait 2");
+        Listed("Complete 20 levels", 0);
+        TestWorld.Play("press OnBack", "wait 2");
+        Assert.Equal(ZGGame.State_MainMenu, game.m_iState);
+    }
+
+    [Fact]
+    public void SavedProgressIsBackWhenTheGameStartsAgain()
+    {
+        Load(99, false);
+        TestWorld.Play("press OnProgression", "wait 2", "press OnConfirmationYes", "wait 2");
+        Assert.Equal(ZGGame.State_Hint, game.m_iState);
+        TestWorld.Play("press OnHintOK", "wait 2", "press OnConfirmationYes", "wait 2", "press OnNewWeaponOK", "wait 20");
+        Shot("m_Ground");
+        TestWorld.Play("press OnMenu", "wait 2", "press OnAbort", "wait 2", "press OnMainMenuMusic");
+        Start("OnHeadShots");
+        Shot("zombie_head_angle1");
+        Shot("m_Ground");
+        Assert.Equal(ZGGame.State_Results, game.m_iState);
+
+        // Leave the game, start it again.
+        Runtime.Reset();
+        TestWorld.Output.Clear();
+        Scenes.Load("Game");
+        TestWorld.Play("wait 2");
+        game = (ZGGame)Scenes.Scripts[0];
+        ZGPlayerInfo info = ZGPlayerInfo.GetInstance();
+        Assert.True(Printed("text m_ValueA: 100/100"));
+        Assert.True(Printed("frame CheckboxMusic: 1"));
+        Assert.False(Printed("sound: m_Music"));
+        Assert.Equal(1, info.m_iBestHeadshots);
+        Assert.Equal(1, info.m_HeadshotsScores[0]);
+        Assert.True(info.m_bSeenInfluenceTutorial && info.m_bSeenNewInfluenceTutorial);
+        TestWorld.Play("press OnMainMenuAchievements", "wait 2");
+        Listed("Miss the zombie completely", 0);
+        TestWorld.Play("press OnBack", "wait 2", "press OnProgression", "wait 2", "press OnConfirmationYes", "wait 2");
+        Assert.Equal(ZGGame.State_Searching, game.m_iState);
     }
 }
