@@ -230,7 +230,9 @@ public class ModesTests : System.IDisposable
         TestWorld.Play("press OnProgression", "wait 2", "press OnConfirmationYes", "wait 2");
         Assert.Equal(ZGGame.State_Hint, game.m_iState);
         TestWorld.Play("press OnHintOK", "wait 2", "press OnConfirmationYes", "wait 2", "press OnNewWeaponOK", "wait 20");
-        Shot("m_Ground");
+        Fire();
+        Assert.Equal(ZGGame.State_InfluenceTutorial, game.m_iState);
+        TestWorld.Play("key W", "hit m_Ground", "wait 20");
         TestWorld.Play("press OnMenu", "wait 2", "press OnAbort", "wait 2", "press OnMainMenuMusic");
         Start("OnHeadShots");
         Shot("zombie_head_angle1");
