@@ -163,6 +163,8 @@ public static class Scenes
         // The crosshair is hidden in the scene until aiming shows it.
         game.m_Crosshair = new GameObject("m_Crosshair") { blank = true };
         game.m_Crosshair.SetActive(false);
+        // The steering indicator turns with its parent.
+        game.m_InfluenceIndicator = New("m_InfluenceIndicator", New("InfluenceIndicatorPivot", null, true).transform, true).transform;
 
         // The grenade's hands and the explosion are clips whose animators the fields do not name.
         var grenade = (ZGGrenade)Add(New("m_Grenade", null, true), typeof(ZGGrenade));
