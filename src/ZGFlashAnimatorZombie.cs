@@ -33,16 +33,6 @@ public class ZGFlashAnimatorZombie : DTFlashAnimator
 	
 	public override void Awake()
 	{
-		// Each new zombie starts whole, with damage of its own rather than its prefab's.
-		m_HeadDamageInfo = new ZGDamageInfo();
-		m_JawDamageInfo = new ZGDamageInfo();
-		m_TorsoDamageInfo = new ZGDamageInfo();
-		m_LeftArmDamageInfo = new ZGDamageInfo();
-		m_RightArmDamageInfo = new ZGDamageInfo();
-		m_LeftLegDamageInfo = new ZGDamageInfo();
-		m_RightLegDamageInfo = new ZGDamageInfo();
-		m_bDead = false;
-		
 		base.Awake();
 		
 		m_szDefaultAnim = Anim_Idle;
