@@ -85,7 +85,7 @@ public static class Scenes
     {
         GameObject root = New(name, null, true);
         foreach (Type type in scripts)
-            Scripts.Add((MonoBehaviour)Add(root, type));
+            Scripts.Add((MonoBehaviour)root.AddComponent(type));
         return root;
     }
 
@@ -109,13 +109,8 @@ public static class Scenes
     {
         GameObject part = New(name, parts, false);
         foreach (Type type in components)
-            Add(part, type);
+            part.AddComponent(type);
         return part;
-    }
-
-    static Component Add(GameObject go, Type type)
-    {
-        return go.AddComponent(type);
     }
 
     static bool Serialized(FieldInfo field)
@@ -156,8 +151,8 @@ public static class Scenes
         game.m_SheetHighscores = New("m_SheetHighscores", null, true);
         game.m_HighscoresModeList = ModeList(game.m_SheetHighscores.transform);
         game.m_SheetResults = New("m_SheetResults", null, true);
-        Add(New("Name", game.m_SheetResults.transform, true), typeof(UITextField));
-        game.m_MusicSoundSource = (AudioSource)Add(New("m_MusicSoundSource", null, true), typeof(AudioSource));
+        New("Name", game.m_SheetResults.transform, true).AddComponent(typeof(UITextField));
+        game.m_MusicSoundSource = (AudioSource)New("m_MusicSoundSource", null, true).AddComponent(typeof(AudioSource));
         game.m_MusicSoundSource.clip = (AudioClip)Make(typeof(AudioClip), "m_Music", new List<Component>());
         game.m_MusicSoundSource.loop = true;
         // The crosshair is hidden in the scene until aiming shows it.
@@ -167,20 +162,20 @@ public static class Scenes
         game.m_InfluenceIndicator = New("m_InfluenceIndicator", New("InfluenceIndicatorPivot", null, true).transform, true).transform;
 
         // The grenade's hands and the explosion are clips whose animators the fields do not name.
-        var grenade = (ZGGrenade)Add(New("m_Grenade", null, true), typeof(ZGGrenade));
+        var grenade = (ZGGrenade)New("m_Grenade", null, true).AddComponent(typeof(ZGGrenade));
         GameObject hands = New("m_Anim", grenade.transform, true);
-        grenade.m_Anim = (DTFlashAnimator2)Add(hands, typeof(ZGFlashAnimatorGrenadeHands));
+        grenade.m_Anim = (DTFlashAnimator2)hands.AddComponent(typeof(ZGFlashAnimatorGrenadeHands));
         Parts(hands, "grenadehand2", "grenadehand1");
         game.m_Grenade = grenade;
         Fill(grenade, new List<Component>());
         // The bow and the grenade charge (their fire time is set in the scene); the bow's own source pulls.
-        var bow = (ZGBow)Add(New("m_Bow", null, true), typeof(ZGBow));
+        var bow = (ZGBow)New("m_Bow", null, true).AddComponent(typeof(ZGBow));
         bow.m_fFireTime = grenade.m_fFireTime = 1;
         game.m_Bow = bow;
         Fill(bow, new List<Component>());
         ((AudioSource)bow.GetComponent(typeof(AudioSource))).clip = bow.m_BowPullSound;
         GameObject explosion = New("m_Explosion", null, true);
-        game.m_Explosion = (ZGFlashAnimatorExplosion)Add(explosion, typeof(ZGFlashAnimatorExplosion));
+        game.m_Explosion = (ZGFlashAnimatorExplosion)explosion.AddComponent(typeof(ZGFlashAnimatorExplosion));
         Parts(explosion, "grenade7", "grenade6", "grenade5", "grenade4", "grenade3", "grenade2", "grenade9", "grenade10");
     }
 
@@ -188,17 +183,17 @@ public static class Scenes
     // scores first, then online; each item carries the HighscoresMode that OnHighscoresModeSelected reads.
     static UIScrollList ModeList(Transform sheet)
     {
-        var list = (UIScrollList)Add(New("ModeList", sheet, true), typeof(UIScrollList));
+        var list = (UIScrollList)New("ModeList", sheet, true).AddComponent(typeof(UIScrollList));
         string[] modes = { "Headshots", "LimitedAmmo", "Influence", "BodyParts", "Hardcore", "Grenade" };
         foreach (bool local in new[] { true, false })
         {
             for (int i = 0; i < modes.Length; i++)
             {
                 GameObject item = New(modes[i] + (local ? "Local" : "Online"), list.transform, true);
-                var mode = (HighscoresMode)Add(item, typeof(HighscoresMode));
+                var mode = (HighscoresMode)item.AddComponent(typeof(HighscoresMode));
                 mode.m_iMode = ZGGame.Mode_HeadShots + i;
                 mode.m_bLocal = local;
-                list.AddItem((UIListItemContainer)Add(item, typeof(UIListItemContainer)));
+                list.AddItem((UIListItemContainer)item.AddComponent(typeof(UIListItemContainer)));
             }
         }
         return list;
@@ -207,9 +202,9 @@ public static class Scenes
     static GameObject Projectile(string name, Type collider)
     {
         GameObject projectile = New(name, null, true);
-        Add(projectile, collider);
-        Add(projectile, typeof(Rigidbody));
-        Add(projectile, typeof(DontGoThroughThings));
+        projectile.AddComponent(collider);
+        projectile.AddComponent(typeof(Rigidbody));
+        projectile.AddComponent(typeof(DontGoThroughThings));
         return projectile;
     }
 
@@ -218,13 +213,10 @@ public static class Scenes
     {
         var zombie = new GameObject("Zombie");
         zombie.SetActive(false);
-        Add(zombie, typeof(ZGFlashAnimatorZombie));
+        zombie.AddComponent(typeof(ZGFlashAnimatorZombie));
         Transform parts = New("Parts", zombie.transform, false).transform;
         Type part = typeof(DTFlashAnimationPart), sprite = typeof(PackedSprite);
-        GameObject head = Part(parts, "zombie_head_angle1", part, sprite, typeof(ZGMovieClipHead));
-        GameObject decals = Part(head.transform, "decals", typeof(ZGMovieClipDecalsHead));
-        Part(decals.transform, "rifle1").SetActive(false);
-        Part(decals.transform, "zarrow1").SetActive(false);
+        Part(parts, "zombie_head_angle1", part, sprite, typeof(ZGMovieClipHead));
         Part(parts, "zombie_jaw_angle1", part, sprite, typeof(ZGMovieClipJaw));
         Part(parts, "zombie_uppertorso", part, sprite, typeof(ZGMovieClipTorso));
         Part(parts, "zombie_lowertorso", part, sprite);
@@ -247,9 +239,10 @@ public static class Scenes
         {
             ((PackedSprite)each.GetComponent(sprite)).animations = new[] { new UVAnimation("States", 2) };
             bool own = System.Array.Exists(new[] { "head", "jaw", "torso", "hip", "hand" }, each.name.Contains);
-            Add(own ? each.gameObject : Part(each, "collider"), typeof(Collider));
+            (own ? each.gameObject : Part(each, "collider")).AddComponent(typeof(Collider));
         }
         // The decals that a hit on a part shows: a rifle (or grenade) one and a bow one, hidden until then.
+        Decals(parts, "zombie_head_angle1", typeof(ZGMovieClipDecalsHead));
         Decals(parts, "zombie_uppertorso", typeof(ZGMovieClipDecalsTorso));
         Decals(parts, "zombie_lowertorso", typeof(ZGMovieClipDecalsLowerTorso));
         Decals(parts, "zombie_leftupper_arm1", typeof(ZGMovieClipDecalsLeftArm));
@@ -325,7 +318,7 @@ public static class Scenes
             GameObject host = New(name, null, true);
             if (type == typeof(Transform))
                 return host.transform;
-            Component made = Add(host, type);
+            Component made = host.AddComponent(type);
             // A sound source of the scene holds its clip.
             if (made is AudioSource)
                 ((AudioSource)made).clip = (AudioClip)Make(typeof(AudioClip), name, path);
