@@ -194,11 +194,12 @@ public static class Program
             Runtime.Print("no object " + path);
             return;
         }
+        List<MethodInfo> projectiles = Projectiles();
         foreach (GameObject go in All())
         {
             if (!Active(go))
                 continue;
-            foreach (MethodInfo onHit in Projectiles())
+            foreach (MethodInfo onHit in projectiles)
             {
                 Component projectile = go.transform.GetComponent(onHit.DeclaringType.Name);
                 if (projectile != null)
