@@ -194,6 +194,13 @@ public static class Program
             Runtime.Print("no object " + path);
             return;
         }
+        // The engine's physics lets nothing touch an inactive object or a disabled collider.
+        var collider = (Collider)target.transform.GetComponent("Collider");
+        if (!Active(target) || (collider != null && !collider.enabled))
+        {
+            Runtime.Print("cannot hit " + path + ": " + (Active(target) ? "its collider is disabled" : "it is inactive"));
+            return;
+        }
         List<MethodInfo> projectiles = Projectiles();
         foreach (GameObject go in All())
         {

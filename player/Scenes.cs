@@ -176,6 +176,8 @@ public static class Scenes
         ((AudioSource)bow.GetComponent(typeof(AudioSource))).clip = bow.m_BowPullSound;
         GameObject explosion = New("m_Explosion", null, true);
         game.m_Explosion = (ZGFlashAnimatorExplosion)explosion.AddComponent(typeof(ZGFlashAnimatorExplosion));
+        // The blast plays once: the explosion ignores its anim-ended event, so the scene sets it not to loop.
+        game.m_Explosion.m_bLoopAnim = false;
         Parts(explosion, "grenade7", "grenade6", "grenade5", "grenade4", "grenade3", "grenade2", "grenade9", "grenade10");
     }
 

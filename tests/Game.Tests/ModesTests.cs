@@ -143,6 +143,9 @@ public class ModesTests : System.IDisposable
         Shot(parts[(game.m_iTarget + 1) % 6]);
         Assert.Equal(1, game.m_iZombies);
         Assert.Equal(4, game.m_iBullets);
+        // The first hit blew off the target arm; its disabled collider lets the next shot through.
+        Shot(parts[ZGGame.Target_RightArm]);
+        Assert.True(Printed("cannot hit Zombie/Parts/zombie_leftupper_arm1/collider: its collider is disabled"));
     }
 
     [Fact]
@@ -187,6 +190,8 @@ public class ModesTests : System.IDisposable
         Assert.Equal(1, game.m_iZombies);
         Assert.Equal(5, game.m_iBullets);
         Assert.True(game.m_iMissedAShot);
+        // Each blast plays the explosion once.
+        Assert.Equal(2, TestWorld.Output.FindAll(line => line == "show grenade10").Count);
     }
 
     // The achievements sheet lists each achievement with its box: frame 0 ticked, 1 empty.
