@@ -195,10 +195,11 @@ public static class Program
             return;
         }
         // The engine's physics lets nothing touch an inactive object or a disabled collider.
+        bool active = Active(target);
         var collider = (Collider)target.transform.GetComponent("Collider");
-        if (!Active(target) || (collider != null && !collider.enabled))
+        if (!active || (collider != null && !collider.enabled))
         {
-            Runtime.Print("cannot hit " + path + ": " + (Active(target) ? "its collider is disabled" : "it is inactive"));
+            Runtime.Print("cannot hit " + path + ": " + (active ? "its collider is disabled" : "it is inactive"));
             return;
         }
         List<MethodInfo> projectiles = Projectiles();
