@@ -176,7 +176,7 @@ public static class Program
         foreach (GameObject go in All())
         {
             var field = go.transform.GetComponent("UITextField") as UITextField;
-            if (field != null && Active(go))
+            if (field != null && go.activeInHierarchy)
             {
                 field.Text = text;
                 return;
@@ -195,7 +195,7 @@ public static class Program
             return;
         }
         // The engine's physics lets nothing touch an inactive object or a disabled collider.
-        bool active = Active(target);
+        bool active = target.activeInHierarchy;
         var collider = (Collider)target.transform.GetComponent("Collider");
         if (!active || (collider != null && !collider.enabled))
         {
@@ -205,7 +205,7 @@ public static class Program
         List<MethodInfo> projectiles = Projectiles();
         foreach (GameObject go in All())
         {
-            if (!Active(go))
+            if (!go.activeInHierarchy)
                 continue;
             foreach (MethodInfo onHit in projectiles)
             {
@@ -232,13 +232,13 @@ public static class Program
             Transform at = root.transform;
             for (int i = 1; i < names.Length && at != null; i++)
                 at = Child(at, names[i]);
-            if (at != null && (found == null || Active(at.gameObject)))
+            if (at != null && (found == null || at.gameObject.activeInHierarchy))
                 found = at.gameObject;
         }
         if (found != null)
             return found;
         foreach (GameObject go in All())
-            if (go.name == path && (found == null || Active(go)))
+            if (go.name == path && (found == null || go.activeInHierarchy))
                 found = go;
         return found;
     }
@@ -279,14 +279,6 @@ public static class Program
                 found.Add(onHit);
         }
         return found;
-    }
-
-    static bool Active(GameObject go)
-    {
-        for (Transform t = go.transform; t != null; t = t.parent)
-            if (!t.gameObject.activeSelf)
-                return false;
-        return true;
     }
 
     // The scene as a player sees it: each active object by its path, then the scene script's state.

@@ -31,7 +31,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeSelf_; } }
 
-        internal bool activeInHierarchy
+        public bool activeInHierarchy
         {
             get
             {
