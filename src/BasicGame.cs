@@ -21,8 +21,14 @@ public class BasicGame : DTMonoBehaviour
 
     public virtual void Awake()
     {
-        // The most recent Awake wins. An earlier instance is not destroyed and stays alive because
-        // of DontDestroyOnLoad.
+        // The first Awake wins. A copy that comes with a later load of its scene is destroyed, so
+        // only one persists because of DontDestroyOnLoad.
+        if (m_Instance && m_Instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
+
         m_Instance = this;
         
         DontDestroyOnLoad(gameObject);

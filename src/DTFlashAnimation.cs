@@ -54,9 +54,8 @@ public class DTFlashAnimation : ScriptableObject
                 if( iEntry < entryCount )
                 {
                     // A snapshot needs name, x, y, rotation, scale x, scale y and alpha after the
-                    // time, seven fields in all; a line with six fields passes this test but runs
-                    // past the end when alpha is read.
-                    if( entryCount>5 ) // read snapshot part if available
+                    // time, eight fields in all; a shorter line holds only events.
+                    if( entryCount>7 ) // read snapshot part if available
                     {
                         keyFrame.m_szObjectName = entries[iEntry++];
                         // Old part prefixes are rewritten before matching, so "zzz_1" and "z_1"

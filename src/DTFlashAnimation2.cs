@@ -51,9 +51,8 @@ public class DTFlashAnimation2 : ScriptableObject
                 // only load additional info if abailabe 
                 if( iEntry < entryCount )
                 {
-                    // With six to eleven fields this test passes but reading runs past the end, so
-                    // a snapshot line must hold all twelve fields.
-                    if( entryCount>5 ) // read snapshot part if available
+                    // A snapshot line holds all twelve fields; a shorter line holds only events.
+                    if( entryCount>11 ) // read snapshot part if available
                     {
                         keyFrame.m_szObjectName = entries[iEntry++];
                         keyFrame.m_fTransformX = UnityBuiltins.parseFloat(entries[iEntry++]);

@@ -320,6 +320,10 @@ public class DTFlashAnimator : DTMonoBehaviour
 					
 					UpdateAnimationForward();
 				}
+				else if(!m_bAnimChanged)	// a clip that doesn't loop stops at its end, so it ends once
+				{
+					m_bPlaying=false;
+				}
 			}
 			
 			// When an event handler switched or stopped the clip, the parts still show the last

@@ -352,6 +352,11 @@ public class DTFlashAnimator2 : DTMonoBehaviour
                     TriggerInitialEvents();
                     UpdateAnimationForward();
                 }
+                else if (!m_bAnimChanged)
+                {
+                    // A clip that doesn't loop stops at its end, so its end is dispatched once.
+                    m_bPlaying = false;
+                }
             }
 
             // If an event handler switched or stopped the animation, PlayAnimFromData has already

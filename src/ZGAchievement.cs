@@ -210,8 +210,7 @@ public class ZGAchievement
 	public static void Init()
 	{
 		m_Hints = new UnityScript.Lang.Array(Max);
-		// Created without the Max capacity the other three tables get, unlike them.
-		m_Rewards = new UnityScript.Lang.Array();
+		m_Rewards = new UnityScript.Lang.Array(Max);
 		m_NGMedals = new UnityScript.Lang.Array(Max);
 		m_KongStats = new UnityScript.Lang.Array(Max);
 		

@@ -94,7 +94,7 @@ public partial class ZGGame : DTMonoBehaviour {
             // use the grenade. The previous weapon is remembered so it can be restored on the next
             // level.
             if ((m_PlayerInfo.m_iProgressionLevel % 8) == 7 && m_PlayerInfo.m_iProgressionLevel < 95) {
-                m_PreGrenadeWeapon = m_Weapon;
+                if (m_Weapon != m_Grenade) m_PreGrenadeWeapon = m_Weapon;
                 SetWeapon(m_Grenade);
                 bShowGrenadeMessage = true;
 

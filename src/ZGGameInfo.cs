@@ -59,7 +59,7 @@ public class ZGGameInfo : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The most recent Awake wins, as in BasicGame. The text table is loaded here, so texts are
+	/// The most recent Awake wins. The text table is loaded here, so texts are
 	/// ready as soon as GetInstance returns.
 	/// </summary>
 	public virtual void Awake()

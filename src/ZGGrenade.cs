@@ -196,7 +196,8 @@ public class ZGGrenade : ZGWeapon
 		
         yield return new WaitForSeconds(.25f);
 		
-        m_iState = State_Down;
+        if (m_iState == State_Draw)
+            m_iState = State_Down;
     }
 
     public override int GetState()

@@ -153,7 +153,8 @@ public class ZGRifle : ZGWeapon
 		iTween.MoveTo(gameObject, iTween.Hash("x", m_vIdlePos.x, "y", m_vIdlePos.y, "time", 0.25f, "islocal", true, "easetype", iTween.EaseType.easeOutQuad));
 		iTween.RotateTo(gameObject, iTween.Hash("z", m_fIdleRot, "time", 0.25f, "islocal", true, "easetype", iTween.EaseType.easeOutQuad));
 		yield return new WaitForSeconds(0.25f);
-		m_iState = State_Down;
+		if (m_iState == State_Draw)
+			m_iState = State_Down;
 	}
 		
 	public override int GetState()

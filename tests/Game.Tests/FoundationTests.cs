@@ -93,6 +93,16 @@ public class FoundationTests
         Assert.True(root.transform.Find("Parts/sdf_intro_10").gameObject.activeSelf);
         Assert.False(root.transform.Find("Parts/sdf_intro_9").gameObject.activeSelf);
         Assert.True(pupil.localPosition.y < 0);
+
+        // A clip that doesn't loop ends once; a key of time and events alone carries its six events.
+        ended.m_Heard.Clear();
+        eye.m_bLoopAnim = false;
+        eye.AddEventListener(DTFlashAnimator2.Event_AnimEvent, ended);
+        eye.AddAnimation("blink", new Array(3, "0,sdf_intro_11,0,0,0,0,0,1,1,100,100,1", "1,a,b,c,d,e,f"));
+        eye.PlayAnim("blink");
+        TestWorld.Run(1f / 30f, 10);
+        Assert.Equal(6, ended.m_Heard.FindAll(heard => heard == "eye:Event_AnimEvent").Count);
+        Assert.Single(ended.m_Heard, heard => heard == "eye:Event_AnimEnded");
         Assert.DoesNotContain(TestWorld.Output, line => line.StartsWith("error"));
     }
 
@@ -113,6 +123,30 @@ public class FoundationTests
         Assert.True(root.transform.Find("Parts/zombie_jaw").gameObject.activeSelf);
         Assert.False(root.transform.Find("Parts/spare").gameObject.activeSelf);
         Assert.Equal("nod", animator.GetCurrentAnim());
+
+        // A clip that doesn't loop ends once; a key of time and events alone carries its five events.
+        var ended = root.AddComponent<Listener>();
+        ended.m_Heard = new List<string>();
+        ended.m_szName = "zombie";
+        animator.AddEventListener(DTFlashAnimator.Event_AnimEnded, ended);
+        animator.AddEventListener(DTFlashAnimator.Event_AnimEvent, ended);
+        animator.m_bLoopAnim = false;
+        animator.AddAnimation("groan", new Array(3, "0,zombie_head,0,0,0,1,1,100", "1,a,b,c,d,e"));
+        animator.PlayAnim("groan");
+        TestWorld.Run(1f / 30f, 10);
+        Assert.Equal(5, ended.m_Heard.FindAll(heard => heard == "zombie:Event_AnimEvent").Count);
+        Assert.Single(ended.m_Heard, heard => heard == "zombie:Event_AnimEnded");
+    }
+
+    [Fact]
+    public void APersistentGameObjectLoadedAgainIsNotKeptTwice()
+    {
+        var first = new GameObject("game").AddComponent<BasicGame>();
+        var second = new GameObject("game").AddComponent<BasicGame>();
+        TestWorld.Run(0.1f, 1);
+        Assert.Same(first, BasicGame.GetInstance());
+        Assert.False(second);
+        Assert.False(second.gameObject);
     }
 
     [Fact]

@@ -146,6 +146,11 @@ public class ModesTests : System.IDisposable
         // The first hit blew off the target arm; its disabled collider lets the next shot through.
         Shot(parts[ZGGame.Target_RightArm]);
         Assert.True(Printed("cannot hit Zombie/Parts/zombie_leftupper_arm1/collider: its collider is disabled"));
+        // A head shot off target kills the zombie without a hit; the next zombie comes.
+        Assert.NotEqual(ZGGame.Target_Head, game.m_iTarget);
+        Shot(parts[ZGGame.Target_Head]);
+        Assert.Equal(1, game.m_iZombies);
+        Assert.Equal(ZGGame.State_Aiming, game.m_iState);
     }
 
     [Fact]

@@ -137,7 +137,10 @@ public class PlayTests
         TestWorld.Play("press OnResume", "wait 2");
         Assert.Equal(ZGGame.State_Aiming, game.m_iState);
         Assert.True(Printed("frame m_LabelA: 5"));
-        TestWorld.Play("press OnMenu", "wait 2", "press OnAbort", "wait 3");
+        // The menu opened again while the rifle is still being drawn keeps it holstered.
+        TestWorld.Play("press OnMenu", "wait 2", "press OnResume", "wait 0.5", "press OnMenu", "wait 2");
+        Assert.Equal(ZGWeapon.State_Holstered, game.m_Rifle.GetState());
+        TestWorld.Play("press OnAbort", "wait 3");
         Assert.Equal(ZGGame.State_MainMenu, game.m_iState);
         Assert.True(Printed("show m_SheetMainMenu"));
     }
