@@ -3,11 +3,16 @@ using Boo.Lang.Runtime;
 
 public partial class ZGGame : DTMonoBehaviour
 {
-	internal sealed partial class ah : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	[Serializable]
+	internal sealed class CatchUpGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
+		public CatchUpGenerator(ZGGame self_) { game = self_; }
+		
+		internal ZGGame game;
+		
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new ZGGame.ah.CatchUpEnumerator(dl);
+			return new ZGGame.CatchUpGenerator.CatchUpEnumerator(game);
 		}
 		
 		[Serializable]
@@ -138,13 +143,13 @@ public partial class ZGGame : DTMonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class aj : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed class SetStateGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		internal int newState;
 		
 		internal ZGGame game;
 		
-		public aj(int iState, ZGGame self_)
+		public SetStateGenerator(int iState, ZGGame self_)
 		{
 			newState = iState;
 			game = self_;
@@ -152,7 +157,7 @@ public partial class ZGGame : DTMonoBehaviour
 		
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new ZGGame.aj.SetStateEnumerator(newState, game);
+			return new ZGGame.SetStateGenerator.SetStateEnumerator(newState, game);
 		}
 		
 		[Serializable]

@@ -192,21 +192,21 @@ public partial class ZGGame : DTMonoBehaviour
 	/// sequence.
 	/// </summary>
 	[System.Serializable]
-	internal sealed class af : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed class StartUpGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
-		public af(ZGGame self_) { self = self_; }
+		public StartUpGenerator(ZGGame self_) { self = self_; }
 		
 		internal ZGGame self;
 		
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new ZGGame.af.Enumerator(self);
+			return new ZGGame.StartUpGenerator.StartUpEnumerator(self);
 		}
 		
 		[System.Serializable]
-		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class StartUpEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
-			public Enumerator(ZGGame self_) { self = self_; }
+			public StartUpEnumerator(ZGGame self_) { self = self_; }
 			
 			internal int sheetY;
 			
@@ -346,13 +346,5 @@ public partial class ZGGame : DTMonoBehaviour
 				}
 			}
 		}
-	}
-	
-	[System.Serializable]
-	internal sealed partial class ah : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
-	{
-		public ah(ZGGame self_) { dl = self_; }
-		
-		internal ZGGame dl;
 	}
 }

@@ -10,26 +10,26 @@ using Boo.Lang.Runtime;
 public partial class ZGGame : DTMonoBehaviour
 {
 	[Serializable]
-	internal sealed class be : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed class GoToInGameMenuGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		internal ZGGame game;
 
-		public be(ZGGame self_)
+		public GoToInGameMenuGenerator(ZGGame self_)
 		{
 			game = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new ZGGame.be.bf(game);
+			return new ZGGame.GoToInGameMenuGenerator.GoToInGameMenuEnumerator(game);
 		}
 
 		[Serializable]
-		internal sealed class bf : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class GoToInGameMenuEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal ZGGame game;
 
-			public bf(ZGGame self_)
+			public GoToInGameMenuEnumerator(ZGGame self_)
 			{
 				game = self_;
 			}
@@ -67,28 +67,28 @@ public partial class ZGGame : DTMonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class bi : Boo.Lang.GenericGenerator<object>
+	internal sealed class PostScoreGenerator : Boo.Lang.GenericGenerator<object>
 	{
 		internal ZGGame game;
 
-		public bi(ZGGame self_)
+		public PostScoreGenerator(ZGGame self_)
 		{
 			game = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
 		{
-			return new ZGGame.bi.bj(game);
+			return new ZGGame.PostScoreGenerator.PostScoreEnumerator(game);
 		}
 
 		[Serializable]
-		internal sealed class bj : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+		internal sealed class PostScoreEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
 		{
 			internal UITextField nameField;
 
 			internal ZGGame game;
 
-			public bj(ZGGame self_)
+			public PostScoreEnumerator(ZGGame self_)
 			{
 				game = self_;
 			}
