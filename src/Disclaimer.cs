@@ -140,10 +140,10 @@ public class Disclaimer : DTMonoBehaviour
         disclaimerLabel.SetFont(zgInfo.m_Font, zgInfo.m_FontMaterial);
 
 
-        skipToDisclaimerLabel.SetCharacterSize(2.0f * zgInfo.m_fFontSizeRatio);
-        skipToIntroLabel.SetCharacterSize(2.0f * zgInfo.m_fFontSizeRatio);
-        loadingLabel.SetCharacterSize(2.0f * zgInfo.m_fFontSizeRatio);
-        disclaimerLabel.SetCharacterSize(2.0f * zgInfo.m_fFontSizeRatio);
+        skipToDisclaimerLabel.SetCharacterSize(ZGGameInfo.CharacterSize * zgInfo.m_fFontSizeRatio);
+        skipToIntroLabel.SetCharacterSize(ZGGameInfo.CharacterSize * zgInfo.m_fFontSizeRatio);
+        loadingLabel.SetCharacterSize(ZGGameInfo.CharacterSize * zgInfo.m_fFontSizeRatio);
+        disclaimerLabel.SetCharacterSize(ZGGameInfo.CharacterSize * zgInfo.m_fFontSizeRatio);
 
 
 

@@ -304,7 +304,7 @@ public partial class ZGGame : DTMonoBehaviour {
         iTween.EaseType easeType = iTween.EaseType.easeInOutQuad;
 
         iTween.ValueTo(gameObject, iTween.Hash(
-            "from", fTargetFOV, "to",  45.0f, "time", fZoomOutTime, "onupdate", "OnFOVUpdate", "easetype", easeType
+            "from", fTargetFOV, "to",  m_fBaseFOV, "time", fZoomOutTime, "onupdate", "OnFOVUpdate", "easetype", easeType
         ));
 
         iTween.MoveTo(m_Camera.gameObject, iTween.Hash(

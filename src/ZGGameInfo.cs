@@ -17,8 +17,8 @@ public class ZGGameInfo : MonoBehaviour
 	public const string LocalizationResourceName = "Localization.tsv";
 
 	/// <summary>
-	/// Character size given to every localized label before the size ratio is applied, the same
-	/// 2.0 that Disclaimer uses for its labels.
+	/// Character size given to every localized label before the size ratio is applied; Disclaimer
+	/// sizes its labels with it too.
 	/// </summary>
 	public const float CharacterSize = 2.0f;
 
