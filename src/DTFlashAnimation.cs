@@ -77,7 +77,7 @@ public class DTFlashAnimation : ScriptableObject
                         keyFrame.m_Events = new UnityScript.Lang.Array();
                         for( ; iEntry<entryCount; iEntry++ )
                         {
-                            string szEntry = entries[iEntry] as string;
+                            string szEntry = entries[iEntry];
                             keyFrame.m_Events.Add( szEntry );
                         }
                     }

@@ -75,7 +75,7 @@ public class DTFlashAnimation2 : ScriptableObject
                         keyFrame.m_Events = new UnityScript.Lang.Array();
                         for( ; iEntry<entryCount; iEntry++ )
                         {
-                            string szEntry = entries[iEntry] as string;
+                            string szEntry = entries[iEntry];
                             keyFrame.m_Events.Add( szEntry );
                         }
                     }

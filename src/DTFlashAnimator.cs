@@ -42,7 +42,7 @@ public class DTFlashAnimator : DTMonoBehaviour
 	// standard
 	public virtual void Awake()
 	{
-		m_Parts=transform.Find("Parts") as UnityEngine.Transform;
+		m_Parts=transform.Find("Parts");
 		InitAnimatedParts();
 		
 		m_CurrentAnim = UnityEngine.ScriptableObject.CreateInstance(typeof(DTFlashAnimation)) as DTFlashAnimation;

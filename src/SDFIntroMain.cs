@@ -89,7 +89,7 @@ public class SDFIntroMain : DTFlashAnimator2
     {
         // The argument is a playback delay counted in samples, so the sound starts slightly after
         // this call.
-        audio.Play((ulong)22050);
+        audio.Play(22050);
 
         yield return new WaitForSeconds(0.5f);
 

@@ -588,7 +588,7 @@ public partial class ZGGame : DTMonoBehaviour
 		container.eulerAngles = vector;
 		for (int i = 0; i < iCount; i++)
 		{
-			blood = (Transform)UnityEngine.Object.Instantiate(m_BloodPrefabs[Maths.RandomInt(((System.Array)m_BloodPrefabs).Length)]);
+			blood = (Transform)UnityEngine.Object.Instantiate(m_BloodPrefabs[Maths.RandomInt(m_BloodPrefabs.Length)]);
 			blood.parent = container;
 			blood.localPosition = Vector3.zero;
 		}

@@ -102,20 +102,20 @@ public partial class ZGGame : DTMonoBehaviour
 						// Input and buttons are hidden while posting so the score cannot be sent
 						// twice; the same set is restored if posting fails.
 						game.PlayWritingSound();
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("Name")).gameObject.SetActive(false);
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("ButtonPostScore")).gameObject.SetActive(false);
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("ButtonAbort")).gameObject.SetActive(false);
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("ButtonAchievements")).gameObject.SetActive(false);
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("ButtonHighscores")).gameObject.SetActive(false);
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("ButtonRetry")).gameObject.SetActive(false);
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("Message")).gameObject.SetActive(true);
-						game.m_GameInfo.SetLocalizedText((SpriteText)((UnityEngine.Component)game.m_SheetResults.transform.Find("Message")).GetComponent(typeof(SpriteText)) as SpriteText, "PostingScore");
+						game.m_SheetResults.transform.Find("Name").gameObject.SetActive(false);
+						game.m_SheetResults.transform.Find("ButtonPostScore").gameObject.SetActive(false);
+						game.m_SheetResults.transform.Find("ButtonAbort").gameObject.SetActive(false);
+						game.m_SheetResults.transform.Find("ButtonAchievements").gameObject.SetActive(false);
+						game.m_SheetResults.transform.Find("ButtonHighscores").gameObject.SetActive(false);
+						game.m_SheetResults.transform.Find("ButtonRetry").gameObject.SetActive(false);
+						game.m_SheetResults.transform.Find("Message").gameObject.SetActive(true);
+						game.m_GameInfo.SetLocalizedText((SpriteText)game.m_SheetResults.transform.Find("Message").GetComponent(typeof(SpriteText)), "PostingScore");
 						return Yield(2, new UnityEngine.WaitForSeconds(0.2f));
 					}
 
 					case 2:
 					{
-						nameField = (UITextField)((UnityEngine.Component)game.m_SheetResults.transform.Find("Name")).GetComponent(typeof(UITextField)) as UITextField;
+						nameField = (UITextField)game.m_SheetResults.transform.Find("Name").GetComponent(typeof(UITextField));
 						// postScore is expected to set m_www, which the coroutine then yields on
 						// until the request completes.
 						game.m_HSController.postScore(nameField.Text, game.m_iZombies, game.m_iMode);
@@ -129,23 +129,23 @@ public partial class ZGGame : DTMonoBehaviour
 						if(!string.IsNullOrEmpty(game.m_HSController.m_www.error))
 						{
 							game.PlaySFXSound(game.m_ErrorSound);
-							game.m_GameInfo.SetLocalizedText((SpriteText)((UnityEngine.Component)game.m_SheetResults.transform.Find("Message")).GetComponent(typeof(SpriteText)) as SpriteText, "PostingScoreError");
+							game.m_GameInfo.SetLocalizedText((SpriteText)game.m_SheetResults.transform.Find("Message").GetComponent(typeof(SpriteText)), "PostingScoreError");
 							return Yield(4, new UnityEngine.WaitForSeconds(3f));
 						}
-						game.m_GameInfo.SetLocalizedText((SpriteText)((UnityEngine.Component)game.m_SheetResults.transform.Find("Message")).GetComponent(typeof(SpriteText)) as SpriteText, "ScorePosted");
+						game.m_GameInfo.SetLocalizedText((SpriteText)game.m_SheetResults.transform.Find("Message").GetComponent(typeof(SpriteText)), "ScorePosted");
 						return Yield(5, new UnityEngine.WaitForSeconds(1f));
 					}
 
 					case 4:
 					{
 						game.PlayWritingSound();
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("Name")).gameObject.SetActive(true);
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("ButtonPostScore")).gameObject.SetActive(true);
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("ButtonAbort")).gameObject.SetActive(true);
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("ButtonAchievements")).gameObject.SetActive(true);
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("ButtonHighscores")).gameObject.SetActive(true);
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("ButtonRetry")).gameObject.SetActive(true);
-						((UnityEngine.Component)game.m_SheetResults.transform.Find("Message")).gameObject.SetActive(false);
+						game.m_SheetResults.transform.Find("Name").gameObject.SetActive(true);
+						game.m_SheetResults.transform.Find("ButtonPostScore").gameObject.SetActive(true);
+						game.m_SheetResults.transform.Find("ButtonAbort").gameObject.SetActive(true);
+						game.m_SheetResults.transform.Find("ButtonAchievements").gameObject.SetActive(true);
+						game.m_SheetResults.transform.Find("ButtonHighscores").gameObject.SetActive(true);
+						game.m_SheetResults.transform.Find("ButtonRetry").gameObject.SetActive(true);
+						game.m_SheetResults.transform.Find("Message").gameObject.SetActive(false);
 						YieldDefault(1);
 						break;
 					}

@@ -24,11 +24,11 @@ public partial class ZGGame : DTMonoBehaviour
 	{
 		// The placeholder text "Enter name" counts as empty, so pressing post again after the
 		// prompt plays the error sound again instead of posting the placeholder as a name.
-		if ((((SpriteText) m_SheetResults.transform.Find("Name/control_text").GetComponent(typeof(SpriteText)) as SpriteText).Text == string.Empty) || (((SpriteText) m_SheetResults.transform.Find("Name/control_text").GetComponent(typeof(SpriteText)) as SpriteText).Text == "Enter name"))
+		if ((((SpriteText) m_SheetResults.transform.Find("Name/control_text").GetComponent(typeof(SpriteText))).Text == string.Empty) || (((SpriteText) m_SheetResults.transform.Find("Name/control_text").GetComponent(typeof(SpriteText))).Text == "Enter name"))
 		{
 			PlaySFXSound(m_ErrorSound);
 
-			((SpriteText) m_SheetResults.transform.Find("Name/control_text").GetComponent(typeof(SpriteText)) as SpriteText).Text = "Enter name";
+			((SpriteText) m_SheetResults.transform.Find("Name/control_text").GetComponent(typeof(SpriteText))).Text = "Enter name";
 		}
 		else
 		{
@@ -53,12 +53,12 @@ public partial class ZGGame : DTMonoBehaviour
 		m_SheetResults.transform.Find("ButtonRetry").gameObject.SetActive(false);
 		m_SheetResults.transform.Find("Message").gameObject.SetActive(true);
 
-		m_GameInfo.SetLocalizedText(((SpriteText) m_SheetResults.transform.Find("Message").GetComponent(typeof(SpriteText)) as SpriteText), "PostingScore");
+		m_GameInfo.SetLocalizedText(((SpriteText) m_SheetResults.transform.Find("Message").GetComponent(typeof(SpriteText))), "PostingScore");
 
 		// The short wait lets the "posting" message show before the request starts.
 		yield return new WaitForSeconds(0.2f);
 
-		UITextField highscoreName = (UITextField) m_SheetResults.transform.Find("Name").GetComponent(typeof(UITextField)) as UITextField;
+		UITextField highscoreName = (UITextField) m_SheetResults.transform.Find("Name").GetComponent(typeof(UITextField));
 
 		m_HSController.postScore(highscoreName.Text, m_iZombies, m_iMode);
 
@@ -70,7 +70,7 @@ public partial class ZGGame : DTMonoBehaviour
 		{
 			PlaySFXSound(m_ErrorSound);
 
-			m_GameInfo.SetLocalizedText(((SpriteText) m_SheetResults.transform.Find("Message").GetComponent(typeof(SpriteText)) as SpriteText), "PostingScoreError");
+			m_GameInfo.SetLocalizedText(((SpriteText) m_SheetResults.transform.Find("Message").GetComponent(typeof(SpriteText))), "PostingScoreError");
 
 			yield return new WaitForSeconds(3);
 
@@ -86,7 +86,7 @@ public partial class ZGGame : DTMonoBehaviour
 		}
 		else
 		{
-			m_GameInfo.SetLocalizedText(((SpriteText) m_SheetResults.transform.Find("Message").GetComponent(typeof(SpriteText)) as SpriteText), "ScorePosted");
+			m_GameInfo.SetLocalizedText(((SpriteText) m_SheetResults.transform.Find("Message").GetComponent(typeof(SpriteText))), "ScorePosted");
 
 			yield return new WaitForSeconds(1);
 
@@ -656,7 +656,7 @@ public partial class ZGGame : DTMonoBehaviour
 			}
 
 			Transform button = (Transform) o;
-            UIActionBtn actionButton = (UIActionBtn) button.GetComponent(typeof(UIActionBtn)) as UIActionBtn;
+            UIActionBtn actionButton = (UIActionBtn) button.GetComponent(typeof(UIActionBtn));
 
 			// Writes the possibly coerced element back to the enumerator, as the UnityScript
 			// runtime requires when iterating.
@@ -664,7 +664,7 @@ public partial class ZGGame : DTMonoBehaviour
 
 			if (actionButton)
 			{
-				((UIButton)actionButton      ).scriptWithMethodToInvoke = !bEnable ? null : this;
+				actionButton.scriptWithMethodToInvoke = !bEnable ? null : this;
 			}
         }
     }
@@ -884,7 +884,7 @@ public partial class ZGGame : DTMonoBehaviour
 			messageColor.a = 1;
 			GetSpriteText(m_MessageBox).renderer.material.color = messageColor;
 
-			m_MessageBox.transform.localScale = new Vector3((float) 0, (float) 0, (float) 0);
+			m_MessageBox.transform.localScale = new Vector3(0, 0, 0);
 
 			// The target scale follows m_fInchRatio, so the box keeps the same physical size
 			// across screen densities.
@@ -931,7 +931,7 @@ public partial class ZGGame : DTMonoBehaviour
 	/// </summary>
 	public virtual void DisableZombieCollisions(Transform parent)
 	{
-		if ((bool) parent.collider)
+		if (parent.collider)
 		{
 			parent.collider.enabled = false;
 		}

@@ -68,10 +68,10 @@ public partial class ZGGame : DTMonoBehaviour
         Transform decals = collider.transform.Find("decals");
         // Colliders may sit on a child bone, so the "decals" group is looked for on the parent as
         // well.
-        if (!(bool)decals) decals = collider.transform.parent.Find("decals");
+        if (!decals) decals = collider.transform.parent.Find("decals");
 
         // A hit object with no decals group is simply left unmarked.
-        if (!(bool)decals) return;
+        if (!decals) return;
 
         Transform decalToSpawn = null;
         // Sentinel larger than any expected decal distance, so the first candidate always wins the
@@ -98,7 +98,7 @@ public partial class ZGGame : DTMonoBehaviour
         }
 
         // Stays null when no decal of the right kind exists, and then nothing is shown.
-        if ((bool)decalToSpawn) decalToSpawn.gameObject.SetActive(true);
+        if (decalToSpawn) decalToSpawn.gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -108,9 +108,9 @@ public partial class ZGGame : DTMonoBehaviour
     public virtual void SpawnAllDecals(GameObject collider)
     {
         Transform decals = collider.transform.Find("decals");
-        if (!(bool)decals) decals = collider.transform.parent.Find("decals");
+        if (!decals) decals = collider.transform.parent.Find("decals");
 
-        if (!(bool)decals) return;
+        if (!decals) return;
 
         foreach (Transform child in decals)
         {

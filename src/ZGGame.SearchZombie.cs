@@ -53,12 +53,12 @@ public partial class ZGGame : DTMonoBehaviour {
         }
         else if (m_iMode == Mode_Grenade) {
             // A negative count is shown as an empty string, meaning "not counted" in this mode.
-            m_ValueA.Text = string.Empty + (m_iZombies > -1 ? (object) m_iZombies : string.Empty);
-            m_ValueB.Text = string.Empty + (m_iBullets > -1 ? (object) m_iBullets : string.Empty);
+            m_ValueA.Text = string.Empty + (m_iZombies > -1 ? m_iZombies : string.Empty);
+            m_ValueB.Text = string.Empty + (m_iBullets > -1 ? m_iBullets : string.Empty);
         }
         else {
-            m_ValueA.Text = string.Empty + (m_iBullets > -1 ? (object) m_iBullets : string.Empty);
-            m_ValueB.Text = string.Empty + (m_iZombies > -1 ? (object) m_iZombies : string.Empty);
+            m_ValueA.Text = string.Empty + (m_iBullets > -1 ? m_iBullets : string.Empty);
+            m_ValueB.Text = string.Empty + (m_iZombies > -1 ? m_iZombies : string.Empty);
         }
     }
 

@@ -303,14 +303,14 @@
                 while (i < ZGAchievement.Max)
                 {
                     UIListItemContainer achievementItem = (UIListItemContainer) UnityEngine.Object.Instantiate(m_AchievementItemPrefab);
-                    m_GameInfo.SetLocalizedFont((SpriteText)((Transform)achievementItem.transform.Find("Name")).GetComponent(typeof(SpriteText)));
+                    m_GameInfo.SetLocalizedFont((SpriteText)achievementItem.transform.Find("Name").GetComponent(typeof(SpriteText)));
                     // The hint table is untyped and is coerced to string when needed.
                     object hint = ZGAchievement.m_Hints[i];
                     if (!(hint is string))
                         hint = RuntimeServices.Coerce(hint, typeof(string));
-                    ((SpriteText)((Transform)achievementItem.transform.Find("Name")).GetComponent(typeof(SpriteText))).Text = (string)hint;
+                    ((SpriteText)achievementItem.transform.Find("Name").GetComponent(typeof(SpriteText))).Text = (string)hint;
                     // Frame 0 is the ticked box and frame 1 the empty one.
-                    SetSpriteFrame(((Transform)achievementItem.transform.Find("Checkbox")).gameObject, (RuntimeServices.ToBool(m_PlayerInfo.m_completedAchievements[i])) ? 0 : 1);
+                    SetSpriteFrame(achievementItem.transform.Find("Checkbox").gameObject, (RuntimeServices.ToBool(m_PlayerInfo.m_completedAchievements[i])) ? 0 : 1);
                     m_AchievementsList.AddItem(achievementItem);
                     i = i + 1;
                 }
@@ -321,14 +321,14 @@
                 StartCoroutine_Auto(ShowHighscores(!m_bDirectOnlineScore));
                 m_bDirectOnlineScore = false;
             }else if (iState == State_Results) {
-                SpriteText resultSpriteText = (SpriteText) ((Transform)m_SheetResults.transform.Find("Result")).GetComponent(typeof(SpriteText));
+                SpriteText resultSpriteText = (SpriteText) m_SheetResults.transform.Find("Result").GetComponent(typeof(SpriteText));
                 if (m_iMode == Mode_BodyParts)
                 {
                     m_GameInfo.SetLocalizedText(resultSpriteText, "ResultHits", m_iZombies);
                 }else if (m_iMode == Mode_Grenade) {
-                    m_GameInfo.SetLocalizedText((SpriteText)resultSpriteText, "ResultKills", m_iZombies);
+                    m_GameInfo.SetLocalizedText(resultSpriteText, "ResultKills", m_iZombies);
                 }else{
-                    m_GameInfo.SetLocalizedText((SpriteText)resultSpriteText, "ResultHeadshots", m_iZombies);
+                    m_GameInfo.SetLocalizedText(resultSpriteText, "ResultHeadshots", m_iZombies);
                 }
                 // The name field and post button show only for an unposted score above zero.
                 m_SheetResults.transform.Find("Name").gameObject.SetActive((!m_bScorePosted && m_iZombies > 0));
@@ -359,7 +359,7 @@
             m_HighscoresList.gameObject.SetActive(!bMenu);
             m_HighscoresList.ClearList(true);
             m_HighscoresList.ScrollListTo(0);
-            ((SpriteText)((Transform)m_SheetHighscores.transform.Find("Message")).GetComponent(typeof(SpriteText))).Text = string.Empty;
+            ((SpriteText)m_SheetHighscores.transform.Find("Message").GetComponent(typeof(SpriteText))).Text = string.Empty;
             if (!bMenu)
             {
                 if (m_bHighscoreModeLocal)
@@ -371,24 +371,24 @@
                         {
                             szScore = string.Empty + scores[i];
                             highscoreItem = (UIListItemContainer) UnityEngine.Object.Instantiate(m_HighscoreLocalItemPrefab);
-                            ((SpriteText)((Transform)highscoreItem.transform.Find("Score")).GetComponent(typeof(SpriteText))).Text = szScore;
-                            ((SpriteText)((Transform)highscoreItem.transform.Find("Rank")).GetComponent(typeof(SpriteText))).Text = i + 1 + ")";
+                            ((SpriteText)highscoreItem.transform.Find("Score").GetComponent(typeof(SpriteText))).Text = szScore;
+                            ((SpriteText)highscoreItem.transform.Find("Rank").GetComponent(typeof(SpriteText))).Text = i + 1 + ")";
                             m_HighscoresList.AddItem(highscoreItem);
                         }
                     }else{
-                        m_GameInfo.SetLocalizedText((SpriteText)((Transform)m_SheetHighscores.transform.Find("Message")).GetComponent(typeof(SpriteText)), "NoScoreYet");
+                        m_GameInfo.SetLocalizedText((SpriteText)m_SheetHighscores.transform.Find("Message").GetComponent(typeof(SpriteText)), "NoScoreYet");
                     }
                 }else{
-                    m_GameInfo.SetLocalizedText((SpriteText)((Transform)m_SheetHighscores.transform.Find("Message")).GetComponent(typeof(SpriteText)), "LoadingScores");
+                    m_GameInfo.SetLocalizedText((SpriteText)m_SheetHighscores.transform.Find("Message").GetComponent(typeof(SpriteText)), "LoadingScores");
                     m_HSController.getScores(m_iHighscoreMode);
                     // Yielding the WWW waits until the request finishes.
                     yield return m_HSController.m_www;
                     if (!String.IsNullOrEmpty(m_HSController.m_www.error))
                     {
                         PlaySFXSound(m_ErrorSound);
-                        m_GameInfo.SetLocalizedText((SpriteText)((Transform)m_SheetHighscores.transform.Find("Message")).GetComponent(typeof(SpriteText)), "LoadingScoresError");
+                        m_GameInfo.SetLocalizedText((SpriteText)m_SheetHighscores.transform.Find("Message").GetComponent(typeof(SpriteText)), "LoadingScoresError");
                     }else{
-                        ((SpriteText)((Transform)m_SheetHighscores.transform.Find("Message")).GetComponent(typeof(SpriteText))).Text = string.Empty;
+                        ((SpriteText)m_SheetHighscores.transform.Find("Message").GetComponent(typeof(SpriteText))).Text = string.Empty;
                         @String szHighscores = m_HSController.m_www.text;
                         // The reply is a flat run of name~score pairs. For example, "A~12~B~9"
                         // splits into 4 parts and gives 2 rows. Integer division drops a trailing
@@ -398,20 +398,20 @@
                         });
                         // At least two fields are needed to make one row. A single field,
                         // including an empty reply, counts as no scores.
-                        if ((((System.Array)datas).Length > 1))
+                        if ((datas.Length > 1))
                         {
-                            for (i = 0; i < ((System.Array)datas).Length / 2; i++)
+                            for (i = 0; i < datas.Length / 2; i++)
                             {
                                 szName = datas[i * 2 + 0];
                                 szScore = datas[i * 2 + 1];
                                 highscoreItem = (UIListItemContainer) UnityEngine.Object.Instantiate(m_HighscoreItemPrefab);
-                                ((SpriteText)((Transform)highscoreItem.transform.Find("Rank")).GetComponent(typeof(SpriteText))).Text = i + 1 + ")";
-                                ((SpriteText)((Transform)highscoreItem.transform.Find("Name")).GetComponent(typeof(SpriteText))).Text = szName;
-                                ((SpriteText)((Transform)highscoreItem.transform.Find("Score")).GetComponent(typeof(SpriteText))).Text = szScore;
+                                ((SpriteText)highscoreItem.transform.Find("Rank").GetComponent(typeof(SpriteText))).Text = i + 1 + ")";
+                                ((SpriteText)highscoreItem.transform.Find("Name").GetComponent(typeof(SpriteText))).Text = szName;
+                                ((SpriteText)highscoreItem.transform.Find("Score").GetComponent(typeof(SpriteText))).Text = szScore;
                                 m_HighscoresList.AddItem(highscoreItem);
                             }
                         }else{
-                            m_GameInfo.SetLocalizedText((SpriteText)((Transform)m_SheetHighscores.transform.Find("Message")).GetComponent(typeof(SpriteText)), "NoScoreYet");
+                            m_GameInfo.SetLocalizedText((SpriteText)m_SheetHighscores.transform.Find("Message").GetComponent(typeof(SpriteText)), "NoScoreYet");
                         }
                     }
                 }
@@ -422,7 +422,7 @@
         {
             // Each mode entry carries its own HighscoresMode component with the mode and the local
             // or online choice.
-            HighscoresMode highscoresMode = (HighscoresMode) ((IUIObject)m_HighscoresModeList.SelectedItem).gameObject.GetComponent(typeof(HighscoresMode));
+            HighscoresMode highscoresMode = (HighscoresMode) m_HighscoresModeList.SelectedItem.gameObject.GetComponent(typeof(HighscoresMode));
             m_iHighscoreMode = highscoresMode.m_iMode;
             m_bHighscoreModeLocal = highscoresMode.m_bLocal;
             PlayWritingSound();

@@ -73,7 +73,7 @@ public partial class ZGGame : DTMonoBehaviour {
 		yield return new WaitForSeconds(1);
 
         // Anything other than the rifle switches to the rifle.
-        SetWeapon((m_Weapon == m_Rifle) ? ((ZGWeapon)m_Bow) : ((ZGWeapon)m_Rifle));
+        SetWeapon((m_Weapon == m_Rifle) ? m_Bow : m_Rifle);
 
 		UpdateWeaponIndicator();
 
