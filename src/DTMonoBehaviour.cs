@@ -25,23 +25,23 @@ public class DTMonoBehaviour : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void AddEventListener(string szEvent, DTMonoBehaviour listener)
     {
-        Array array = null;
+        Array listeners = null;
         if (m_EventListeners.ContainsKey(szEvent))
         {
-            object obj2 = m_EventListeners[szEvent];
-            if (!(obj2 is Array))
+            object entry = m_EventListeners[szEvent];
+            if (!(entry is Array))
             {
                 // Table values are untyped, so the stored entry is coerced to Array before use.
-                obj2 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj2, typeof(Array));
+                entry = Boo.Lang.Runtime.RuntimeServices.Coerce(entry, typeof(Array));
             }
-            array = (Array)obj2;
-            array.Add(listener);
+            listeners = (Array)entry;
+            listeners.Add(listener);
         }
         else
         {
-            array = new Array();
-            array.Add(listener);
-            m_EventListeners.Add(szEvent, array);
+            listeners = new Array();
+            listeners.Add(listener);
+            m_EventListeners.Add(szEvent, listeners);
         }
     }
 
@@ -53,25 +53,25 @@ public class DTMonoBehaviour : UnityEngine.MonoBehaviour
     {
         if (m_EventListeners.ContainsKey(szEvent))
         {
-            object obj2 = m_EventListeners[szEvent];
-            if (!(obj2 is Array))
+            object entry = m_EventListeners[szEvent];
+            if (!(entry is Array))
             {
-                obj2 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj2, typeof(Array));
+                entry = Boo.Lang.Runtime.RuntimeServices.Coerce(entry, typeof(Array));
             }
-            Array array = (Array)obj2;
-            if (array != null)
+            Array listeners = (Array)entry;
+            if (listeners != null)
             {
-                for (int i = 0; i < array.length; i++)
+                for (int i = 0; i < listeners.length; i++)
                 {
-                    object obj3 = array[i];
-                    if (!(obj3 is DTMonoBehaviour))
+                    object element = listeners[i];
+                    if (!(element is DTMonoBehaviour))
                     {
-                        obj3 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj3, typeof(DTMonoBehaviour));
+                        element = Boo.Lang.Runtime.RuntimeServices.Coerce(element, typeof(DTMonoBehaviour));
                     }
-                    DTMonoBehaviour registered = (DTMonoBehaviour)obj3;
+                    DTMonoBehaviour registered = (DTMonoBehaviour)element;
                     if (registered == listener)
                     {
-                        array.RemoveAt(i);
+                        listeners.RemoveAt(i);
                         // Stepping back after RemoveAt rechecks the element that slid into slot i.
                         // For example, removing A from [A, A, B] checks index 0 twice and leaves
                         // [B].
@@ -99,12 +99,12 @@ public class DTMonoBehaviour : UnityEngine.MonoBehaviour
     {
         @event.SetSender(this);
         // "as" yields null for a name nobody subscribed to, which skips the loop.
-        Array array = m_EventListeners[@event.GetName()] as Array;
-        if (array != null)
+        Array listeners = m_EventListeners[@event.GetName()] as Array;
+        if (listeners != null)
         {
-            for (int i = 0; i < array.length; i++)
+            for (int i = 0; i < listeners.length; i++)
             {
-                DTMonoBehaviour registered = array[i] as DTMonoBehaviour;
+                DTMonoBehaviour registered = listeners[i] as DTMonoBehaviour;
                 registered.OnEvent(@event);
             }
         }
@@ -413,12 +413,12 @@ public class DTMonoBehaviour : UnityEngine.MonoBehaviour
         IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(transform);
         while (enumerator.MoveNext())
         {
-            object obj2 = enumerator.Current;
-            if (!(obj2 is UnityEngine.Transform))
+            object current = enumerator.Current;
+            if (!(current is UnityEngine.Transform))
             {
-                obj2 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj2, typeof(UnityEngine.Transform));
+                current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(UnityEngine.Transform));
             }
-            UnityEngine.Transform child = (UnityEngine.Transform)obj2;
+            UnityEngine.Transform child = (UnityEngine.Transform)current;
             TryDestroyMaterialRecursively(child);
             UnityRuntimeServices.Update(enumerator, child);
         }

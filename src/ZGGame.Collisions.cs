@@ -19,9 +19,9 @@ public partial class ZGGame : DTMonoBehaviour
 			UnityScript.Lang.Array localScores = GetLocalScores(m_iMode);
 			if (localScores != null && localScores.length > 0)
 			{
-				int num = RuntimeServices.UnboxInt32(localScores[0]);
+				int iBestScore = RuntimeServices.UnboxInt32(localScores[0]);
 				// Only a strictly greater count counts, so tying the stored best shows nothing.
-				if (m_iZombies > num)
+				if (m_iZombies > iBestScore)
 				{
 					ShowMessageBox(m_GameInfo.GetLocalizedText("NewLocalHighscore"));
 					m_bCheckNewLocalHighscore = false;
@@ -120,10 +120,10 @@ public partial class ZGGame : DTMonoBehaviour
 	{
 		m_Collisions.Add(collisionInfo);
 		m_bInfluenceIndicatorVisible = false;
-		int a = 0;
+		int iAlpha = 0;
 		Color color = m_InfluenceIndicator.renderer.material.color;
 		// Zero alpha makes the influence indicator invisible without disabling its renderer.
-		color.a = a;
+		color.a = iAlpha;
 		m_InfluenceIndicator.renderer.material.color = color;
 		m_bBulletCollided = true;
 	}
@@ -137,7 +137,7 @@ public partial class ZGGame : DTMonoBehaviour
 			yield break;
 		}
 		Collision collisionInfo = null;
-		Collision collision2 = null;
+		Collision contact = null;
 		bool bFoundHead = false;
 		// Head detection compares against this exact child, so renaming or moving it in the zombie
 		// hierarchy makes every head hit fall through to the nearest-part search.
@@ -149,15 +149,15 @@ public partial class ZGGame : DTMonoBehaviour
 		{
 			for (i = 0; i < m_Collisions.length; i++)
 			{
-				object obj = m_Collisions[i];
-				if (!(obj is Collision))
+				object entry = m_Collisions[i];
+				if (!(entry is Collision))
 				{
-					obj = RuntimeServices.Coerce(obj, typeof(Collision));
+					entry = RuntimeServices.Coerce(entry, typeof(Collision));
 				}
-				collision2 = (Collision)obj;
-				if (collision2.gameObject == zombieHead)
+				contact = (Collision)entry;
+				if (contact.gameObject == zombieHead)
 				{
-					collisionInfo = collision2;
+					collisionInfo = contact;
 					bFoundHead = true;
 					break;
 				}
@@ -171,17 +171,17 @@ public partial class ZGGame : DTMonoBehaviour
 			float fClosestDistance = 99999999f;
 			for (i = 0; i < m_Collisions.length; i++)
 			{
-				object obj2 = m_Collisions[i];
-				if (!(obj2 is Collision))
+				object entry = m_Collisions[i];
+				if (!(entry is Collision))
 				{
-					obj2 = RuntimeServices.Coerce(obj2, typeof(Collision));
+					entry = RuntimeServices.Coerce(entry, typeof(Collision));
 				}
-				collision2 = (Collision)obj2;
-				float magnitude = (m_Bullet.collider.bounds.center - collision2.gameObject.collider.bounds.center).magnitude;
-				if (!(magnitude >= fClosestDistance))
+				contact = (Collision)entry;
+				float fDistance = (m_Bullet.collider.bounds.center - contact.gameObject.collider.bounds.center).magnitude;
+				if (!(fDistance >= fClosestDistance))
 				{
-					collisionInfo = collision2;
-					fClosestDistance = magnitude;
+					collisionInfo = contact;
+					fClosestDistance = fDistance;
 				}
 			}
 		}
@@ -584,8 +584,8 @@ public partial class ZGGame : DTMonoBehaviour
 		Vector3 vDir = m_vCameraPos - target.transform.position;
 		vDir.Normalize();
 		container.position = target.transform.position + vDir * 0.5f;
-		Vector3 vector = new Vector3(0f, 0f - m_fSpawnAngle, 0f);
-		container.eulerAngles = vector;
+		Vector3 vRotation = new Vector3(0f, 0f - m_fSpawnAngle, 0f);
+		container.eulerAngles = vRotation;
 		for (int i = 0; i < iCount; i++)
 		{
 			blood = (Transform)UnityEngine.Object.Instantiate(m_BloodPrefabs[Maths.RandomInt(m_BloodPrefabs.Length)]);

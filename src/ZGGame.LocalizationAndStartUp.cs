@@ -30,11 +30,11 @@ public partial class ZGGame : DTMonoBehaviour
 		// The lock goes 0.3 units left of the label's left edge, which is the label's x plus
 		// TopLeft.x. This runs after the label text is set, so the measurement comes from the
 		// localized string.
-		var Lpos = GetSpriteText(m_SheetMainMenu, "ButtonWatchEnding/control_text").transform.position.x + GetSpriteText(m_SheetMainMenu, "ButtonWatchEnding/control_text").TopLeft.x - 0.3f;
-		var Lrot = m_SheetMainMenu.transform.Find("EndingLock").position;
+		var fLockX = GetSpriteText(m_SheetMainMenu, "ButtonWatchEnding/control_text").transform.position.x + GetSpriteText(m_SheetMainMenu, "ButtonWatchEnding/control_text").TopLeft.x - 0.3f;
+		var vLockPos = m_SheetMainMenu.transform.Find("EndingLock").position;
 		// Only x is moved; the lock keeps its own y and z.
-		Lrot.x = Lpos;
-		m_SheetMainMenu.transform.Find("EndingLock").position = Lrot;
+		vLockPos.x = fLockX;
+		m_SheetMainMenu.transform.Find("EndingLock").position = vLockPos;
 		
 		m_GameInfo.SetLocalizedText(GetSpriteText(m_SheetInGameMenu, "ButtonResume/control_text"), "Resume");
 		m_GameInfo.SetLocalizedText(GetSpriteText(m_SheetInGameMenu, "ButtonAbort/control_text"), "Abort");
@@ -64,40 +64,40 @@ public partial class ZGGame : DTMonoBehaviour
 		m_GameInfo.SetLocalizedText(GetSpriteText(m_SheetChallengesMenu, "ButtonLimitedAmmo/control_text"), "LimitedAmmo");
 		// The LimitedAmmo label is squeezed horizontally to 0.75 for Russian only. All other
 		// languages use 1. The lock placement further down depends on this same factor.
-		var xScale = m_GameInfo.m_eLanguage != Language.Russian ? 1 : 0.75f;
-		var lScale2 = m_SheetChallengesMenu.transform.Find("ButtonLimitedAmmo/control_text").localScale;
-		lScale2.x = xScale;
-		m_SheetChallengesMenu.transform.Find("ButtonLimitedAmmo/control_text").localScale = lScale2;
+		var fLabelScaleX = m_GameInfo.m_eLanguage != Language.Russian ? 1 : 0.75f;
+		var vLabelScale = m_SheetChallengesMenu.transform.Find("ButtonLimitedAmmo/control_text").localScale;
+		vLabelScale.x = fLabelScaleX;
+		m_SheetChallengesMenu.transform.Find("ButtonLimitedAmmo/control_text").localScale = vLabelScale;
 		// The challenge locks sit 1.0 unit left of their label's left edge, one lock per button.
 		// Each must follow the SetLocalizedText call for its label.
-		Lpos = GetSpriteText(m_SheetChallengesMenu, "ButtonBodyParts/control_text").transform.position.x + GetSpriteText(m_SheetChallengesMenu, "ButtonBodyParts/control_text").TopLeft.x - 1.0f;
-		Lrot = m_SheetChallengesMenu.transform.Find("BodyPartsLock").position;
-		Lrot.x = Lpos;
-		m_SheetChallengesMenu.transform.Find("BodyPartsLock").position = Lrot;
-		Lpos = GetSpriteText(m_SheetChallengesMenu, "ButtonGrenade/control_text").transform.position.x + GetSpriteText(m_SheetChallengesMenu, "ButtonGrenade/control_text").TopLeft.x - 1.0f;
-		Lrot = m_SheetChallengesMenu.transform.Find("GrenadeLock").position;
-		Lrot.x = Lpos;
-		m_SheetChallengesMenu.transform.Find("GrenadeLock").position = Lrot;
-		Lpos = GetSpriteText(m_SheetChallengesMenu, "ButtonHardcore/control_text").transform.position.x + GetSpriteText(m_SheetChallengesMenu, "ButtonHardcore/control_text").TopLeft.x - 1.0f;
-		Lrot = m_SheetChallengesMenu.transform.Find("HardcoreLock").position;
-		Lrot.x = Lpos;
-		m_SheetChallengesMenu.transform.Find("HardcoreLock").position = Lrot;
-		Lpos = GetSpriteText(m_SheetChallengesMenu, "ButtonHeadShots/control_text").transform.position.x + GetSpriteText(m_SheetChallengesMenu, "ButtonHeadShots/control_text").TopLeft.x - 1.0f;
-		Lrot = m_SheetChallengesMenu.transform.Find("HeadshotsLock").position;
-		Lrot.x = Lpos;
-		m_SheetChallengesMenu.transform.Find("HeadshotsLock").position = Lrot;
-		Lpos = GetSpriteText(m_SheetChallengesMenu, "ButtonInfluence/control_text").transform.position.x + GetSpriteText(m_SheetChallengesMenu, "ButtonInfluence/control_text").TopLeft.x - 1.0f;
-		Lrot = m_SheetChallengesMenu.transform.Find("InfluenceLock").position;
-		Lrot.x = Lpos;
-		m_SheetChallengesMenu.transform.Find("InfluenceLock").position = Lrot;
+		fLockX = GetSpriteText(m_SheetChallengesMenu, "ButtonBodyParts/control_text").transform.position.x + GetSpriteText(m_SheetChallengesMenu, "ButtonBodyParts/control_text").TopLeft.x - 1.0f;
+		vLockPos = m_SheetChallengesMenu.transform.Find("BodyPartsLock").position;
+		vLockPos.x = fLockX;
+		m_SheetChallengesMenu.transform.Find("BodyPartsLock").position = vLockPos;
+		fLockX = GetSpriteText(m_SheetChallengesMenu, "ButtonGrenade/control_text").transform.position.x + GetSpriteText(m_SheetChallengesMenu, "ButtonGrenade/control_text").TopLeft.x - 1.0f;
+		vLockPos = m_SheetChallengesMenu.transform.Find("GrenadeLock").position;
+		vLockPos.x = fLockX;
+		m_SheetChallengesMenu.transform.Find("GrenadeLock").position = vLockPos;
+		fLockX = GetSpriteText(m_SheetChallengesMenu, "ButtonHardcore/control_text").transform.position.x + GetSpriteText(m_SheetChallengesMenu, "ButtonHardcore/control_text").TopLeft.x - 1.0f;
+		vLockPos = m_SheetChallengesMenu.transform.Find("HardcoreLock").position;
+		vLockPos.x = fLockX;
+		m_SheetChallengesMenu.transform.Find("HardcoreLock").position = vLockPos;
+		fLockX = GetSpriteText(m_SheetChallengesMenu, "ButtonHeadShots/control_text").transform.position.x + GetSpriteText(m_SheetChallengesMenu, "ButtonHeadShots/control_text").TopLeft.x - 1.0f;
+		vLockPos = m_SheetChallengesMenu.transform.Find("HeadshotsLock").position;
+		vLockPos.x = fLockX;
+		m_SheetChallengesMenu.transform.Find("HeadshotsLock").position = vLockPos;
+		fLockX = GetSpriteText(m_SheetChallengesMenu, "ButtonInfluence/control_text").transform.position.x + GetSpriteText(m_SheetChallengesMenu, "ButtonInfluence/control_text").TopLeft.x - 1.0f;
+		vLockPos = m_SheetChallengesMenu.transform.Find("InfluenceLock").position;
+		vLockPos.x = fLockX;
+		m_SheetChallengesMenu.transform.Find("InfluenceLock").position = vLockPos;
 		// The left edge is multiplied by the same factor that shrinks this label's x scale above
 		// (0.75 for Russian, else 1), so the lock stays next to the narrowed text. For example, a
 		// TopLeft.x of -4 becomes -3 in Russian and the lock lands at x - 3 - 1. If the factor
 		// changes in one place, it must change in both.
-		Lpos = GetSpriteText(m_SheetChallengesMenu, "ButtonLimitedAmmo/control_text").transform.position.x + GetSpriteText(m_SheetChallengesMenu, "ButtonLimitedAmmo/control_text").TopLeft.x * (m_GameInfo.m_eLanguage != Language.Russian ? 1 : 0.75f) - 1;
-		Lrot = m_SheetChallengesMenu.transform.Find("LimitedAmmoLock").position;
-		Lrot.x = Lpos;
-		m_SheetChallengesMenu.transform.Find("LimitedAmmoLock").position = Lrot;
+		fLockX = GetSpriteText(m_SheetChallengesMenu, "ButtonLimitedAmmo/control_text").transform.position.x + GetSpriteText(m_SheetChallengesMenu, "ButtonLimitedAmmo/control_text").TopLeft.x * (m_GameInfo.m_eLanguage != Language.Russian ? 1 : 0.75f) - 1;
+		vLockPos = m_SheetChallengesMenu.transform.Find("LimitedAmmoLock").position;
+		vLockPos.x = fLockX;
+		m_SheetChallengesMenu.transform.Find("LimitedAmmoLock").position = vLockPos;
 		
 		m_GameInfo.SetLocalizedText(GetSpriteText(m_SheetHighscores, "Title"), "Highscores");
 		m_GameInfo.SetLocalizedText(GetSpriteText(m_SheetHighscores, "ButtonBack/control_text"), "Back");
@@ -119,15 +119,15 @@ public partial class ZGGame : DTMonoBehaviour
 			m_GameInfo.SetLocalizedText(GetSpriteText(m_SheetHighscores, "ModeList/Mover/HeadshotsOnline/control_text"), "EagleEyeOnline");
 			m_GameInfo.SetLocalizedText(GetSpriteText(m_SheetHighscores, "ModeList/Mover/InfluenceOnline/control_text"), "HurricaneOnline");
 			m_GameInfo.SetLocalizedText(GetSpriteText(m_SheetHighscores, "ModeList/Mover/LimitedAmmoOnline/control_text"), "LimitedAmmoOnline");
-			var lScale3 = m_SheetHighscores.transform.Find("ModeList/Mover/LimitedAmmoLocal/control_text").localScale;
+			var vModeLabelScale = m_SheetHighscores.transform.Find("ModeList/Mover/LimitedAmmoLocal/control_text").localScale;
 			// The base x scale is 0.8136951, reduced by a further 0.7 for Russian. For example,
 			// 0.8136951 * 0.7 gives about 0.5696. This overwrites any scale set on the asset.
-			lScale3.x = 0.8136951f * (m_GameInfo.m_eLanguage != Language.Russian ? 1 : 0.7f);
-			m_SheetHighscores.transform.Find("ModeList/Mover/LimitedAmmoLocal/control_text").localScale = lScale3;
+			vModeLabelScale.x = 0.8136951f * (m_GameInfo.m_eLanguage != Language.Russian ? 1 : 0.7f);
+			m_SheetHighscores.transform.Find("ModeList/Mover/LimitedAmmoLocal/control_text").localScale = vModeLabelScale;
 						
-			lScale3 = m_SheetHighscores.transform.Find("ModeList/Mover/LimitedAmmoOnline/control_text").localScale;
-			lScale3.x = 0.8136951f * (m_GameInfo.m_eLanguage != Language.Russian ? 1 : 0.7f);
-			m_SheetHighscores.transform.Find("ModeList/Mover/LimitedAmmoOnline/control_text").localScale = lScale3;
+			vModeLabelScale = m_SheetHighscores.transform.Find("ModeList/Mover/LimitedAmmoOnline/control_text").localScale;
+			vModeLabelScale.x = 0.8136951f * (m_GameInfo.m_eLanguage != Language.Russian ? 1 : 0.7f);
+			m_SheetHighscores.transform.Find("ModeList/Mover/LimitedAmmoOnline/control_text").localScale = vModeLabelScale;
 		}
 		else
 		{
@@ -144,13 +144,13 @@ public partial class ZGGame : DTMonoBehaviour
 			m_GameInfo.SetLocalizedText(GetSpriteText(m_SheetHighscores, "ModeList/HeadshotsOnline/control_text"), "EagleEyeOnline");
 			m_GameInfo.SetLocalizedText(GetSpriteText(m_SheetHighscores, "ModeList/InfluenceOnline/control_text"), "HurricaneOnline");
 			m_GameInfo.SetLocalizedText(GetSpriteText(m_SheetHighscores, "ModeList/LimitedAmmoOnline/control_text"), "LimitedAmmoOnline");
-			var lScale3 = m_SheetHighscores.transform.Find("ModeList/LimitedAmmoLocal/control_text").localScale;
-			lScale3.x = 0.8136951f * (m_GameInfo.m_eLanguage != Language.Russian ? 1 : 0.7f);
-			m_SheetHighscores.transform.Find("ModeList/LimitedAmmoLocal/control_text").localScale = lScale3;
+			var vModeLabelScale = m_SheetHighscores.transform.Find("ModeList/LimitedAmmoLocal/control_text").localScale;
+			vModeLabelScale.x = 0.8136951f * (m_GameInfo.m_eLanguage != Language.Russian ? 1 : 0.7f);
+			m_SheetHighscores.transform.Find("ModeList/LimitedAmmoLocal/control_text").localScale = vModeLabelScale;
 						
-			lScale3 = m_SheetHighscores.transform.Find("ModeList/LimitedAmmoOnline/control_text").localScale;
-			lScale3.x = 0.8136951f * (m_GameInfo.m_eLanguage != Language.Russian ? 1 : 0.7f);
-			m_SheetHighscores.transform.Find("ModeList/LimitedAmmoOnline/control_text").localScale = lScale3;
+			vModeLabelScale = m_SheetHighscores.transform.Find("ModeList/LimitedAmmoOnline/control_text").localScale;
+			vModeLabelScale.x = 0.8136951f * (m_GameInfo.m_eLanguage != Language.Russian ? 1 : 0.7f);
+			m_SheetHighscores.transform.Find("ModeList/LimitedAmmoOnline/control_text").localScale = vModeLabelScale;
 		}
 		m_GameInfo.SetLocalizedText(GetSpriteText(m_SheetHint, "ButtonOk/control_text"), "OK");
 		m_GameInfo.SetLocalizedText(GetSpriteText(m_SheetNewWeaponHint, "ButtonOk/control_text"), "OK");

@@ -648,14 +648,14 @@ public partial class ZGGame : DTMonoBehaviour
 
         while (enumerator.MoveNext())
         {
-            object o = enumerator.Current;
+            object current = enumerator.Current;
             
-			if (!(o is Transform))
+			if (!(current is Transform))
 			{
-				o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(Transform));
+				current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(Transform));
 			}
 
-			Transform button = (Transform) o;
+			Transform button = (Transform) current;
             UIActionBtn actionButton = (UIActionBtn) button.GetComponent(typeof(UIActionBtn));
 
 			// Writes the possibly coerced element back to the enumerator, as the UnityScript
@@ -863,14 +863,14 @@ public partial class ZGGame : DTMonoBehaviour
 		{
 			ZGMessageBoxInfo info = (ZGMessageBoxInfo) m_MessageBoxes[0];
 
-			object o = info.m_szMessage;
+			object message = info.m_szMessage;
 
-			if (!(o is string))
+			if (!(message is string))
 			{
-				o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(string));
+				message = Boo.Lang.Runtime.RuntimeServices.Coerce(message, typeof(string));
 			}
 
-			GetSpriteText(m_MessageBox).Text = (string) o;
+			GetSpriteText(m_MessageBox).Text = (string) message;
 
 			m_MessageBoxes.RemoveAt(0);
 
@@ -940,14 +940,14 @@ public partial class ZGGame : DTMonoBehaviour
 
 		while (enumerator.MoveNext())
 		{
-			object o = enumerator.Current;
+			object current = enumerator.Current;
 			
-			if (!(o is Transform))
+			if (!(current is Transform))
 			{
-				o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(Transform));
+				current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(Transform));
 			}
 
-			Transform child = (Transform) o;
+			Transform child = (Transform) current;
 			 
 			DisableZombieCollisions(child);
 

@@ -177,16 +177,16 @@ public partial class ZGGame : DTMonoBehaviour
     /// </summary>
     public virtual UnityScript.Lang.Array GetLocalScores(int iMode)
     {
-        UnityScript.Lang.Array array = null;
+        UnityScript.Lang.Array scores = null;
 
-        if (iMode == Mode_HeadShots) array = m_PlayerInfo.m_HeadshotsScores;
-        else if (iMode == Mode_LimitedAmmo) array = m_PlayerInfo.m_LimitedAmmoScores;
-        else if (iMode == Mode_Influence) array = m_PlayerInfo.m_InfluenceScores;
-        else if (iMode == Mode_Hardcore) array = m_PlayerInfo.m_HardcoreScores;
-        else if (iMode == Mode_BodyParts) array = m_PlayerInfo.m_BodyPartsScores;
-        else if (iMode == Mode_Grenade) array = m_PlayerInfo.m_GrenadeScores;
+        if (iMode == Mode_HeadShots) scores = m_PlayerInfo.m_HeadshotsScores;
+        else if (iMode == Mode_LimitedAmmo) scores = m_PlayerInfo.m_LimitedAmmoScores;
+        else if (iMode == Mode_Influence) scores = m_PlayerInfo.m_InfluenceScores;
+        else if (iMode == Mode_Hardcore) scores = m_PlayerInfo.m_HardcoreScores;
+        else if (iMode == Mode_BodyParts) scores = m_PlayerInfo.m_BodyPartsScores;
+        else if (iMode == Mode_Grenade) scores = m_PlayerInfo.m_GrenadeScores;
 
-        return array;
+        return scores;
     }
 
     public virtual void PostLocalScore()
@@ -194,12 +194,12 @@ public partial class ZGGame : DTMonoBehaviour
         // Rounds with no kills are never recorded.
         if (m_iZombies <= 0) return;
 
-        UnityScript.Lang.Array array = GetLocalScores(m_iMode);
+        UnityScript.Lang.Array scores = GetLocalScores(m_iMode);
         // Duplicate scores are kept. Sorting ascending and then reversing leaves the table highest
         // first, e.g. [12, 5] plus 8 becomes [12, 8, 5].
-        array.Add(m_iZombies);
-        array.Sort();
-        array.Reverse();
+        scores.Add(m_iZombies);
+        scores.Sort();
+        scores.Reverse();
     }
 
     /// <summary>
@@ -478,24 +478,24 @@ public partial class ZGGame : DTMonoBehaviour
         Vector3 vWorldPos;
         vWorldPos = new Vector3();
 
-        float xx;
-        xx = 0;
+        float fCrosshairX;
+        fCrosshairX = 0;
 
-        float yy;
-        yy = 0;
+        float fCrosshairY;
+        fCrosshairY = 0;
 
         if (m_bIsTouch)
         {
             // On touch the crosshair shows the normalized aim scaled to the ruler range and the
             // inch ratio, not the finger position. Full deflection lands at the ends of the ruler.
-            xx = m_fAimX * m_fRulerBarHRange * m_fInchRatio;
+            fCrosshairX = m_fAimX * m_fRulerBarHRange * m_fInchRatio;
             vPos = m_Crosshair.transform.position;
-            vPos.x = xx;
+            vPos.x = fCrosshairX;
             m_Crosshair.transform.position = vPos;
 
-            yy = m_fAimY * m_fRulerBarYRange * m_fInchRatio;
+            fCrosshairY = m_fAimY * m_fRulerBarYRange * m_fInchRatio;
             vPos = m_Crosshair.transform.position;
-            vPos.y = yy;
+            vPos.y = fCrosshairY;
             m_Crosshair.transform.position = vPos;
         }
         else
@@ -503,14 +503,14 @@ public partial class ZGGame : DTMonoBehaviour
             // With a pointer the crosshair sits under the smoothed aim position, projected at the
             // 2D camera's near plane.
             vWorldPos = m_Camera2D.ScreenToWorldPoint(new Vector3(m_vAimPos.x, m_vAimPos.y, m_Camera2D.nearClipPlane));
-            xx = vWorldPos.x;
+            fCrosshairX = vWorldPos.x;
             vPos = m_Crosshair.transform.position;
-            vPos.x = xx;
+            vPos.x = fCrosshairX;
             m_Crosshair.transform.position = vPos;
 
-            yy = vWorldPos.y;
+            fCrosshairY = vWorldPos.y;
             vPos = m_Crosshair.transform.position;
-            vPos.y = yy;
+            vPos.y = fCrosshairY;
             m_Crosshair.transform.position = vPos;
         }
     }

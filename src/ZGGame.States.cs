@@ -221,9 +221,9 @@
             {
                 PlayPaperSound();
                 m_Sheet.gameObject.SetActive(true);
-                float fPos = (!m_bIsTablet) ? -11.3f : -10.3f;
+                float fSheetY = (!m_bIsTablet) ? -11.3f : -10.3f;
                 // OnSheetUp is called when the sheet is in place.
-                iTween.MoveTo(m_Sheet.gameObject, iTween.Hash("position", new Vector3(m_Sheet.transform.position.x, fPos, m_Sheet.transform.position.z), "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad, "oncompletetarget", gameObject, "oncomplete", "OnSheetUp"));
+                iTween.MoveTo(m_Sheet.gameObject, iTween.Hash("position", new Vector3(m_Sheet.transform.position.x, fSheetY, m_Sheet.transform.position.z), "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad, "oncompletetarget", gameObject, "oncomplete", "OnSheetUp"));
                 iTween.RotateTo(m_Camera.gameObject, iTween.Hash("rotation", new Vector3(0, m_Camera.transform.rotation.eulerAngles.y, m_Camera.transform.rotation.eulerAngles.z), "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad));
             }
             // The main and in-game menu sheets are put back at x 0 each time, so a menu that slid
@@ -393,17 +393,17 @@
                         // The reply is a flat run of name~score pairs. For example, "A~12~B~9"
                         // splits into 4 parts and gives 2 rows. Integer division drops a trailing
                         // unpaired field.
-                        @String[] datas = szHighscores.Split(new char[] {
+                        @String[] szFields = szHighscores.Split(new char[] {
                             "~"[0]
                         });
                         // At least two fields are needed to make one row. A single field,
                         // including an empty reply, counts as no scores.
-                        if ((datas.Length > 1))
+                        if ((szFields.Length > 1))
                         {
-                            for (i = 0; i < datas.Length / 2; i++)
+                            for (i = 0; i < szFields.Length / 2; i++)
                             {
-                                szName = datas[i * 2 + 0];
-                                szScore = datas[i * 2 + 1];
+                                szName = szFields[i * 2 + 0];
+                                szScore = szFields[i * 2 + 1];
                                 highscoreItem = (UIListItemContainer) UnityEngine.Object.Instantiate(m_HighscoreItemPrefab);
                                 ((SpriteText)highscoreItem.transform.Find("Rank").GetComponent(typeof(SpriteText))).Text = i + 1 + ")";
                                 ((SpriteText)highscoreItem.transform.Find("Name").GetComponent(typeof(SpriteText))).Text = szName;

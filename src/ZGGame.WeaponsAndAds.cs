@@ -10,14 +10,14 @@ public partial class ZGGame : DTMonoBehaviour {
     /// </summary>
     public virtual void DoTutorialScalePulse() {
 		float fScale = 0.4f;
-		Vector3 v = m_TutorialLabel.transform.localScale;
-		v.x = fScale;
-		m_TutorialLabel.transform.localScale = v;
+		Vector3 vScale = m_TutorialLabel.transform.localScale;
+		vScale.x = fScale;
+		m_TutorialLabel.transform.localScale = vScale;
 
 		fScale = 0.4f;
-		v = m_TutorialLabel.transform.localScale;
-		v.y = fScale;
-		m_TutorialLabel.transform.localScale = v;
+		vScale = m_TutorialLabel.transform.localScale;
+		vScale.y = fScale;
+		m_TutorialLabel.transform.localScale = vScale;
 
 		iTween.ScaleFrom(m_TutorialLabel.gameObject, iTween.Hash("x", 0.425f, "y", 0.425f, "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad, "oncompletetarget", gameObject, "oncomplete", "DoTutorialScalePulse"));
 	}
@@ -27,22 +27,22 @@ public partial class ZGGame : DTMonoBehaviour {
 	/// 1 and x to 2, so the scale never drifts.
 	/// </summary>
 	public virtual void DoInfluenceIndicatorPulse() {
-		int fScale = 1;
-		Vector3 v = m_InfluenceIndicator.localScale;
-		v.z = fScale;
-		m_InfluenceIndicator.localScale = v;
+		int iScale = 1;
+		Vector3 vScale = m_InfluenceIndicator.localScale;
+		vScale.z = iScale;
+		m_InfluenceIndicator.localScale = vScale;
 
-		fScale = 2;
-		v = m_InfluenceIndicator.localScale;
-		v.x = fScale;
-		m_InfluenceIndicator.localScale = v;
+		iScale = 2;
+		vScale = m_InfluenceIndicator.localScale;
+		vScale.x = iScale;
+		m_InfluenceIndicator.localScale = vScale;
 
         // The resting alpha is 0.2 when visible and 0 when hidden; the fade starts from 0.5 or 0,
         // so a hidden indicator keeps looping but stays invisible.
-        float f = (!m_bInfluenceIndicatorVisible) ? 0 : 0.2f;
-		Color c = m_InfluenceIndicator.renderer.material.color;
-		c.a = f;
-		m_InfluenceIndicator.renderer.material.color = c;
+        float fAlpha = (!m_bInfluenceIndicatorVisible) ? 0 : 0.2f;
+		Color color = m_InfluenceIndicator.renderer.material.color;
+		color.a = fAlpha;
+		m_InfluenceIndicator.renderer.material.color = color;
 
 		iTween.FadeFrom(m_InfluenceIndicator.gameObject, iTween.Hash("alpha", (!m_bInfluenceIndicatorVisible) ? 0 : 0.5f, "time", 0.1f, "easetype", iTween.EaseType.easeOutQuad, "oncompletetarget", gameObject, "oncomplete", "DoInfluenceIndicatorPulse"));
 	}
@@ -92,9 +92,9 @@ public partial class ZGGame : DTMonoBehaviour {
 		GameObject rightLowerArmPart = m_Zombie.transform.Find("Parts/zombie_rightlower_arm1").gameObject;
 		GameObject rightHandPart = m_Zombie.transform.Find("Parts/zombie_right_hand1").gameObject;
 		GameObject leftUpperLegPart = m_Zombie.transform.Find("Parts/zombie_leftupper_leg").gameObject;
-		GameObject leftLowerLegPart = m_Zombie.transform.Find("Parts/zombie_left_foot").gameObject;
+		GameObject leftFootPart = m_Zombie.transform.Find("Parts/zombie_left_foot").gameObject;
 		GameObject rightUpperLegPart = m_Zombie.transform.Find("Parts/zombie_rightupper_leg").gameObject;
-		GameObject rightLowerLegPart = m_Zombie.transform.Find("Parts/zombie_right_foot").gameObject;
+		GameObject rightFootPart = m_Zombie.transform.Find("Parts/zombie_right_foot").gameObject;
 
 		Vector3 grenadeProjectilePos = m_GrenadeProjectile.transform.position;
 
@@ -107,11 +107,11 @@ public partial class ZGGame : DTMonoBehaviour {
 		// exactly zero counts as right.
 		bool isLeft = (rightDot < 0);
 
-		float d = (zombiePos - grenadeProjectilePos).magnitude;
+		float fDistance = (zombiePos - grenadeProjectilePos).magnitude;
 
 		// Close blasts kill outright, take the head and both arms; between close and far only the
 		// arm on the grenade's side goes; anything farther only breaks the kill streak.
-		if(d < m_fGrenadeDistanceClose) { //Post grenade for head removal
+		if(fDistance < m_fGrenadeDistanceClose) { //Post grenade for head removal
 			m_Zombie.m_HeadDamageInfo.m_iHealth = 0;
 			SpawnAllDecals(lowerTorsoPart);
 			SpawnAllDecals(upperTorsoPart);
@@ -182,7 +182,7 @@ public partial class ZGGame : DTMonoBehaviour {
                 m_PlayerInfo.m_iBestGrenade = Mathf.Max(m_PlayerInfo.m_iBestGrenade, m_iZombies);
             }
         }
-		else if(d < m_fGrenadeDistanceFar) { //Post grenade for 1 limb removal
+		else if(fDistance < m_fGrenadeDistanceFar) { //Post grenade for 1 limb removal
 			SpawnAllDecals(lowerTorsoPart);
 			SpawnAllDecals(upperTorsoPart);
 
@@ -290,12 +290,12 @@ public partial class ZGGame : DTMonoBehaviour {
 	/// by 5 inches, about 9.4.
 	/// </summary>
 	public virtual bool isTablet() {
-		float w = Screen.width / Screen.dpi;
-		float h = Screen.height / Screen.dpi;
+		float fWidth = Screen.width / Screen.dpi;
+		float fHeight = Screen.height / Screen.dpi;
 
-		float totalsize = Mathf.Sqrt((w*w) + (h*h));
+		float fDiagonal = Mathf.Sqrt((fWidth*fWidth) + (fHeight*fHeight));
 
-		return (totalsize > 5.0f);
+		return (fDiagonal > 5.0f);
 	}
 
     public virtual void OnActionShare() {

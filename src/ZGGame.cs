@@ -6,7 +6,7 @@ using UnityScript;
 using UnityScript.Lang;
 public partial class ZGGame : DTMonoBehaviour{
 	public virtual void  UpdateState (){
-		bool b = false;
+		bool bWasFollowingBullet = false;
 		// Searching waits until no message box is open.
 		if (m_bWaitForSearchZombie && m_MessageBoxes.length == 0) {
 			m_bWaitForSearchZombie = false;
@@ -138,10 +138,10 @@ public partial class ZGGame : DTMonoBehaviour{
 					// Charge fraction in 0..1, since m_fFireTime is clamped to the weapon's fire
 					// time above; for example 0.3 s held on a 0.6 s weapon gives 0.5. It is not
 					// guarded against a weapon fire time of zero.
-					var m_fWeaponValue = m_fFireTime / m_Weapon.m_fFireTime;
+					var fChargeRatio = m_fFireTime / m_Weapon.m_fFireTime;
 					// The rifle never shows a fill bar; bow and grenade show the charge fraction.
-					m_FireAreaFill.transform.localScale = new Vector3(m_Weapon != m_Rifle ? m_fWeaponValue : 0, m_FireAreaFill.transform.localScale.y, m_FireAreaFill.transform.localScale.z);
-					if (m_Weapon == m_Bow) m_Bow.SetBend(m_fWeaponValue);
+					m_FireAreaFill.transform.localScale = new Vector3(m_Weapon != m_Rifle ? fChargeRatio : 0, m_FireAreaFill.transform.localScale.y, m_FireAreaFill.transform.localScale.z);
+					if (m_Weapon == m_Bow) m_Bow.SetBend(fChargeRatio);
 					// Fires when the charge is full or the button or right touch is released. A
 					// rifle in UpdateState therefore fires on release, or on the first frame if
 					// its fire time is not above zero.
@@ -215,7 +215,7 @@ public partial class ZGGame : DTMonoBehaviour{
 				var bulletRot = m_Bullet.transform.Find("Bullet").localRotation;
 				bulletRot.eulerAngles = new Vector3(0, 0, m_fBulletAngle);
 				m_Bullet.transform.Find("Bullet").localRotation = bulletRot;
-				b = m_bFollowingBullet;
+				bWasFollowingBullet = m_bFollowingBullet;
 				// Follow ends once the camera is 50 units farther from its start than the zombie
 				// is, or drops to height 1 or below.
 				m_bFollowingBullet = (m_Camera.transform.position - m_vCameraPos).magnitude < (m_Zombie.transform.position - m_vCameraPos).magnitude + 50 && (m_Camera.transform.position.y > 1);
@@ -249,7 +249,7 @@ public partial class ZGGame : DTMonoBehaviour{
 					else m_Zombie.ResumeAnim();
 				}
 				// Detects the frame the camera stopped following so the away sound plays once.
-				if (b && !m_bFollowingBullet) {
+				if (bWasFollowingBullet && !m_bFollowingBullet) {
 					m_BulletSound.Stop();
 					PlaySFXSound(m_BulletAwaySound);
 				}
@@ -322,7 +322,7 @@ public partial class ZGGame : DTMonoBehaviour{
 			m_vWind = new Vector3(Mathf.Cos((m_fWindAngle + 90) * Mathf.Deg2Rad) * m_fWindStrength, 0, Mathf.Sin((m_fWindAngle + 90) * Mathf.Deg2Rad) * m_fWindStrength);
 		}
 		if (m_iState == State_BulletCam) {
-			var zombieInfluencePos = m_InfluenceArea.transform.position;
+			var influenceAreaPos = m_InfluenceArea.transform.position;
 			var goUp = Input.GetKey("w");
 			var goLeft = Input.GetKey("a");
 			var goDown = Input.GetKey("s");
@@ -339,46 +339,46 @@ public partial class ZGGame : DTMonoBehaviour{
 			// Hardcore mode and shots that have already collided or left the camera follow cannot
 			// be steered.
 			if (m_bFollowingBullet && !m_bBulletCollided && m_iMode != Mode_Hardcore && (goUp || goLeft || goDown || goRight || arrowUp || arrowLeft || arrowDown || arrowRight || clicked || holding || touched)) {
-				var influenceAmount = Vector3 .zero;
+				var vInfluenceDir = Vector3 .zero;
 				if (!m_bIsTouch && (Input.GetMouseButtonDown(0) || Input.GetMouseButton(0))) {
-					influenceAmount = Input.mousePosition;
-					influenceAmount = m_Camera2D.ScreenToWorldPoint(influenceAmount);
+					vInfluenceDir = Input.mousePosition;
+					vInfluenceDir = m_Camera2D.ScreenToWorldPoint(vInfluenceDir);
 				}
 				else {
 					if (goUp || goLeft || goDown || goRight || arrowUp || arrowLeft || arrowDown || arrowRight) {
-						if (Input.GetKey("w") || Input.GetKey("up")) influenceAmount.y = influenceAmount.y + 1;
-						if (Input.GetKey("a") || Input.GetKey("left")) influenceAmount.x = influenceAmount.x - 1;
-						if (Input.GetKey("s") || Input.GetKey("down")) influenceAmount.y = influenceAmount.y - 1;
-						if (Input.GetKey("d") || Input.GetKey("right")) influenceAmount.x = influenceAmount.x + 1;
+						if (Input.GetKey("w") || Input.GetKey("up")) vInfluenceDir.y = vInfluenceDir.y + 1;
+						if (Input.GetKey("a") || Input.GetKey("left")) vInfluenceDir.x = vInfluenceDir.x - 1;
+						if (Input.GetKey("s") || Input.GetKey("down")) vInfluenceDir.y = vInfluenceDir.y - 1;
+						if (Input.GetKey("d") || Input.GetKey("right")) vInfluenceDir.x = vInfluenceDir.x + 1;
 					}
 					else if (m_bIsTouch) {
-						influenceAmount = new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0);
-						influenceAmount = m_Camera2D.ScreenToWorldPoint(influenceAmount);
+						vInfluenceDir = new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0);
+						vInfluenceDir = m_Camera2D.ScreenToWorldPoint(vInfluenceDir);
 						// Touches on the left half of the 2D view (negative world x) give no
 						// steering. Otherwise the direction is taken relative to the influence
 						// area's position.
-						if (!(influenceAmount.x >= 0)) influenceAmount = Vector3 .zero; else {
-							zombieInfluencePos.z = influenceAmount.z;
-							influenceAmount -= zombieInfluencePos;
+						if (!(vInfluenceDir.x >= 0)) vInfluenceDir = Vector3 .zero; else {
+							influenceAreaPos.z = vInfluenceDir.z;
+							vInfluenceDir -= influenceAreaPos;
 						}
 					}
 				}
 				// Steering is planar in view space; z is cleared before the zero test and
 				// normalisation so depth cannot add to the force.
-				influenceAmount.z = 0;
-				if (influenceAmount != (Vector3.zero)) {
+				vInfluenceDir.z = 0;
+				if (vInfluenceDir != (Vector3.zero)) {
 					if (m_bIsTouch) m_InfluenceArrow.SetActive(true);
-					influenceAmount.Normalize();
-					var thisInfluence = RotateFromViewAngle(influenceAmount);
+					vInfluenceDir.Normalize();
+					var thisInfluence = RotateFromViewAngle(vInfluenceDir);
 					var vZombPos = m_Zombie.transform.position;
 					vZombPos.y = 0;
-					var vSpawnPos = m_Weapon != m_Grenade ? m_Bullet.transform.position : m_GrenadeProjectile.transform.position;
-					vSpawnPos.y = 0;
+					var vProjectilePos = m_Weapon != m_Grenade ? m_Bullet.transform.position : m_GrenadeProjectile.transform.position;
+					vProjectilePos.y = 0;
 					var fCloseMult = 1f;
 					// Steering is stronger the closer the shot is to the zombie. At spawn distance
 					// the bonus is zero; at the zombie it is the full m_fInfluenceCloseBonus, e.g.
 					// 1 + 1 * 0.5 = 1.5. Past spawn distance the multiplier drops below 1.
-					fCloseMult += (1 - (vSpawnPos - vZombPos).magnitude / m_fSpawnDistance) * m_fInfluenceCloseBonus;
+					fCloseMult += (1 - (vProjectilePos - vZombPos).magnitude / m_fSpawnDistance) * m_fInfluenceCloseBonus;
 					var influence = thisInfluence * m_fInfluenceStrength * fCloseMult;
 					if (m_Weapon == m_Grenade) {
 						// After three bounces the grenade is no longer steerable.
@@ -390,7 +390,7 @@ public partial class ZGGame : DTMonoBehaviour{
 					// Recovers the angle of the unit vector over the full 0..360 range. Acos alone
 					// covers only 0..180, so negative y mirrors it; for example (0, -1) gives 270
 					// degrees.
-					var fAngle = (influenceAmount.y >= 0 ? Mathf.Acos(influenceAmount.x) : 2 * Mathf.PI - Mathf.Acos(influenceAmount.x)) * Mathf.Rad2Deg;
+					var fAngle = (vInfluenceDir.y >= 0 ? Mathf.Acos(vInfluenceDir.x) : 2 * Mathf.PI - Mathf.Acos(vInfluenceDir.x)) * Mathf.Rad2Deg;
 					var indicatorRot = m_InfluenceIndicator.parent.rotation;
 					var indicatorEuler = indicatorRot.eulerAngles;
 					indicatorEuler.z = fAngle;
@@ -448,8 +448,8 @@ public partial class ZGGame : DTMonoBehaviour{
 	public virtual string GetFormatedAimValue (float fAim){
 		// Shows the absolute aim as a percentage with one decimal, e.g. -0.123 becomes "12.3";
 		// exactly "100.0" is shortened to "100".
-		var a = (Mathf.Abs(fAim) * 100).ToString("0.0");
-		if (a == "100.0") a = "100";
-		return a;
+		var szAim = (Mathf.Abs(fAim) * 100).ToString("0.0");
+		if (szAim == "100.0") szAim = "100";
+		return szAim;
 	}
 }
