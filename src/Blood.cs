@@ -36,10 +36,10 @@ public class Blood : DTMonoBehaviour
         m_fAngle = Random.value * 360;
         
 		// Setting eulerAngles from a pure Z angle drops any X or Y tilt the prefab had.
-		Vector3 temp1 = new Vector3(0, 0, m_fAngle);
-		Quaternion tempRot1 = transform.localRotation;
-		tempRot1.eulerAngles = temp1;
-		transform.localRotation = tempRot1;
+		Vector3 vAngles = new Vector3(0, 0, m_fAngle);
+		Quaternion rotation = transform.localRotation;
+		rotation.eulerAngles = vAngles;
+		transform.localRotation = rotation;
     }
 
     //  Update is called once per frame
@@ -55,10 +55,10 @@ public class Blood : DTMonoBehaviour
 
 
         m_fAngle += m_fRotSpeed * Time.deltaTime;
-		Vector3 temp3 = new Vector3(0, 0, m_fAngle);
-		Quaternion tempRot3 = transform.localRotation;
-		tempRot3.eulerAngles = temp3;
-		transform.localRotation = tempRot3;
+		Vector3 vAngles = new Vector3(0, 0, m_fAngle);
+		Quaternion rotation = transform.localRotation;
+		rotation.eulerAngles = vAngles;
+		transform.localRotation = rotation;
 
 
         m_fLifeTime -= Time.deltaTime;

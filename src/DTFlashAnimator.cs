@@ -450,10 +450,10 @@ public class DTFlashAnimator : DTMonoBehaviour
 					{
 						// Unmanaged sprites are layered by local z instead, with each track
 						// m_fNonManagedSpread further along z than the one before.
-						float iLayer=itrack*m_fNonManagedSpread;
+						float fLayerZ=itrack*m_fNonManagedSpread;
 						part.m_Transform.localPosition=new UnityEngine.Vector3(part.m_Transform.localPosition.x,
 																										part.m_Transform.localPosition.y,
-																										iLayer);
+																										fLayerZ);
 					}
 					
 					// update position, rotation, scale

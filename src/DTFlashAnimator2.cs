@@ -108,8 +108,8 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             part.position = new Vector3(-9999, part.position.y, part.position.z);
         }
 
-        int ptslen = m_AllParts.length;
-        for (int i = 0; i < ptslen; i++)
+        int iNbParts = m_AllParts.length;
+        for (int i = 0; i < iNbParts; i++)
         {
             var part = m_AllParts[i] as Transform;
             if (part.parent != m_Parts)
@@ -131,8 +131,8 @@ public class DTFlashAnimator2 : DTMonoBehaviour
             // together.
             for (int j = 0; j < len; j++)
             {
-                var check = m_AllParts[j] as Transform;
-                if (check == part)
+                var candidate = m_AllParts[j] as Transform;
+                if (candidate == part)
                 {
                     m_AllParts.RemoveAt(j);
 
@@ -451,7 +451,7 @@ public class DTFlashAnimator2 : DTMonoBehaviour
 
             if (track.m_CurrentFrame && track.m_CurrentFrame.m_szObjectName != string.Empty)
             {
-                int ctr = 1;
+                int iNameExtension = 1;
                 var baseName = track.m_CurrentFrame.m_szObjectName;
                 var name = baseName;
                 DTFlashAnimationPart2 part = m_NamedParts[name] as DTFlashAnimationPart2;
@@ -464,8 +464,8 @@ public class DTFlashAnimator2 : DTMonoBehaviour
                 // gives to same-named children.
                 while (part != null && m_ActiveParts.ContainsKey(name))
                 {
-                    ctr++;
-                    name = baseName + "_" + ctr;
+                    iNameExtension++;
+                    name = baseName + "_" + iNameExtension;
                     part = m_NamedParts[name] as DTFlashAnimationPart2;
                 }
 
@@ -505,8 +505,8 @@ public class DTFlashAnimator2 : DTMonoBehaviour
                     {
                         // Without a sprite manager, draw order comes from z instead: each track is
                         // pushed m_fNonManagedSpread further along z by its index.
-                        float spread = i * m_fNonManagedSpread;
-                        part.m_Transform.localPosition = new Vector3(part.m_Transform.localPosition.x, part.m_Transform.localPosition.y, spread);
+                        float fLayerZ = i * m_fNonManagedSpread;
+                        part.m_Transform.localPosition = new Vector3(part.m_Transform.localPosition.x, part.m_Transform.localPosition.y, fLayerZ);
                     }
 
                     Vector2 position = GetPosition(track);
@@ -514,13 +514,13 @@ public class DTFlashAnimator2 : DTMonoBehaviour
                     Vector2 scale = GetScale(track);
                     float alpha = GetAlpha(track);
                     float brightness = GetBrightness(track);
-                    Vector2 xform = GetTransform(track);
+                    Vector2 vPosition = GetTransform(track);
 
                     // transform offset for movieclip, avoids actually transforming object
                     var offset = new Vector2
                     {
-                        x = xform.x * (m_fFlashToUnityScale / 1000f),
-                        y = xform.y * (m_fFlashToUnityScale / 1000f)
+                        x = vPosition.x * (m_fFlashToUnityScale / 1000f),
+                        y = vPosition.y * (m_fFlashToUnityScale / 1000f)
                     };
 
                     if (part.m_Sprite)

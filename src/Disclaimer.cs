@@ -128,20 +128,20 @@ public class Disclaimer : DTMonoBehaviour
 
         // The skip buttons keep their label in a child named "control_text". The other two objects
         // are the labels themselves.
-        SpriteText  skipToDisclaimerLabel = GetSpriteText(m_SkipDisclaimerButton, "control_text");
-        SpriteText  skipToIntroLabel = GetSpriteText(m_SkipIntroButton, "control_text");
+        SpriteText  skipDisclaimerLabel = GetSpriteText(m_SkipDisclaimerButton, "control_text");
+        SpriteText  skipIntroLabel = GetSpriteText(m_SkipIntroButton, "control_text");
         SpriteText  loadingLabel = GetSpriteText(m_LoadingLabel);
         SpriteText  disclaimerLabel = GetSpriteText(m_DisclaimerText);
 
 
-        skipToDisclaimerLabel.SetFont(zgInfo.m_Font, zgInfo.m_FontMaterial);
-        skipToIntroLabel.SetFont(zgInfo.m_Font, zgInfo.m_FontMaterial);
+        skipDisclaimerLabel.SetFont(zgInfo.m_Font, zgInfo.m_FontMaterial);
+        skipIntroLabel.SetFont(zgInfo.m_Font, zgInfo.m_FontMaterial);
         loadingLabel.SetFont(zgInfo.m_Font, zgInfo.m_FontMaterial);
         disclaimerLabel.SetFont(zgInfo.m_Font, zgInfo.m_FontMaterial);
 
 
-        skipToDisclaimerLabel.SetCharacterSize(ZGGameInfo.CharacterSize * zgInfo.m_fFontSizeRatio);
-        skipToIntroLabel.SetCharacterSize(ZGGameInfo.CharacterSize * zgInfo.m_fFontSizeRatio);
+        skipDisclaimerLabel.SetCharacterSize(ZGGameInfo.CharacterSize * zgInfo.m_fFontSizeRatio);
+        skipIntroLabel.SetCharacterSize(ZGGameInfo.CharacterSize * zgInfo.m_fFontSizeRatio);
         loadingLabel.SetCharacterSize(ZGGameInfo.CharacterSize * zgInfo.m_fFontSizeRatio);
         disclaimerLabel.SetCharacterSize(ZGGameInfo.CharacterSize * zgInfo.m_fFontSizeRatio);
 
@@ -150,8 +150,8 @@ public class Disclaimer : DTMonoBehaviour
 
         // Key names follow the destination: the disclaimer skip button leads to the intro, and the
         // intro skip button leads to the game.
-        skipToDisclaimerLabel.Text = zgInfo.GetLocalizedText("SkipToIntro");
-        skipToIntroLabel.Text = zgInfo.GetLocalizedText("SkipToGame");
+        skipDisclaimerLabel.Text = zgInfo.GetLocalizedText("SkipToIntro");
+        skipIntroLabel.Text = zgInfo.GetLocalizedText("SkipToGame");
         loadingLabel.Text = zgInfo.GetLocalizedText("Loading");
         disclaimerLabel.Text = zgInfo.GetLocalizedText("Disclaimer");
     }

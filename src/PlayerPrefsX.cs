@@ -69,14 +69,14 @@ public class PlayerPrefsX : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.PlayerPrefs.HasKey(key))
         {
-            string key2 = UnityEngine.PlayerPrefs.GetString(key);
-            string[] array = key2.Split(new char[] { "|"[0] });
-            int[] array2 = new int[array.Length];
-            for (int i = 0; i < array.Length; i++)
+            string stored = UnityEngine.PlayerPrefs.GetString(key);
+            string[] pieces = stored.Split(new char[] { "|"[0] });
+            int[] values = new int[pieces.Length];
+            for (int i = 0; i < pieces.Length; i++)
             {
-                array2[i] = UnityBuiltins.parseInt(array[i]);
+                values[i] = UnityBuiltins.parseInt(pieces[i]);
             }
-            return array2;
+            return values;
         }
         return new int[0];
     }
@@ -130,14 +130,14 @@ public class PlayerPrefsX : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.PlayerPrefs.HasKey(key))
         {
-            string key2 = UnityEngine.PlayerPrefs.GetString(key);
-            string[] array = key2.Split(new char[] { "|"[0] });
-            float[] array2 = new float[array.Length];
-            for (int i = 0; i < array.Length; i++)
+            string stored = UnityEngine.PlayerPrefs.GetString(key);
+            string[] pieces = stored.Split(new char[] { "|"[0] });
+            float[] values = new float[pieces.Length];
+            for (int i = 0; i < pieces.Length; i++)
             {
-                array2[i] = UnityBuiltins.parseFloat(array[i]);
+                values[i] = UnityBuiltins.parseFloat(pieces[i]);
             }
-            return array2;
+            return values;
         }
         return new float[0];
     }
@@ -256,14 +256,14 @@ public class PlayerPrefsX : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.PlayerPrefs.HasKey(key))
         {
-            string key2 = UnityEngine.PlayerPrefs.GetString(key);
-            string[] array = key2.Split(new char[] { "|"[0] });
-            Array array2 = new Array();
-            for (int i = 0; i < array.Length; i++)
+            string stored = UnityEngine.PlayerPrefs.GetString(key);
+            string[] pieces = stored.Split(new char[] { "|"[0] });
+            Array values = new Array();
+            for (int i = 0; i < pieces.Length; i++)
             {
-                array2.Add(UnityBuiltins.parseInt(array[i]));
+                values.Add(UnityBuiltins.parseInt(pieces[i]));
             }
-            return array2;
+            return values;
         }
         return new Array();
     }
@@ -299,14 +299,14 @@ public class PlayerPrefsX : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.PlayerPrefs.HasKey(key))
         {
-            string key2 = UnityEngine.PlayerPrefs.GetString(key);
-            string[] array = key2.Split(new char[] { "|"[0] });
-            Array array2 = new Array();
-            for (int i = 0; i < array.Length; i++)
+            string stored = UnityEngine.PlayerPrefs.GetString(key);
+            string[] pieces = stored.Split(new char[] { "|"[0] });
+            Array values = new Array();
+            for (int i = 0; i < pieces.Length; i++)
             {
-                array2.Add(UnityBuiltins.parseFloat(array[i]));
+                values.Add(UnityBuiltins.parseFloat(pieces[i]));
             }
-            return array2;
+            return values;
         }
         return new Array();
     }
@@ -348,15 +348,15 @@ public class PlayerPrefsX : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.PlayerPrefs.HasKey(key))
         {
-            string key2 = UnityEngine.PlayerPrefs.GetString(key);
-            string[] array = key2.Split(new char[] { "|"[0] });
-            Array array2 = new Array();
-            for (int i = 0; i < array.Length; i++)
+            string stored = UnityEngine.PlayerPrefs.GetString(key);
+            string[] pieces = stored.Split(new char[] { "|"[0] });
+            Array values = new Array();
+            for (int i = 0; i < pieces.Length; i++)
             {
                 // Only a piece parsing to 1 reads as true; anything else reads as false.
-                array2.Add(UnityBuiltins.parseInt(array[i]) == 1);
+                values.Add(UnityBuiltins.parseInt(pieces[i]) == 1);
             }
-            return array2;
+            return values;
         }
         return new Array();
     }
@@ -395,14 +395,14 @@ public class PlayerPrefsX : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.PlayerPrefs.HasKey(key))
         {
-            string key2 = UnityEngine.PlayerPrefs.GetString(key);
-            string[] array = key2.Split(new char[] { "|"[0] });
-            Array array2 = new Array();
-            for (int i = 0; i < array.Length; i++)
+            string stored = UnityEngine.PlayerPrefs.GetString(key);
+            string[] pieces = stored.Split(new char[] { "|"[0] });
+            Array values = new Array();
+            for (int i = 0; i < pieces.Length; i++)
             {
-                array2.Add(array[i]);
+                values.Add(pieces[i]);
             }
-            return array2;
+            return values;
         }
         return new Array();
     }

@@ -59,9 +59,9 @@ public class RandomHat : UnityEngine.ScriptableObject
         }
         // Integer Random.Range excludes its maximum, so index stays in 0..length-1.
         int index = global::UnityEngine.Mathf.FloorToInt(global::UnityEngine.Random.Range(0, m_HatValues.length));
-        object obj = m_HatValues[index];
+        object value = m_HatValues[index];
         m_HatValues.RemoveAt(index);
-        return obj;
+        return value;
     }
 
     public virtual bool IsEmpty()

@@ -34,19 +34,19 @@ public class SDFIntroMain : DTFlashAnimator2
 
 
         // Scales the logo by physical screen width so it looks similar in size across devices.
-        float   fSD = 1;
+        float   fScale = 1;
 
         if(Screen.dpi > 0)
         {
             // Screen width in centimetres. Example: 1080 px at 432 dpi is 2.5 in, which is 6.35
             // cm.
-            float   fScreen = (Camera.main.pixelWidth / UnityScript.Lang.UnityBuiltins.parseFloat(Screen.dpi)) * 2.54f;
+            float   fScreenWidthCm = (Camera.main.pixelWidth / UnityScript.Lang.UnityBuiltins.parseFloat(Screen.dpi)) * 2.54f;
             // Moves only two thirds of the way toward full compensation. For 6.35 cm: 8/6.35 =
             // 1.26, so the scale is 1 + 0.26*2/3, about 1.17.
-            fSD = 1 + (8 / fScreen - 1) * 2.0f / 3.0f;
+            fScale = 1 + (8 / fScreenWidthCm - 1) * 2.0f / 3.0f;
         }
 
-        transform.localScale *= fSD;
+        transform.localScale *= fScale;
     }
 
     public override void OnEvent(DTEvent @event)

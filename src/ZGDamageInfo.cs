@@ -51,17 +51,17 @@ public class ZGDamageInfo
 	{
 		// Fields are read back by position, so this order must match GetSaveObject exactly; a
 		// shorter list throws on indexing.
-		System.Int32 num = 0;
-		this.m_iHealth = RuntimeServices.UnboxInt32(saveObject[num++]);
-		this.m_bRippedOff = RuntimeServices.EqualityOperator(saveObject[num++], 1);
-		this.m_iBullets = RuntimeServices.UnboxInt32(saveObject[num++]);
-		this.m_iMGBursts = RuntimeServices.UnboxInt32(saveObject[num++]);
-		this.m_iRifleShots = RuntimeServices.UnboxInt32(saveObject[num++]);
-		this.m_iShotgunShots = RuntimeServices.UnboxInt32(saveObject[num++]);
-		this.m_iArrows = RuntimeServices.UnboxInt32(saveObject[num++]);
-		this.m_iNails = RuntimeServices.UnboxInt32(saveObject[num++]);
-		this.m_iSlashes = RuntimeServices.UnboxInt32(saveObject[num++]);
-		this.m_bDrilled = RuntimeServices.EqualityOperator(saveObject[num++], 1);
+		System.Int32 iIndex = 0;
+		this.m_iHealth = RuntimeServices.UnboxInt32(saveObject[iIndex++]);
+		this.m_bRippedOff = RuntimeServices.EqualityOperator(saveObject[iIndex++], 1);
+		this.m_iBullets = RuntimeServices.UnboxInt32(saveObject[iIndex++]);
+		this.m_iMGBursts = RuntimeServices.UnboxInt32(saveObject[iIndex++]);
+		this.m_iRifleShots = RuntimeServices.UnboxInt32(saveObject[iIndex++]);
+		this.m_iShotgunShots = RuntimeServices.UnboxInt32(saveObject[iIndex++]);
+		this.m_iArrows = RuntimeServices.UnboxInt32(saveObject[iIndex++]);
+		this.m_iNails = RuntimeServices.UnboxInt32(saveObject[iIndex++]);
+		this.m_iSlashes = RuntimeServices.UnboxInt32(saveObject[iIndex++]);
+		this.m_bDrilled = RuntimeServices.EqualityOperator(saveObject[iIndex++], 1);
 	}
 	public virtual System.Boolean Damage(System.Int32 iDamage)
 	{

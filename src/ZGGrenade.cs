@@ -72,10 +72,10 @@ public class ZGGrenade : ZGWeapon
     {
  		// Sway and aim blending only run when down or aiming; other states leave the transform to
  		// the tweens.
- 		bool bIndle = m_iState == State_Down;
-		bool bIndleAim = m_iState == State_Aim;
+ 		bool bDown = m_iState == State_Down;
+		bool bAim = m_iState == State_Aim;
 		
-		if(bIndle || bIndleAim)
+		if(bDown || bAim)
         {
 			//Play Idle Animation
 			m_fIdleValue += Time.deltaTime;

@@ -18,10 +18,10 @@ public	UnityScript.Lang.Array m_Decals;
     {   
 		base.Awake();
 		
-		foreach (Transform trans in transform)
+		foreach (Transform decal in transform)
 		{		
-			m_Decals.Add(trans);
-			trans.gameObject.SetActive(false);
+			m_Decals.Add(decal);
+			decal.gameObject.SetActive(false);
 		}
 	}	
 }

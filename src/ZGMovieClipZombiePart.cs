@@ -21,16 +21,16 @@ public class ZGMovieClipZombiePart : DTMonoBehaviour
 	/// Walks up the parents until a ZGFlashAnimatorZombie is found; the part must sit under one,
 	/// since a missing parent is dereferenced.
 	/// </summary>
-	public virtual ZGFlashAnimatorZombie GetZombie(Transform trans)
+	public virtual ZGFlashAnimatorZombie GetZombie(Transform node)
 	{	
-		if(trans.GetComponent("ZGFlashAnimatorZombie") as ZGFlashAnimatorZombie)
+		if(node.GetComponent("ZGFlashAnimatorZombie") as ZGFlashAnimatorZombie)
 		{
-			return trans.GetComponent("ZGFlashAnimatorZombie") as ZGFlashAnimatorZombie;
+			return node.GetComponent("ZGFlashAnimatorZombie") as ZGFlashAnimatorZombie;
 		}
 		else
 		{
-			ZGFlashAnimatorZombie Zombie = GetZombie(trans.parent);
-			return Zombie?Zombie:null;
+			ZGFlashAnimatorZombie zombie = GetZombie(node.parent);
+			return zombie?zombie:null;
 		}
 	}
     
