@@ -65,10 +65,10 @@ public partial class ZGGame : DTMonoBehaviour {
 		
 		// Wait for holster and then switch to the other weapon
 		yield return new WaitForSeconds(1.0f); 
-		// Only two weapons exist, so the swap toggles between rifle and bow.
+		// The swap toggles between rifle and bow.
 		SetWeapon( m_Weapon == m_Rifle ? m_Bow : m_Rifle );
 		
-		// Update Weapon Indicator in Shop
+		// Update Weapon Indicator
 		UpdateWeaponIndicator();
 		
 		// Draw new weapon
