@@ -57,9 +57,7 @@ public class Disclaimer : DTMonoBehaviour
         // until the next scene is in.
         yield return new WaitForSeconds(.2f);
 
-        string      szIntro = "Intro";
-
-        Application.LoadLevel(szIntro);
+        Application.LoadLevel("Intro");
     }
 
     public virtual void Update()
@@ -95,9 +93,7 @@ public class Disclaimer : DTMonoBehaviour
         
         yield return new WaitForSeconds(.2f);
 
-        string      szIntro = "Intro";
-
-        Application.LoadLevel(szIntro);
+        Application.LoadLevel("Intro");
     }
     
     /// <summary>

@@ -79,8 +79,7 @@ public partial class ZGGame : DTMonoBehaviour
 						
 				m_BlackScreen.SetActive(true);
 				Color newColor = m_BlackScreen.renderer.material.color;
-				int alpha = 1;
-				newColor.a = alpha;
+				newColor.a = 1;
 				m_BlackScreen.renderer.material.color = newColor;	
 				
 				// Adds the handler every time an ad is shown.
@@ -125,9 +124,8 @@ public partial class ZGGame : DTMonoBehaviour
 				yield return new WaitForSeconds(voiceClip.length+0.5f);
 				
 				m_BlackScreen.SetActive(true);				
-				int alpha = 0;
 				Color newColor = m_BlackScreen.renderer.material.color;
-				newColor.a = alpha;
+				newColor.a = 0;
 				m_BlackScreen.renderer.material.color = newColor;			
 				iTween.FadeTo(m_BlackScreen, iTween.Hash("alpha",1,"time", 0.5f, "easetype", iTween.EaseType.linear));
 				
@@ -142,8 +140,7 @@ public partial class ZGGame : DTMonoBehaviour
 				m_PlayerInfo.m_bEverSeenEnding = true;
 				SavePlayerInfo();
 					
-				var levelName = "Ending";
-				Application.LoadLevel(levelName);		
+				Application.LoadLevel("Ending");		
 			}
 			else
 			{

@@ -33,8 +33,7 @@ public partial class ZGGame : DTMonoBehaviour {
 		    m_LoadingLabel.SetActive(true);
 		    yield return new WaitForSeconds(0.2f);
 
-		    string levelName = "Ending";
-		    Application.LoadLevel(levelName);
+		    Application.LoadLevel("Ending");
         }
 	}
 	
@@ -52,8 +51,7 @@ public partial class ZGGame : DTMonoBehaviour {
 		m_LoadingLabel.SetActive(true);
 		yield return new WaitForSeconds(0.2f);
 
-		string levelName = "Intro";
-		Application.LoadLevel(levelName);
+		Application.LoadLevel("Intro");
 	}
 
 	public IEnumerator WeaponSwapRoutine() {

@@ -383,9 +383,7 @@ public partial class ZGGame : DTMonoBehaviour
 
 			yield return new WaitForSeconds(0.2f);
 
-			string szEnding = "Ending";
-
-			Application.LoadLevel(szEnding);
+			Application.LoadLevel("Ending");
 		}
 	}
 
@@ -414,9 +412,7 @@ public partial class ZGGame : DTMonoBehaviour
 
 		yield return new WaitForSeconds(0.2f);
 
-		string szIntro = "Intro";
-
-		Application.LoadLevel(szIntro);
+		Application.LoadLevel("Intro");
 	}
 
     /// <summary>
